@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour; Start and Update are empty.
+/// </summary>
+public class ComingBase : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+      
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class teatTimer : MonoBehaviour
+{
+    private void Start()
+    {
+        //2秒后执行一次delegate
+       
+        TimerManager.instance.Invoke(2, () => ShowWnd());
+        //每2秒执行一次delegate
+        TimerManager.instance.Invoke(2, () => ShowLog(), true);
+    }
+
+    void Update()
+    {
+        float dt = Time.deltaTime;
+       
+        // This one call drives every timer in TimerManager, using this frame's deltaTime.
+        TimerManager.instance.Update(dt);
+    }
+
+    private void ShowLog()
+    {
+        Debug.Log("1111");
+    }
+
+    private void ShowWnd()
+    {
+       
+        Debug.Log("start");
+    }
+}
