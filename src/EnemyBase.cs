@@ -7,14 +7,6 @@ using UnityEngine.AI;
 using Random = UnityEngine.Random;
 using DG.Tweening;
 
-public enum EnemyState
-{
-    Run,
-    Attack,
-    Idle,
-    Death,
-    Rote
-}
     
 /// <summary>
 /// Enemy driven by one EnemyCfg row: it falls with a Rigidbody, switches to a NavMeshAgent on

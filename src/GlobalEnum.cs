@@ -59,12 +59,6 @@ public enum SupplyBoxEnum
 
 #region 游戏模式
 
-public enum GameModeEnum
-{
-    LevelGame,//关卡模式
-    EndLessGame,//无尽模式
-    DailyTaskGame//每日任务模式
-}
 #endregion
 
 #region 打怪物库

@@ -126,7 +126,7 @@ public class Player : PlayerBase
         }
     }
 
-    public void BeHurt(float atk, float atkDef)
+    public void BeHurt(float atk, float atkDef = 0)
     {
         //伤害减免
         float helpDef = _Defense / (100.0f + _Defense);

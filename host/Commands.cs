@@ -1,0 +1,86 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The typed commands: wait, click, press, release, key, swipe, aim, send, show, quit.
+/// </summary>
+public static class Commands
+{
+    /// <summary>Runs one command line; false when the program should end.</summary>
+    public static bool Run(string line, TextWriter output)
+    {
+        string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        string arg = words.Length > 1 ? words[1] : null;
+        switch (words[0])
+        {
+            case "wait":
+                Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                break;
+            case "click":
+            case "press":
+            case "release":
+            case "aim":
+            case "send":
+                GameObject target = GameObject.Find(arg);
+                if (target == null) { output.WriteLine("no active object " + arg); break; }
+                Engine.Guard(() =>
+                {
+                    if (words[0] == "click") Engine.Click(target);
+                    else if (words[0] == "press") Engine.PointerDown(target);
+                    else if (words[0] == "release") Engine.PointerUp(target);
+                    else if (words[0] == "aim") Camera.main.transform.LookAt(target.transform.position);
+                    else target.SendMessage(words[2].Split(' ')[0], words[2].Contains(' ') ? words[2].Substring(words[2].IndexOf(' ') + 1) : null);
+                });
+                Engine.Step();
+                break;
+            case "key":
+                Engine.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+                Engine.Step();
+                break;
+            case "swipe":
+                Engine.Swipe(float.Parse(arg, CultureInfo.InvariantCulture));
+                Engine.Step();
+                Engine.Step();
+                break;
+            case "show":
+                foreach (GameObject root in arg == null ? Engine.Roots.Where(r => r.activeSelf) : new[] { GameObject.Find(arg) }.Where(g => g != null))
+                    Show(root.transform, 0, output);
+                break;
+            case "quit":
+                return false;
+            default:
+                output.WriteLine("unknown command " + words[0]);
+                break;
+        }
+        return !Engine.QuitRequested;
+    }
+
+    static void Show(Transform t, int depth, TextWriter output)
+    {
+        string details = string.Concat(t.gameObject.GetComponents<Component>().Where(c => !(c is Transform)).Select(Describe));
+        output.WriteLine(new string(' ', depth * 2) + t.name + details);
+        foreach (Transform child in t)
+            if (child.gameObject.activeSelf) Show(child, depth + 1, output);
+    }
+
+    static string Describe(Component c)
+    {
+        string s = " [" + c.GetType().Name;
+        if (c is Behaviour b && !b.enabled) s += " disabled";
+        if (c is Text text) s += " \"" + text.text + "\"";
+        if (c is Image image)
+        {
+            if (image.sprite != null) s += " sprite=" + image.sprite.name;
+            if (image.fillAmount < 1) s += " fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+        }
+        if (c is Graphic graphic && graphic.color != Color.white) s += " color=" + graphic.color;
+        if (c is CanvasGroup group) s += " alpha=" + group.alpha.ToString("0.##", CultureInfo.InvariantCulture) + (group.blocksRaycasts ? "" : " blocks=off");
+        if (c is Toggle toggle) s += toggle.isOn ? " on" : " off";
+        if (c is AudioSource audio) s += (audio.clip != null ? " clip=" + audio.clip.name : "") + (audio.isPlaying ? " playing" : "") + " volume=" + audio.volume.ToString("0.##", CultureInfo.InvariantCulture);
+        return s + "]";
+    }
+}

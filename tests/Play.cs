@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the program as a player would: the host started with a fresh save folder, commands piped in.
+/// </summary>
+public class Play
+{
+    /// <summary>The host's folder: beside it are the Resources and the database that the build makes.</summary>
+    public static readonly string HostDirectory = FindHost();
+
+    static string FindHost()
+    {
+        string testDir = AppContext.BaseDirectory.TrimEnd('/');
+        string root = testDir;
+        while (!File.Exists(Path.Combine(root, "Game.slnx"))) root = Path.GetDirectoryName(root);
+        string relative = Path.GetRelativePath(Path.Combine(root, "tests", "bin"), testDir);
+        return Path.Combine(root, "host", "bin", relative);
+    }
+
+    public string SaveFolder { get; } = Directory.CreateTempSubdirectory("game-save-").FullName;
+    public string Output { get; private set; } = "";
+
+    /// <summary>Runs the commands, one a line, in a fresh program over this play's save folder.</summary>
+    public Play Run(params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", Path.Combine(HostDirectory, "host.dll"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = HostDirectory,
+        };
+        start.Environment[UnityEngine.Application.DataPathVariable] = SaveFolder;
+        using var process = Process.Start(start);
+        var reading = process.StandardOutput.ReadToEndAsync();
+        foreach (string command in commands) process.StandardInput.WriteLine(command);
+        process.StandardInput.Close();
+        Assert.True(process.WaitForExit(120000), "the program did not end");
+        Output = reading.Result;
+        Assert.DoesNotContain("Exception:", Output);
+        return this;
+    }
+
+    /// <summary>The output after the last "show" command.</summary>
+    public string Shown => Output.Substring(Output.LastIndexOf("> show", StringComparison.Ordinal));
+
+    /// <summary>The line shown for the object with this name (the first from the last show).</summary>
+    public string Line(string name) => Shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(name + " [") || l.Trim() == name) ?? "";
+}
