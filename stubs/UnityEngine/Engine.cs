@@ -309,7 +309,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (!engineType && f.IsPublic && !IsSerializable(f.FieldType)) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
@@ -343,7 +343,7 @@ namespace UnityEngine
             object clone = Activator.CreateInstance(type, true);
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized) f.SetValue(clone, CopyValue(f.GetValue(value), map));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(clone, CopyValue(f.GetValue(value), map));
             return clone;
         }
 
@@ -430,7 +430,7 @@ namespace UnityEngine
             foreach (var item in destroyQueue.ToArray())
                 if (Time.time >= item.time - 1e-5f) { destroyQueue.Remove(item); DestroyNow(item.obj); }
             pendingAsync?.Tick();
-            if (pendingScene != null && (pendingAsync == null || pendingAsync.allowSceneActivation && pendingAsync.progress >= 0.9f))
+            if (pendingScene != null && (pendingAsync == null || pendingAsync.ReadyToActivate()))
             {
                 AsyncOperation op = pendingAsync;
                 LoadSceneNow(pendingScene);
@@ -453,7 +453,7 @@ namespace UnityEngine
             objects.Clear(); components.Clear(); awoken.Clear(); enabledOnes.Clear(); started.Clear();
             coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
             pendingScene = null; pendingAsync = null; fixedAccumulator = 0; QuitRequested = false;
-            Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset();
+            Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); Physics.Reset();
         }
     }
 }

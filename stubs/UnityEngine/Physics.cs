@@ -146,6 +146,8 @@ namespace UnityEngine
             return t <= 1 ? t : -1;
         }
 
+        internal static void Reset() => contacts.Clear();
+
         /// <summary>One physics step, called by the frame loop after FixedUpdate.</summary>
         internal static void Step()
         {

@@ -106,12 +106,14 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        int frames;
+        int frames, activationFrames;
         public bool allowSceneActivation { get; set; } = true;
         public bool isDone { get; private set; }
         /// <summary>Rises a tenth a frame and holds at exactly 0.9 until activation, as Unity's does.</summary>
         public float progress => isDone ? 1f : frames >= 9 ? 0.9f : frames / 10f;
         internal void Tick() => frames++;
+        /// <summary>Once allowed, activation takes a couple of frames more, as Unity's does.</summary>
+        internal bool ReadyToActivate() => allowSceneActivation && frames >= 9 && ++activationFrames > 2;
         internal void Complete() => isDone = true;
     }
 
