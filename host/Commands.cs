@@ -62,6 +62,7 @@ public static class Commands
     static void Show(Transform t, int depth, TextWriter output)
     {
         string details = string.Concat(t.gameObject.GetComponents<Component>().Where(c => !(c is Transform)).Select(Describe));
+        if (t.GetComponent<Collider>() != null) details += " pos=" + t.position;
         output.WriteLine(new string(' ', depth * 2) + t.name + details);
         foreach (Transform child in t)
             if (child.gameObject.activeSelf) Show(child, depth + 1, output);
@@ -79,6 +80,7 @@ public static class Commands
         }
         if (c is Graphic graphic && graphic.color != Color.white) s += " color=" + graphic.color;
         if (c is CanvasGroup group) s += " alpha=" + group.alpha.ToString("0.##", CultureInfo.InvariantCulture) + (group.blocksRaycasts ? "" : " blocks=off");
+        if (c is Light light) s += " intensity=" + light.intensity.ToString("0.##", CultureInfo.InvariantCulture) + " color=" + light.color;
         if (c is Toggle toggle) s += toggle.isOn ? " on" : " off";
         if (c is AudioSource audio) s += (audio.clip != null ? " clip=" + audio.clip.name : "") + (audio.isPlaying ? " playing" : "") + " volume=" + audio.volume.ToString("0.##", CultureInfo.InvariantCulture);
         return s + "]";

@@ -35,8 +35,8 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
     /// <param name="buyObjID">购买物品的ID</param>
     public void ForBuyAction(string buyObjID, Transform cardTran)
     {
-        // The bag panel path is looked up once and cached; if the bag panel is not open on the
-        // first purchase this stays null and the later refresh will fail.
+        // The bag panel path is looked up until found, then cached; before the bag is first opened
+        // it is null and the bag refresh is skipped (the bag lists HavedWeaponData when it opens).
         if (showCardPanel == null)
             showCardPanel = GameObject.Find("Canvas/PlayerBagPanel(Clone)/BackPanel/ShowCardView/Contents");
         Debug.LogError("我执行购买了" + buyObjID);
@@ -124,6 +124,7 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
         // 首先更新左上角玩家金钱的数量 冲烟
         HomePanel.Instance.ForUpdatePlayerPanel();
         // 刷新背包个人武器列表 & 不可购买
+        if (showCardPanel == null) return;
 
         // 1 根据武器ID 查询武器信息
         string _sqlMessage = @"select * from WeaponCfg where ID = '" + ForEscapeSql(_buyObjID) + "'";

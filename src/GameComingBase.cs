@@ -108,7 +108,8 @@ public class GameComingBase : MonoBehaviour
     {
         get
         {
-            return Time.time;
+            // Seconds since this game's waves began, not since the program started.
+            return Time.time - _helpPassTime;
         }
     }
 
@@ -407,7 +408,9 @@ public class GameComingBase : MonoBehaviour
     public virtual void GameComing()
     {
         Debug.LogError("进入" + Type + "模式的游戏了");
+        _helpPassTime = Time.time;
         EnemyStartBirth();
+        UnityInstanceBase<SupplyBoxComing>.Instance.ForSupplyBoxComing();
     }
     #endregion
     public virtual void GameLosed()

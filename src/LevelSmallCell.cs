@@ -193,9 +193,9 @@ public class LevelSmallCell : UnityInstanceBase<LevelSmallCell> {
 		if(smallNum > 8)
 		{
 			bigNum += 1;
-			// Rolling past the last small level of big level 4 stops here and looks up nothing
+			// Rolling past the last small level of big level 5 stops here and looks up nothing
 			// further.
-			if(bigNum == 5)
+			if(bigNum > 5)
 			{
 				Debug.LogError("通关了。。。执行通关程序，return");
 				return;

@@ -74,6 +74,7 @@ public class PoolManager : UnityInstanceBase<PoolManager>
                 return mainBulletIndex;
             case WeaponEnum.RocketWeapon:
                 goList = rocketBulletList;
+                ForHelpIndex(weaponType, isCan);
                 return rocketBulletIndex;
             case WeaponEnum.HeavyWeapon:
                 goList = heavyBulletList;

@@ -15,7 +15,7 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
 
 
     /// <summary>
-    /// Counters start at 1 so the first recorded kill stores 1.
+    /// Kills by this weapon so far plus one; each dictionary holds the kills of each enemy ID.
     /// </summary>
     private int _baseKilledNum = 1;
     private int _mainKilledNum = 1;
@@ -47,15 +47,15 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
                     _baseDic = new Dictionary<string, int>();
                 }
 
-                // Checking the key first lets a repeat enemy ID overwrite its value instead of
+                // Checking the key first lets a repeat enemy ID add one to its count instead of
                 // making Add throw on a duplicate key.
                 if (_baseDic.ContainsKey(enemyIDKey))
                 {
-                    _baseDic[enemyIDKey] = _baseKilledNum;
+                    _baseDic[enemyIDKey] += 1;
                 }
                 else
                 {
-                    _baseDic.Add(enemyIDKey, _baseKilledNum);
+                    _baseDic.Add(enemyIDKey, 1);
                 }
 
                 _baseKilledNum += 1;
@@ -68,11 +68,11 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
 
                 if (_mainDic.ContainsKey(enemyIDKey))
                 {
-                    _mainDic[enemyIDKey] = _mainKilledNum;
+                    _mainDic[enemyIDKey] += 1;
                 }
                 else
                 {
-                    _mainDic.Add(enemyIDKey, _mainKilledNum);
+                    _mainDic.Add(enemyIDKey, 1);
                 }
 
                 _mainKilledNum += 1;
@@ -85,11 +85,11 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
 
                 if (_rocketDic.ContainsKey(enemyIDKey))
                 {
-                    _rocketDic[enemyIDKey] = _rocketKilledNum;
+                    _rocketDic[enemyIDKey] += 1;
                 }
                 else
                 {
-                    _rocketDic.Add(enemyIDKey, _rocketKilledNum);
+                    _rocketDic.Add(enemyIDKey, 1);
                 }
 
                 _rocketKilledNum += 1;
@@ -103,11 +103,11 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
 
                 if (_heavyDic.ContainsKey(enemyIDKey))
                 {
-                    _heavyDic[enemyIDKey] = _heavyKilledNum;
+                    _heavyDic[enemyIDKey] += 1;
                 }
                 else
                 {
-                    _heavyDic.Add(enemyIDKey, _heavyKilledNum);
+                    _heavyDic.Add(enemyIDKey, 1);
                 }
                 _heavyKilledNum += 1;
                 break;
@@ -121,11 +121,11 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
 
                 if (_enemyDic.ContainsKey(enemyIDKey))
                 {
-                    _enemyDic[enemyIDKey] = _enemyKilledNum;
+                    _enemyDic[enemyIDKey] += 1;
                 }
                 else
                 {
-                    _enemyDic.Add(enemyIDKey, _enemyKilledNum);
+                    _enemyDic.Add(enemyIDKey, 1);
                 }
 
                 _enemyKilledNum += 1;

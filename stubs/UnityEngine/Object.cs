@@ -140,9 +140,8 @@ namespace UnityEngine
             {
                 if (go.name != parts[0] || !go.activeInHierarchy) continue;
                 if (path.StartsWith("/") && go.transform.parent != null) continue;
-                Transform t = go.transform;
-                for (int i = 1; i < parts.Length && t != null; i++)
-                    t = t.children.FirstOrDefault(c => c.name == parts[i] && c.gameObject.activeInHierarchy);
+                // As Unity's: past the first active object, the rest of the path is looked up like Transform.Find.
+                Transform t = parts.Length == 1 ? go.transform : go.transform.Find(string.Join("/", parts.Skip(1)));
                 if (t != null) return t.gameObject;
             }
             return null;

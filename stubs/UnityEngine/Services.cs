@@ -113,7 +113,7 @@ namespace UnityEngine
         public float progress => isDone ? 1f : frames >= 9 ? 0.9f : frames / 10f;
         internal void Tick() => frames++;
         /// <summary>Once allowed, activation takes a couple of frames more, as Unity's does.</summary>
-        internal bool ReadyToActivate() => allowSceneActivation && frames >= 9 && ++activationFrames > 2;
+        internal bool ReadyToActivate() => allowSceneActivation && frames >= 9 && ++activationFrames > 3;
         internal void Complete() => isDone = true;
     }
 
