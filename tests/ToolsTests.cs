@@ -245,7 +245,7 @@ public class ToolsTests : IDisposable
 
     static void Frames(FSMSystem fsm, GameObject npc, float seconds)
     {
-        for (int i = 0; i < Mathf.RoundToInt(seconds / Engine.FrameTime); i++)
+        for (int i = 0; i < (int)Math.Round(seconds / Engine.FrameTime); i++)
         {
             Engine.Step();
             fsm.CurrentState.Reason(npc);

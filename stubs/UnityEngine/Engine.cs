@@ -226,8 +226,6 @@ namespace UnityEngine
             invokes.Add(new InvokeCall { owner = owner, method = method, time = Time.time + time, rate = rate });
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(i => i.owner == (object)owner && i.method == method);
 
         static void RunInvokes()
         {
@@ -270,7 +268,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<object, object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name) { tag = source.tag };
             if (!source.activeSelf) copy.SetActive(false);
             map[source] = copy;
             foreach (Component c in source.components)
@@ -403,7 +401,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.unscaledTime += FrameTime;
             Input.BeginFrame();
             RunStarts();
             fixedAccumulator += FrameTime * Time.timeScale;

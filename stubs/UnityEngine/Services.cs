@@ -11,23 +11,18 @@ namespace UnityEngine
         static float frameDelta;
         internal static bool inFixedStep;
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static int frameCount { get; internal set; }
+                public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static float deltaTime { get => inFixedStep ? fixedDeltaTime : frameDelta; internal set => frameDelta = value; }
-        public static float unscaledDeltaTime => Engine.FrameTime;
-        internal static void Reset() { time = unscaledTime = frameDelta = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = Engine.FrameTime; }
+        internal static void Reset() { time = frameDelta = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = Engine.FrameTime; }
     }
-
-    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
         /// <summary>Environment variable that points persistentDataPath elsewhere (a fresh folder per try or test).</summary>
         public const string DataPathVariable = "GAME_PERSISTENT_DATA_PATH";
         public static int targetFrameRate { get; set; } = -1;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/');
         public static string streamingAssetsPath => dataPath + "/assets";
         public static string persistentDataPath
@@ -134,13 +129,12 @@ namespace UnityEngine
     public class WWW
     {
         public byte[] bytes { get; }
-        public string error { get; }
         public bool isDone => true;
         public WWW(string url)
         {
             string path = url.StartsWith("jar:file://") ? url.Substring(11).Replace("!/", "/") : url.StartsWith("file://") ? url.Substring(7) : url;
             try { bytes = File.ReadAllBytes(path); }
-            catch (IOException e) { error = e.Message; bytes = new byte[0]; }
+            catch (IOException) { bytes = new byte[0]; }
         }
     }
 
