@@ -22,45 +22,7 @@ public class MenuTests
     /// <summary>Another day's date, as the game writes dates (DateTime.Date.ToString()).</summary>
     static readonly string Yesterday = DateTime.Now.Date.AddDays(-1).ToString();
 
-    /// <summary>A command on the play's save-folder database (the game's Mono.Data.Sqlite, copied beside the tests), with values as parameters @p0...</summary>
-    static DbCommand Command(Play play, string sql, object[] values)
-    {
-        string db = Path.Combine(play.SaveFolder, "PlayerDataBase.sqlite");
-        if (!File.Exists(db)) File.Copy(Path.Combine(Play.HostDirectory, "assets", "PlayerDataBase.sqlite"), db);
-        var sqlite = Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, "Mono.Data.Sqlite.dll"));
-        var connection = (DbConnection)Activator.CreateInstance(sqlite.GetType("Mono.Data.Sqlite.SqliteConnection"), "Data Source=" + db);
-        connection.Open();
-        var command = connection.CreateCommand();
-        command.CommandText = sql;
-        for (int i = 0; i < values.Length; i++)
-        {
-            var parameter = command.CreateParameter();
-            parameter.ParameterName = "@p" + i;
-            parameter.Value = values[i];
-            command.Parameters.Add(parameter);
-        }
-        return command;
-    }
-
-    /// <summary>Runs SQL on the play's save folder's database, first copying the one the build makes if the play has none yet.</summary>
-    static void Sql(Play play, string sql, params object[] values)
-    {
-        using var command = Command(play, sql, values);
-        using (command.Connection) command.ExecuteNonQuery();
-    }
-
-    /// <summary>The rows of a select, each row's columns joined by '|'.</summary>
-    static string[] Rows(Play play, string sql, params object[] values)
-    {
-        using var command = Command(play, sql, values);
-        using var connection = command.Connection;
-        using var reader = command.ExecuteReader();
-        var rows = new List<string>();
-        while (reader.Read()) rows.Add(string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i).ToString())));
-        return rows.ToArray();
-    }
-
-    static string Player(Play play) => Rows(play, "select Exp, GoldNum, DiamondNum from PlayerData where ID = '1001'")[0];
+    static string Player(Play play) => play.Sql("select Exp, GoldNum, DiamondNum from PlayerData where ID = '1001'")[0];
 
     static string PrefsFile(Play play) => Path.Combine(play.SaveFolder, "PlayerPrefs.txt");
 
@@ -132,7 +94,7 @@ public class MenuTests
         Assert.Contains("MessageTool [Text \"今天已经签到过的了!\"]", play.Shown);
         Assert.Contains("GoldNumText [Text \"1100\"]", play.Shown);
         Assert.Equal("10|1100|10", Player(play));
-        Assert.Equal("1", Rows(play, "select SignNum from SignData")[0]);
+        Assert.Equal("1", play.Sql("select SignNum from SignData")[0]);
     }
 
     [Fact]
@@ -149,7 +111,7 @@ public class MenuTests
         Assert.Equal(string.Join("\n", ids.Select(id => "TitleName [Text \"" + names[id] + "\"]")), cards);
         foreach (string id in ids)
         {
-            string[] row = Rows(play, "select Desc, AwardExpNum, AwardGoldNum, LimitProgress from DailyTaskCfg where ID = @p0", id)[0].Split('|');
+            string[] row = play.Sql("select Desc, AwardExpNum, AwardGoldNum, LimitProgress from DailyTaskCfg where ID = @p0", id)[0].Split('|');
             Assert.Contains("MessageText [Text \"" + row[0] + "\"]", play.Shown);
             Assert.Contains("Text [Text \"X" + row[2] + "\"]", play.Shown);
             Assert.Equal("0", row[3]);
@@ -179,14 +141,14 @@ public class MenuTests
         Assert.Contains("GoldNumText [Text \"700\"]", shows[3]);
         Assert.Equal(3, Cards(shows[3]).Length);
         Assert.Equal("0|700|10", Player(play));
-        Assert.Equal(new[] { "1001|BaseWeapon|1", "1002|BaseWeapon|0" }, Rows(play, "select * from HavedWeaponData"));
+        Assert.Equal(new[] { "1001|BaseWeapon|1", "1002|BaseWeapon|0" }, play.Sql("select * from HavedWeaponData"));
     }
 
     [Fact]
     public void BagDressesOneWeaponPerTypeAndSavesItWhenAGameLoads()
     {
         var play = new Play();
-        Sql(play, "delete from HavedWeaponData; insert into HavedWeaponData values (@p0, 'BaseWeapon', '0'), (@p1, 'BaseWeapon', '1'), (@p2, 'MainWeapon', '1')", "1002", "1001", "2001");
+        play.Sql("delete from HavedWeaponData; insert into HavedWeaponData values (@p0, 'BaseWeapon', '0'), (@p1, 'BaseWeapon', '1'), (@p2, 'MainWeapon', '1')", "1002", "1001", "2001");
         string cards = Bag + "ShowCardView/Contents/";
         play.Run("wait 4", "click " + Home + "PlayerBagBut", "wait 0.5", "show " + Bag,
             "click " + cards + "PistolContent/WeaponCard(Clone)/ClickBut", "wait 0.5", "show " + Bag + "ShowCardView",
@@ -204,14 +166,14 @@ public class MenuTests
         Assert.Equal(new[] { "机枪:b8_equipd" }, Cards(shows[2]));
         Assert.Equal(new[] { "机枪:b9_equip" }, Cards(shows[3]));
         Assert.Contains("LoadingImageRun [Image fill=", shows[4]);
-        Assert.Equal(new[] { "1002|1", "1001|0", "2001|0" }, Rows(play, "select ID, IsDress from HavedWeaponData"));
+        Assert.Equal(new[] { "1002|1", "1001|0", "2001|0" }, play.Sql("select ID, IsDress from HavedWeaponData"));
     }
 
     [Fact]
     public void LevelSelectShowsTheLevelsAndTheChosenLevelsGoals()
     {
         var play = new Play();
-        Sql(play, "update LevelGameCfg set IsPass = '1', OverTimeProgress = '1', OverNumProgress = '1' where ID = @p0", "1-1");
+        play.Sql("update LevelGameCfg set IsPass = '1', OverTimeProgress = '1', OverNumProgress = '1' where ID = @p0", "1-1");
         string page = "show " + Level + "LeftBack/PageObj/PageText";
         play.Run("wait 4", "click " + Home + "LevelBut", "wait 1", "show Canvas/LevelPanel(Clone)",
             "click " + Cell("1-1"), "show " + Level + "RightBack", "click " + Cell("1-3"), "show " + Level + "RightBack", "show " + Cell("1-1"),
@@ -280,20 +242,20 @@ public class MenuTests
         string[] claim = { "wait 4", "click " + Home + "SignBut", "wait 0.5", "show " + Sign + "RightImage", "click " + Sign + "SignBut", "wait 0.5", "show " + Sign + "RightImage" };
 
         var third = new Play();
-        Sql(third, "update SignData set SignNum = @p0, NowSignData = @p1", "2", Yesterday);
+        third.Sql("update SignData set SignNum = @p0, NowSignData = @p1", "2", Yesterday);
         third.Run(claim);
         Assert.Contains("RightImage\n  Sign01\n  Sign02\n>", third.Output);
         Assert.Contains("RightImage\n  Sign01\n  Sign02\n  Sign03\n", third.Shown);
         Assert.Equal("0|1200|11", Player(third));
-        string[] signData = Rows(third, "select SignNum, NowSignData from SignData")[0].Split('|');
+        string[] signData = third.Sql("select SignNum, NowSignData from SignData")[0].Split('|');
         Assert.Equal("3", signData[0]);
         Assert.NotEqual(Yesterday, signData[1]);
 
         var week = new Play();
-        Sql(week, "update SignData set SignNum = @p0, NowSignData = @p1", "7", Yesterday);
+        week.Sql("update SignData set SignNum = @p0, NowSignData = @p1", "7", Yesterday);
         week.Run(claim);
         Assert.Equal("10|1100|10", Player(week));
-        Assert.StartsWith("1|", Rows(week, "select SignNum, NowSignData from SignData")[0]);
+        Assert.StartsWith("1|", week.Sql("select SignNum, NowSignData from SignData")[0]);
     }
 
     [Fact]
@@ -301,9 +263,9 @@ public class MenuTests
     {
         var play = new Play().Run("wait 4");
         var ids = Prefs(play);
-        Sql(play, "update DailyTaskCfg set LimitProgress = @p1 where ID = @p0", ids["1"], "1");
-        Sql(play, "update DailyTaskCfg set LimitProgress = @p1 where ID = @p0", ids["2"], "0.5");
-        string[] award = Rows(play, "select AwardExpNum, AwardGoldNum, AwardDiamondNum from DailyTaskCfg where ID = @p0", ids["1"])[0].Split('|');
+        play.Sql("update DailyTaskCfg set LimitProgress = @p1 where ID = @p0", ids["1"], "1");
+        play.Sql("update DailyTaskCfg set LimitProgress = @p1 where ID = @p0", ids["2"], "0.5");
+        string[] award = play.Sql("select AwardExpNum, AwardGoldNum, AwardDiamondNum from DailyTaskCfg where ID = @p0", ids["1"])[0].Split('|');
         string paid = int.Parse(award[0]) + "|" + (1000 + int.Parse(award[1])) + "|" + (10 + int.Parse(award[2]));
         play.Run("wait 4", "show Canvas");
         Assert.Equal(1, Count(play.Shown, "PrassBack"));
@@ -315,7 +277,7 @@ public class MenuTests
         Assert.Equal(paid, Player(play));
 
         var nextDay = new Play();
-        Sql(nextDay, "update DailyTaskCfg set LimitProgress = @p0", "1");
+        nextDay.Sql("update DailyTaskCfg set LimitProgress = @p0", "1");
         SavePrefs(nextDay, "DayTime=" + Yesterday, "1=1001", "2=1002", "3=1003", "IsClone=true",
             "isDailyAward1001=true", "isDailyAward1002=false", "isDailyAward1003=false", "LevelGameNum=3");
         nextDay.Run("wait 4", "show Canvas");
@@ -333,7 +295,7 @@ public class MenuTests
     {
         var play = new Play();
         string[] passed = { "1-1", "1-2", "1-3", "1-4", "1-5", "1-6", "2-8", "4-8", "5-8" };
-        Sql(play, "update LevelGameCfg set IsPass = '1' where ID in (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)", passed);
+        play.Sql("update LevelGameCfg set IsPass = '1' where ID in (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)", passed);
         play.Run("wait 4", "show " + Home + "TitleTxt", "click " + Home + "LevelBut", "wait 1", "show " + Level.TrimEnd('/'));
         Assert.Contains("TitleTxt [Text \"绿皮红壤\"]", play.Output);
         foreach (string open in passed.Concat(new[] { "1-7", "3-1", "5-1" }))
@@ -370,7 +332,7 @@ public class MenuTests
     public void GoldEqualToThePriceBuysAndTheOpenBagGetsTheWeapon()
     {
         var play = new Play();
-        Sql(play, "update PlayerData set GoldNum = @p0 where ID = '1001'", "300");
+        play.Sql("update PlayerData set GoldNum = @p0 where ID = '1001'", "300");
         play.Run("wait 4", "click " + Home + "PlayerBagBut", "wait 0.5", "click " + Bag + "CloseBut", "wait 0.5",
             "click " + Home + "StoreBut", "wait 1", "click " + StoreCard, "wait 0.5", "show Canvas/BuyPanel(Clone)",
             "click Canvas/BuyPanel(Clone)/Panel/BuyBut", "click " + Store + "CloseBut", "wait 0.5", "show Canvas");

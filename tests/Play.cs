@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -49,4 +52,30 @@ public class Play
 
     /// <summary>The line shown for the object with this name (the first from the last show).</summary>
     public string Line(string name) => Shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(name + " [") || l.Trim() == name) ?? "";
+
+    /// <summary>
+    /// Runs SQL on this play's saved database (first copying the one the build makes, as the game does), with values
+    /// as parameters @p0...; gives the rows, each row's columns joined by '|'.
+    /// </summary>
+    public string[] Sql(string sql, params object[] values)
+    {
+        string db = Path.Combine(SaveFolder, "PlayerDataBase.sqlite");
+        if (!File.Exists(db)) File.Copy(Path.Combine(HostDirectory, "assets", "PlayerDataBase.sqlite"), db);
+        var type = Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, "Mono.Data.Sqlite.dll")).GetType("Mono.Data.Sqlite.SqliteConnection");
+        using var connection = (DbConnection)Activator.CreateInstance(type, "Data Source=" + db);
+        connection.Open();
+        using var command = connection.CreateCommand();
+        command.CommandText = sql;
+        for (int i = 0; i < values.Length; i++)
+        {
+            var parameter = command.CreateParameter();
+            parameter.ParameterName = "@p" + i;
+            parameter.Value = values[i];
+            command.Parameters.Add(parameter);
+        }
+        using var reader = command.ExecuteReader();
+        var rows = new List<string>();
+        while (reader.Read()) rows.Add(string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i).ToString())));
+        return rows.ToArray();
+    }
 }
