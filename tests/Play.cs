@@ -50,8 +50,6 @@ public class Play
     /// <summary>The output after the last "show" command.</summary>
     public string Shown => Output.Substring(Output.LastIndexOf("> show", StringComparison.Ordinal));
 
-    /// <summary>The line shown for the object with this name (the first from the last show).</summary>
-    public string Line(string name) => Shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(name + " [") || l.Trim() == name) ?? "";
 
     /// <summary>
     /// Runs SQL on this play's saved database (first copying the one the build makes, as the game does), with values

@@ -23,7 +23,6 @@ namespace UnityEngine
         readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out bool value) && value;
         // Nothing consumes a trigger here, so it stays set.
         public void SetTrigger(string name) => parameters[name] = true;
 
@@ -49,7 +48,5 @@ namespace UnityEngine
             isPlaying = true;
             Debug.Log("ParticleSystem " + name + ": play");
         }
-
-        public void Stop() => isPlaying = false;
     }
 }

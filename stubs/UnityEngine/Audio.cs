@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool mute, loop, playOnAwake = true;
+        public bool loop, playOnAwake = true;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -16,8 +16,6 @@ namespace UnityEngine
             Log(clip);
         }
 
-        public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1);
         public void PlayOneShot(AudioClip clip, float volumeScale) => Log(clip);
 
         void Log(AudioClip played) => Debug.Log("AudioSource " + name + ": play " + (played == null ? "nothing" : played.name));

@@ -6,30 +6,22 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { VelocityChange = 2 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1, drag;
-        public bool useGravity = true, isKinematic;
+        public float drag;
+        public bool useGravity = true;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-        }
+        /// <summary>The game only pushes with VelocityChange: the force is added to the velocity as it is.</summary>
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
     }
 
     public abstract class Collider : Component
     {
         public bool enabled = true, isTrigger;
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+        internal Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
         // The world shape: a box (half extents) or a sphere (radius), never turned.
         internal abstract Vector3 Center { get; }
@@ -155,7 +147,6 @@ namespace UnityEngine
             var moves = new Dictionary<Rigidbody, Vector3>();
             foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
-                if (body.isKinematic) continue;
                 if (body.useGravity) body.velocity += gravity * dt;
                 body.velocity *= 1f / (1f + body.drag * dt);
                 moves[body] = body.velocity * dt;
