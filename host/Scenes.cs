@@ -35,16 +35,11 @@ public static class Scenes
     static void BuildLoad()
     {
         GameObject canvas = Child(null, "LoadCanvas");
-        canvas.AddComponent<Canvas>();
         canvas.AddComponent<RealLoadingPanel>();
-        GameObject back = Child(canvas, "LoadingImageBack");
-        back.AddComponent<Image>();
-        GameObject run = Child(back, "LoadingImageRun");
+        GameObject run = Child(Child(canvas, "LoadingImageBack"), "LoadingImageRun");
         run.AddComponent<Image>();
         Child(run, "LoadingText").AddComponent<Text>();
-        GameObject startBut = Child(Child(canvas, "ShowUI"), "StartBut");
-        startBut.AddComponent<Image>();
-        startBut.AddComponent<Button>();
+        Child(Child(canvas, "ShowUI"), "StartBut");
         Child(null, "Load").AddComponent<Load>();
     }
 
@@ -54,7 +49,7 @@ public static class Scenes
     /// </summary>
     static void BuildGame()
     {
-        Child(null, "Canvas").AddComponent<Canvas>();
+        Child(null, "Canvas");
 
         GameObject player = Child(null, "Player");
         player.AddComponent<Player>();

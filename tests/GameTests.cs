@@ -60,11 +60,8 @@ public class GameTests
     static string Progress(Play play, string task) => play.Sql("select LimitProgress from DailyTaskCfg where ID = @p0", task)[0];
 
     /// <summary>Today's daily tasks chosen beforehand, as DailyTaskPanel keeps them in PlayerPrefs.</summary>
-    static void DailyTasks(Play play, params string[] ids) => File.WriteAllLines(Path.Combine(play.SaveFolder, "PlayerPrefs.txt"),
-        new[] { "DayTime=" + DateTime.Now.Date, "IsClone=true" }.Concat(ids.Select((id, i) => (i + 1) + "=" + id)));
-
-    static string Pref(Play play, string key) =>
-        File.ReadAllLines(Path.Combine(play.SaveFolder, "PlayerPrefs.txt")).FirstOrDefault(l => l.StartsWith(key + "="))?.Substring(key.Length + 1);
+    static void DailyTasks(Play play, params string[] ids) => play.SavePrefs(
+        new[] { "DayTime=" + DateTime.Now.Date, "IsClone=true" }.Concat(ids.Select((id, i) => (i + 1) + "=" + id)).ToArray());
 
     /// <summary>What each show printed, in order.</summary>
     static string[] Shows(Play play) => play.Output.Split("> show").Skip(1).ToArray();
@@ -245,7 +242,7 @@ public class GameTests
         Assert.Contains("TimeText [Text \"在150s内通过\"]\n        UpRight\n      HpText [Text \"通过血量不低于50\"]\n        MidRight\n      KilledText [Text \"击杀3个怪物\"]\n        DownRight", shows[0]);
         Assert.Equal("1|1|1|1", play.Sql("select OverTimeProgress, OverHpProgress, OverNumProgress, IsPass from LevelGameCfg where ID = '1-1'")[0]);
         Assert.Equal("15|1060|12", PlayerRow(play));  // 1-1's exp 15, gold 60 and (here) 2 diamonds
-        Assert.Equal("1", Pref(play, "LevelGameNum"));
+        Assert.Equal("1", play.Prefs()["LevelGameNum"]);
         Assert.Equal("0.2", Progress(play, "1003"));  // one level game of five
         Assert.Equal("0.15", Progress(play, "1004"));  // three pistol kills of twenty, counted by enemy ID
         Assert.Equal("0.12", Progress(play, "1005"));  // three of twenty-five
@@ -271,7 +268,7 @@ public class GameTests
         Assert.Equal("1", Fills(shows[1], "Hp")[0]);
         Assert.DoesNotContain("LosePanel(Clone) [", shows[1]);
         Assert.Equal("0|1002|10", PlayerRow(play));  // one kill, then none
-        Assert.Equal("2", Pref(play, "EndLessGameNum"));
+        Assert.Equal("2", play.Prefs()["EndLessGameNum"]);
         Assert.Equal("1", Progress(play, "1002"));  // two endless games of two
         Assert.Equal("0.4", Progress(play, "1003"));  // and of five
         Assert.Equal("0.05", Progress(play, "1004"));  // one pistol kill of twenty
@@ -374,7 +371,7 @@ public class GameTests
             Rep(80, "send " + Pear + " ForAnimatorAttackEvent"), "wait 2", "click Canvas/LosePanel(Clone)/MainBut", "wait 4", "show Canvas"));
 
         Assert.Equal("0|1000|10", PlayerRow(play));
-        Assert.Equal("1", Pref(play, "LevelGameNum"));
+        Assert.Equal("1", play.Prefs()["LevelGameNum"]);
         Assert.Contains("HomePanel(Clone) [CanvasGroup alpha=1] [HomePanel]", Shows(play)[0]);
         Assert.DoesNotContain("FriePanel", Shows(play)[0]);
     }

@@ -24,14 +24,6 @@ public class MenuTests
 
     static string Player(Play play) => play.Sql("select Exp, GoldNum, DiamondNum from PlayerData where ID = '1001'")[0];
 
-    static string PrefsFile(Play play) => Path.Combine(play.SaveFolder, "PlayerPrefs.txt");
-
-    /// <summary>Prepares the play's PlayerPrefs before a run, one "key=value" a line as the engine keeps them.</summary>
-    static void SavePrefs(Play play, params string[] lines) => File.WriteAllLines(PrefsFile(play), lines);
-
-    static Dictionary<string, string> Prefs(Play play) =>
-        File.ReadAllLines(PrefsFile(play)).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
-
     /// <summary>The weapon cards shown, as "name:button sprite".</summary>
     static string[] Cards(string shown) =>
         Regex.Matches(shown, " NameText \\[Text \"(.*?)\"\\][\\s\\S]*?ClickBut \\[Image sprite=(\\w+)\\]").Select(m => m.Groups[1].Value + ":" + m.Groups[2].Value).ToArray();
@@ -103,7 +95,7 @@ public class MenuTests
         var names = new Dictionary<string, string> { ["1001"] = "初出茅庐", ["1002"] = "无尽挑战", ["1003"] = "身经百战",
             ["1004"] = "手枪达人", ["1005"] = "火龙克星", ["1006"] = "机枪扫射" };
         var play = new Play().Run("wait 4", "click " + Home + "DailyTaskBut", "wait 0.5", "show Canvas/DailyTaskPanel(Clone)");
-        var prefs = Prefs(play);
+        var prefs = play.Prefs();
         string[] ids = { prefs["1"], prefs["2"], prefs["3"] };
         Assert.Equal(3, ids.Distinct().Count());
         Assert.Contains("DailyTaskPanel(Clone) [CanvasGroup alpha=1]", play.Shown);
@@ -262,7 +254,7 @@ public class MenuTests
     public void DailyTaskAtFullProgressPaysOnceAndANewDayDrawsAfresh()
     {
         var play = new Play().Run("wait 4");
-        var ids = Prefs(play);
+        var ids = play.Prefs();
         play.Sql("update DailyTaskCfg set LimitProgress = @p1 where ID = @p0", ids["1"], "1");
         play.Sql("update DailyTaskCfg set LimitProgress = @p1 where ID = @p0", ids["2"], "0.5");
         string[] award = play.Sql("select AwardExpNum, AwardGoldNum, AwardDiamondNum from DailyTaskCfg where ID = @p0", ids["1"])[0].Split('|');
@@ -271,17 +263,17 @@ public class MenuTests
         Assert.Equal(1, Count(play.Shown, "PrassBack"));
         Assert.Contains("GoldNumText [Text \"" + paid.Split('|')[1] + "\"]", play.Shown);
         Assert.Equal(paid, Player(play));
-        Assert.Equal("true", Prefs(play)["isDailyAward" + ids["1"]]);
+        Assert.Equal("true", play.Prefs()["isDailyAward" + ids["1"]]);
         play.Run("wait 4", "show Canvas");
         Assert.Equal(1, Count(play.Shown, "PrassBack"));
         Assert.Equal(paid, Player(play));
 
         var nextDay = new Play();
         nextDay.Sql("update DailyTaskCfg set LimitProgress = @p0", "1");
-        SavePrefs(nextDay, "DayTime=" + Yesterday, "1=1001", "2=1002", "3=1003", "IsClone=true",
+        nextDay.SavePrefs("DayTime=" + Yesterday, "1=1001", "2=1002", "3=1003", "IsClone=true",
             "isDailyAward1001=true", "isDailyAward1002=false", "isDailyAward1003=false", "LevelGameNum=3");
         nextDay.Run("wait 4", "show Canvas");
-        var prefs = Prefs(nextDay);
+        var prefs = nextDay.Prefs();
         Assert.NotEqual(Yesterday, prefs["DayTime"]);
         Assert.False(prefs.ContainsKey("LevelGameNum"));
         Assert.Equal(3, new[] { prefs["1"], prefs["2"], prefs["3"] }.Distinct().Count());

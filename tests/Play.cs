@@ -51,6 +51,15 @@ public class Play
     public string Shown => Output.Substring(Output.LastIndexOf("> show", StringComparison.Ordinal));
 
 
+    string PrefsFile => Path.Combine(SaveFolder, "PlayerPrefs.txt");
+
+    /// <summary>Prepares this play's PlayerPrefs before a run, one "key=value" a line as the engine keeps them.</summary>
+    public void SavePrefs(params string[] lines) => File.WriteAllLines(PrefsFile, lines);
+
+    /// <summary>This play's PlayerPrefs as the game left them.</summary>
+    public Dictionary<string, string> Prefs() =>
+        File.ReadAllLines(PrefsFile).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
+
     /// <summary>
     /// Runs SQL on this play's saved database (first copying the one the build makes, as the game does), with values
     /// as parameters @p0...; gives the rows, each row's columns joined by '|'.

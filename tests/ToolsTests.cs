@@ -68,7 +68,7 @@ public class ToolsTests : IDisposable
     [Fact]
     public void WatchedAdvertsPayUntilTheDailyCapsThenShowTheCapMessage()
     {
-        new GameObject("Canvas").AddComponent<Canvas>();
+        new GameObject("Canvas");
         GameObject sdk = SDKTool.Instance.gameObject;
         SDKTool.Instance.doAction.SDKAction(SDKActionType.Video);
         sdk.SendMessage("SDKResponse", Answer(2));

@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<InvokeCall> invokes = new List<InvokeCall>();
         static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
         static string pendingScene;
-        internal static AsyncOperation pendingAsync;
+        static AsyncOperation pendingAsync;
         static double fixedAccumulator;
 
         class InvokeCall { public MonoBehaviour owner; public string method; public float time, rate; }
@@ -239,7 +239,7 @@ namespace UnityEngine
         }
 
         // ---------- Instantiate ----------
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
             if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -253,7 +253,7 @@ namespace UnityEngine
             foreach (var pair in map.ToList())
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             copy.name = source.name + "(Clone)";
-            if (parent != null) copy.transform.SetParent(parent, worldPositionStays);
+            if (parent != null) copy.transform.SetParent(parent, false);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             foreach (Transform t in Tree(copy.transform))

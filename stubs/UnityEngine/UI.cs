@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI (UnityEngine.UI Graphic, Image, Text, Button, Toggle/ToggleGroup, Slider, Scrollbar, ScrollRect;
-// Canvas and CanvasGroup): state only, nothing is drawn; taps come through Engine.Click.
+// CanvasGroup): state only, nothing is drawn; taps come through Engine.Click.
 using System;
 using System.Linq;
 using UnityEngine.Events;
@@ -7,8 +7,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public class Canvas : Behaviour { }
-
     public class CanvasGroup : Behaviour
     {
         [SerializeField] float m_Alpha = 1;
