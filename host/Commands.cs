@@ -25,7 +25,7 @@ public static class Commands
             case "release":
             case "aim":
             case "send":
-                GameObject target = GameObject.Find(arg);
+                GameObject target = Find(arg);
                 if (target == null) { output.WriteLine("no active object " + arg); break; }
                 Engine.Guard(() =>
                 {
@@ -47,7 +47,7 @@ public static class Commands
                 Engine.Step();
                 break;
             case "show":
-                foreach (GameObject root in arg == null ? Engine.Roots.Where(r => r.activeSelf) : new[] { GameObject.Find(arg) }.Where(g => g != null))
+                foreach (GameObject root in arg == null ? Engine.Roots.Where(r => r.activeSelf) : new[] { Find(arg) }.Where(g => g != null))
                     Show(root.transform, 0, output);
                 break;
             case "quit":
@@ -57,6 +57,25 @@ public static class Commands
                 break;
         }
         return !Engine.QuitRequested;
+    }
+
+    /// <summary>GameObject.Find, where a segment NAME#N is the N-th active object of that name among its siblings (from 1).</summary>
+    static GameObject Find(string path)
+    {
+        if (!path.Contains('#')) return GameObject.Find(path);
+        string[] parts = path.Split('/');
+        int first = Array.FindIndex(parts, p => p.Contains('#'));
+        var level = first == 0 ? Engine.Roots.Select(r => r.transform) : GameObject.Find(string.Join("/", parts.Take(first)))?.transform.Cast<Transform>();
+        Transform found = null;
+        foreach (string part in parts.Skip(first))
+        {
+            string[] nameAndIndex = part.Split('#');
+            int index = nameAndIndex.Length > 1 ? int.Parse(nameAndIndex[1]) : 1;
+            found = level?.Where(c => c.name == nameAndIndex[0] && c.gameObject.activeSelf).Skip(index - 1).FirstOrDefault();
+            if (found == null) return null;
+            level = found.Cast<Transform>();
+        }
+        return found.gameObject;
     }
 
     static void Show(Transform t, int depth, TextWriter output)
@@ -81,6 +100,8 @@ public static class Commands
         if (c is Graphic graphic && graphic.color != Color.white) s += " color=" + graphic.color;
         if (c is CanvasGroup group) s += " alpha=" + group.alpha.ToString("0.##", CultureInfo.InvariantCulture) + (group.blocksRaycasts ? "" : " blocks=off");
         if (c is Light light) s += " intensity=" + light.intensity.ToString("0.##", CultureInfo.InvariantCulture) + " color=" + light.color;
+        if (c is Slider slider) s += " value=" + slider.value.ToString("0.##", CultureInfo.InvariantCulture);
+        if (c is Scrollbar scrollbar) s += " value=" + scrollbar.value.ToString("0.##", CultureInfo.InvariantCulture);
         if (c is Toggle toggle) s += toggle.isOn ? " on" : " off";
         if (c is AudioSource audio) s += (audio.clip != null ? " clip=" + audio.clip.name : "") + (audio.isPlaying ? " playing" : "") + " volume=" + audio.volume.ToString("0.##", CultureInfo.InvariantCulture);
         return s + "]";

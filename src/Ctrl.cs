@@ -248,11 +248,11 @@ public class Ctrl : UnityInstanceBase<Ctrl>
                 // value logs, but it is still stored on the card.
                 if (showItem2 == "0")
                 {
-                    cardGo.GetComponentInChildren<Button>().gameObject.GetComponent<Image>().sprite = dressButSprite;
+                    cardGo.GetComponentInChildren<Button>(true).gameObject.GetComponent<Image>().sprite = dressButSprite;
                 }
                 else if (showItem2 == "1")
                 {
-                    cardGo.GetComponentInChildren<Button>().gameObject.GetComponent<Image>().sprite = dressOverButSprite;
+                    cardGo.GetComponentInChildren<Button>(true).gameObject.GetComponent<Image>().sprite = dressOverButSprite;
                 }
                 else
                 {

@@ -181,7 +181,8 @@ public class HomePanel : BasePanel {
   /// 每日任务的游戏界面
   /// </summary>
   public void ForGoDailyTaskGame() {
-    // Daily tasks load the same way and also set the mode to endless inside ForGoGameScene.
+    // Daily tasks load the endless game's config and play it in endless mode, set inside ForGoGameScene.
+    UnityInstanceBase<Ctrl>.Instance.ForEndLessGame("1001");
     ForGoGameScene();
   }
 

@@ -178,10 +178,6 @@ public class WeaponCard : UnityInstanceBase<WeaponCard>
 		transform.DOScale(Vector3.one*1.1f,0.08f).OnComplete(()=>{
 			transform.DOScale(Vector3.one*1f,0.08f);});
 
-		DressButEventObj.Instance.DressEventAction(_enumType,ID);//允许点击时广播状态
-
-
-
 		// The buy path is chosen by the button sprite's name, so renaming the "b6_buy" asset
 		// changes this branch.
 		if(GetComponentInChildren<Button>().gameObject.GetComponent<Image>().sprite.name == "b6_buy")
@@ -199,6 +195,7 @@ public class WeaponCard : UnityInstanceBase<WeaponCard>
 		}
 		else
 		{
+			DressButEventObj.Instance.DressEventAction(_enumType,ID);//允许点击时广播状态
 			ForChangeImageAndSqlite();
 		}
 

@@ -114,7 +114,7 @@ public class GameTests
     [Fact]
     public void EndlessPlaysItsWavesAtNightAndStartsThemAgainAfterTheLast()
     {
-        var play = new Play().Run("wait 4", "click Canvas/HomePanel(Clone)/EndLessBut", "wait 4", "show", "wait 22", "show");
+        var play = new Play().Run("wait 4", "click Canvas/HomePanel(Clone)/DailyTaskGameBut", "wait 4", "show", "wait 22", "show");
         string[] shows = Shows(play);
 
         Assert.Contains("EndLessGame我进入了这个模式", play.Output);
@@ -129,13 +129,14 @@ public class GameTests
     public void FireButtonShootsWhereTheCrosshairIsReloadsAndSwitchesWeapons()
     {
         var play = new Play();
-        play.Sql("insert into HavedWeaponData values (@p0, @p1, @p2)", "2001", "MainWeapon", "1");
-        play.Run(C(Start, "wait 1.25", Steady, "aim " + Pear, Tap, "show " + F + "CapacityPic", "show PistolBullet(Clone)", "wait 0.5", "show " + Pear,
+        play.Sql("insert into HavedWeaponData values (@p0, 'MainWeapon', '1'), (@p1, 'HeavyWeapon', '1')", "2001", "4001");
+        play.Run(C(Start, "click " + F + "WeaponToggle/HeavyGunBut", "wait 0.3", Tap, "click " + F + "WeaponToggle/BaseGunBut", "wait 2", Steady, "aim " + Pear, Tap, "show " + F + "CapacityPic", "show PistolBullet(Clone)", "wait 0.5", "show " + Pear,
             "press " + F + "PlayerFrieBut", "wait 2.5", "release " + F + "PlayerFrieBut", "show " + F + "CapacityPic/BaseBack",
             "click " + F + "CapacityBut", "wait 0.5", "show " + F + "CapacityPic/BaseBack", "wait 0.6", "show " + F + "CapacityPic/BaseBack",
             "click " + F + "WeaponToggle/MainGunBut", "wait 1", "show Player", "show " + F + "CapacityPic", "show " + F + "WeaponToggle"));
         string[] shows = Shows(play);
 
+        Assert.DoesNotContain("必须击中东西", play.Output);  // the level camera's crosshair ray and shot reach the terrain's walls
         Assert.Contains("BaseBack\n    Text [Text \"28/90\"]", shows[0]);
         Assert.Contains("AudioSource MainCamera: play PistolShot", play.Output);
         Assert.Contains("PistolBullet(Clone) [PistolBullet] [Rigidbody] [SphereCollider] pos=", shows[1]);

@@ -116,24 +116,32 @@ public class MenuTests
     }
 
     [Fact]
-    public void StoreSellsEachUnownedWeaponForGold()
+    public void StoreSellsEachUnownedWeaponForGoldIntoTheBagUndressed()
     {
-        var play = new Play().Run("wait 4", "click " + Home + "StoreBut", "wait 1", "show Canvas/StorePanel(Clone)",
-            "click " + StoreCard, "wait 0.5", "show Canvas/BuyPanel(Clone)", "click Canvas/BuyPanel(Clone)/Panel/CloseBut", "wait 0.5", "show Canvas",
-            "click " + StoreCard, "wait 0.5", "show Canvas");
+        var play = new Play();
+        play.Sql("update PlayerData set GoldNum = @p0 where ID = '1001'", "1100");
+        string buyPanel = "Canvas/BuyPanel(Clone)";
+        play.Run("wait 4", "click " + Home + "PlayerBagBut", "wait 0.5", "click " + Bag + "CloseBut", "wait 0.5",
+            "click " + Home + "StoreBut", "wait 1", "show Canvas/StorePanel(Clone)",
+            "click " + StoreCard.Replace("WeaponCard(Clone)", "WeaponCard(Clone)#3"), "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "wait 0.5",
+            "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "wait 0.5", "show Canvas",
+            "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "click " + Store + "CloseBut", "wait 0.5",
+            "click " + Home + "PlayerBagBut", "wait 0.5", "show " + Bag, "click " + Bag + "WeaponTypeToggle/MainToggle", "wait 0.5", "show " + Bag);
         string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
         Assert.Equal(new[] { "沙漠之鹰:b6_buy", "机枪:b6_buy", "火箭筒:b6_buy", "迫击炮:b6_buy" }, Cards(shows[0]));
         Assert.Contains("NameText [Text \"沙漠之鹰\"]\n            PriceText [Text \"300金币\"]\n            Atk\n              ProgressBack\n                Progress [Image fill=0.60]\n" +
             "            AtkDef\n              ProgressBack\n                Progress [Image fill=0.30]\n            AtkTimer\n              ProgressBack\n                Progress [Image fill=0.40]\n" +
             "            Capacity\n              ProgressBack\n                Progress [Image fill=0.47]\n            ClickBut [Image sprite=b6_buy] [Button]", shows[0]);
-        Assert.Contains("MessageText [Text \"购买成功\"]", shows[1]);
-        Assert.Contains("GoldNumText [Text \"700\"]", shows[2]);
-        Assert.Equal(new[] { "机枪:b6_buy", "火箭筒:b6_buy", "迫击炮:b6_buy" }, Cards(shows[2]));
-        Assert.Contains("MessageText [Text \"金币不足\"]", shows[3]);
-        Assert.Contains("GoldNumText [Text \"700\"]", shows[3]);
-        Assert.Equal(3, Cards(shows[3]).Length);
-        Assert.Equal("0|700|10", Player(play));
-        Assert.Equal(new[] { "1001|BaseWeapon|1", "1002|BaseWeapon|0" }, play.Sql("select * from HavedWeaponData"));
+        Assert.Contains("MessageText [Text \"金币不足\"]", shows[1]);
+        Assert.Contains("MessageText [Text \"购买成功\"]", shows[2]);
+        Assert.Contains("GoldNumText [Text \"800\"]", shows[3]);
+        Assert.Equal(new[] { "机枪:b6_buy", "火箭筒:b6_buy", "迫击炮:b6_buy" }, Cards(shows[3].Substring(shows[3].IndexOf("StorePanel(Clone)", StringComparison.Ordinal))));
+        Assert.Contains("MessageText [Text \"购买成功\"]", shows[4]);
+        // Equal gold and price buys, leaving none.
+        Assert.Equal("0|0|10", Player(play));
+        Assert.Equal(new[] { "手枪:b8_equipd", "沙漠之鹰:b9_equip" }, Cards(shows[5]));
+        Assert.Equal(new[] { "机枪:b9_equip" }, Cards(shows[6]));
+        Assert.Equal(new[] { "1001|BaseWeapon|1", "1002|BaseWeapon|0", "2001|MainWeapon|0" }, play.Sql("select * from HavedWeaponData"));
     }
 
     [Fact]
@@ -318,20 +326,5 @@ public class MenuTests
         Assert.Equal(1, Count(shows[3], "SignPanel(Clone)"));
         Assert.Equal(15, Count(shows[3], "SignAwardItem(Clone)"));
         Assert.Contains("HomePanel(Clone) [CanvasGroup alpha=0 blocks=off]", shows[3]);
-    }
-
-    [Fact]
-    public void GoldEqualToThePriceBuysAndTheOpenBagGetsTheWeapon()
-    {
-        var play = new Play();
-        play.Sql("update PlayerData set GoldNum = @p0 where ID = '1001'", "300");
-        play.Run("wait 4", "click " + Home + "PlayerBagBut", "wait 0.5", "click " + Bag + "CloseBut", "wait 0.5",
-            "click " + Home + "StoreBut", "wait 1", "click " + StoreCard, "wait 0.5", "show Canvas/BuyPanel(Clone)",
-            "click Canvas/BuyPanel(Clone)/Panel/BuyBut", "click " + Store + "CloseBut", "wait 0.5", "show Canvas");
-        Assert.Contains("MessageText [Text \"购买成功\"]", play.Output);
-        Assert.Contains("GoldNumText [Text \"0\"]", play.Shown);
-        Assert.Equal("0|0|10", Player(play));
-        string bag = play.Shown.Substring(play.Shown.IndexOf("PlayerBagPanel(Clone)", StringComparison.Ordinal));
-        Assert.Equal(new[] { "手枪", "沙漠之鹰" }, Cards(bag.Substring(0, bag.IndexOf("StorePanel(Clone)", StringComparison.Ordinal))).Select(c => c.Split(':')[0]));
     }
 }
