@@ -63,15 +63,13 @@ public static class Commands
     static GameObject Find(string path)
     {
         if (!path.Contains('#')) return GameObject.Find(path);
-        string[] parts = path.Split('/');
-        int first = Array.FindIndex(parts, p => p.Contains('#'));
-        var level = first == 0 ? Engine.Roots.Select(r => r.transform) : GameObject.Find(string.Join("/", parts.Take(first)))?.transform.Cast<Transform>();
+        var level = Engine.Roots.Select(r => r.transform);
         Transform found = null;
-        foreach (string part in parts.Skip(first))
+        foreach (string part in path.Split('/'))
         {
             string[] nameAndIndex = part.Split('#');
             int index = nameAndIndex.Length > 1 ? int.Parse(nameAndIndex[1]) : 1;
-            found = level?.Where(c => c.name == nameAndIndex[0] && c.gameObject.activeSelf).Skip(index - 1).FirstOrDefault();
+            found = level.Where(c => c.name == nameAndIndex[0] && c.gameObject.activeSelf).Skip(index - 1).FirstOrDefault();
             if (found == null) return null;
             level = found.Cast<Transform>();
         }
