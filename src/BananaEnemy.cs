@@ -28,10 +28,15 @@ public class BananaEnemy : EnemyBase
 
     /// <summary>
     /// Base collision handling is held back until the umbrella and fly-down animations have played
-    /// for 1.2 s.
+    /// for 1.2 s; once the umbrella is gone, collisions go straight to it.
     /// </summary>
     public override void OnCollisionEnter(Collision col)
     {
+        if (_umbrella == null)
+        {
+            base.OnCollisionEnter(col);
+            return;
+        }
         _umbrella.SetBool("IsUmbrellaDown", true);
         this.GetComponent<Animator>().SetBool("IsFlyDown", true);
         StartCoroutine(ForPlayFlyDown(col));
@@ -40,7 +45,9 @@ public class BananaEnemy : EnemyBase
     IEnumerator ForPlayFlyDown(Collision col)
     {
         yield return new WaitForSeconds(1.2f);
-        Destroy(_umbrella.gameObject);
+        // A second collision within the 1.2 s runs this twice; the umbrella goes once.
+        if (_umbrella != null)
+            Destroy(_umbrella.gameObject);
         this.GetComponent<Animator>().SetBool("IsOnGroud", true);
         // IsOnGroud stays true for one frame and is then reset, so the Animator sees a short
         // pulse.

@@ -64,14 +64,12 @@ public class BulletBase : MonoBehaviour
         {
             return;
         }
-        // Set before the tag checks, so a first touch with another Bullet uses up the single pass
-        // and later hits are ignored.
-        helpDestroyIndex++;
-
         if (other.tag == "Bullet")
         {
             return;
         }
+        // Set after the Bullet check, so touching another bullet does not use up the single pass.
+        helpDestroyIndex++;
 
         // Walls get the sound and removal but no damage or impact effect.
         if (other.tag != "WallCube")
@@ -81,15 +79,16 @@ public class BulletBase : MonoBehaviour
                 other.GetComponent<EnemyBase>().ForBeHurtHp(_Attack, _AttackDefense, _weaponType);
             }
 
-            if(effectGo == null)
+            if(effectGo != null)
             {
-                return;
+                GameObject effect = Instantiate(effectGo, transform.position, Quaternion.identity);
+                effect.GetComponent<ParticleSystem>().Play();
+                DeathTools.Instance.ForDeath(effect, 1f);
             }
-            GameObject effect = Instantiate(effectGo, transform.position, Quaternion.identity);
-            effect.GetComponent<ParticleSystem>().Play();
-            DeathTools.Instance.ForDeath(effect, 1f);
         }
-        AudioManager.Instance.PlayAudioEffect(BoomSound);
+        // A touch in the first frame comes before ForReadMySqlite has read the effect and sound.
+        if (BoomSound != null)
+            AudioManager.Instance.PlayAudioEffect(BoomSound);
         Destroy(gameObject);
     }
 

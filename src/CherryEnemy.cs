@@ -48,9 +48,8 @@ public class CherryEnemy : EnemyBase
         if (splitIndex <= 0)
             return;
 
-        // Adds Time.fixedDeltaTime once per frame, so the wait depends on frame count; e.g. 0.02
-        // per frame reaches 20 after 1000 frames.
-        helpSummonTimer += Time.fixedDeltaTime;
+        // Adds each frame's time, so the summon comes after summonTimer seconds at any frame rate.
+        helpSummonTimer += Time.deltaTime;
         if (helpSummonTimer >= summonTimer)
         {
             StartCoroutine(ForSetBool());

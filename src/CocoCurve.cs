@@ -63,6 +63,12 @@ public class CocoCurve : MonoBehaviour
                 // in one frame.
                 startTran.Translate(Vector3.forward * Mathf.Min(speed * Time.deltaTime, distance));
             }
+            else
+            {
+                // The bullet was destroyed on the way: the runner ends with it.
+                move = false;
+                Destroy(this.gameObject, 0);
+            }
             yield return null;
         }
     }

@@ -357,7 +357,7 @@ public class Ctrl : UnityInstanceBase<Ctrl>
         MediatorTools.Instance.playerLevel = allSqlplayer[playerID][6];
         MediatorTools.Instance.playerExp = allSqlplayer[playerID][7];
         MediatorTools.Instance.playerwinRate = allSqlplayer[playerID][8];
-        MediatorTools.Instance.playerwinRate = allSqlplayer[playerID][9];
+        MediatorTools.Instance.playerKilledEnemyNum = allSqlplayer[playerID][9];
         MediatorTools.Instance.playerGoldNum = allSqlplayer[playerID][10];
         MediatorTools.Instance.playerDiamondNum = allSqlplayer[playerID][11];
         MediatorTools.Instance.playerMessage = allSqlplayer[playerID][12];

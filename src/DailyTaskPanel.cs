@@ -52,7 +52,7 @@ public class DailyTaskPanel : BasePanel
         }
         //第二天执行的类似跨天重置功能
         ForEveryDayResume();
-        HomePanel temp = GameObject.Find("DailyTaskPanel(Clone)").GetComponent<HomePanel>();
+        HomePanel temp = GameObject.Find("HomePanel(Clone)").GetComponent<HomePanel>();
         if (temp != null)
         {
             temp.ForUpdatePlayerPanel();
@@ -69,7 +69,7 @@ public class DailyTaskPanel : BasePanel
         _canvasGroup.blocksRaycasts = true;
 
         //刷新玩家面板
-        HomePanel temp = GameObject.Find("DailyTaskPanel(Clone)").GetComponent<HomePanel>();
+        HomePanel temp = GameObject.Find("HomePanel(Clone)").GetComponent<HomePanel>();
         if (temp != null)
         {
             temp.ForUpdatePlayerPanel();

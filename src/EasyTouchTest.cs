@@ -6,6 +6,7 @@ public class EasyTouchTest : MonoBehaviour {
 
     private void Awake()
     {
+        agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
         Debug.LogError("我执行隐藏了");
     }
 

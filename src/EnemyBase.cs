@@ -247,6 +247,8 @@ public class EnemyBase : MonoBehaviour
                 _agent.Stop();
             }
             animator.SetTrigger("IsNorMalDeath");
+            // A pending ForAttackTimer or RandomMove would make the dying enemy stand up and walk.
+            CancelInvoke();
             _enemyState = EnemyState.Death;
             deathIndex++;
             //每次死亡，保存武器的信息
@@ -380,11 +382,12 @@ public class EnemyBase : MonoBehaviour
             }
         }
 
-        // Arriving within 1 unit of the random target picks the next action and skips the rest of
-        // this frame.
+        // Arriving within 1 unit of the random target while running picks the next action; standing
+        // there while turning or attacking picks nothing. Either way the rest of this frame is skipped.
         if (Vector3.Distance(this.transform.position, target) <= 1 && helpRandomMover != 0)
         {
-            HelpReachTarget();
+            if (_enemyState == EnemyState.Run)
+                HelpReachTarget();
             return;
         }
 			
@@ -635,7 +638,9 @@ public class EnemyBase : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
         if (this.gameObject != null)
         {
-            _agent.Resume();
+            // A death within these 0.4 s stopped the agent for good.
+            if (deathIndex == 0)
+                _agent.Resume();
             GetComponent<HpFollow>().recTransform.gameObject.SetActive(false);
         }
     }

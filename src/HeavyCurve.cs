@@ -21,12 +21,6 @@ public class HeavyCurve : MonoBehaviour
         }
     }
 
-    private float distanceToTarget;
-    /// <summary>
-    /// Shared across shots: starting a new shot sets it true again, and any arrival sets it false,
-    /// ending every running flight.
-    /// </summary>
-    private bool move = true;
     void Awake()
     {
 
@@ -34,23 +28,24 @@ public class HeavyCurve : MonoBehaviour
 
     public void HeavyFrie(Transform startTran,Vector3 endPos, float speed)
     {
-        move = true;
-
-        // The starting distance is stored for the angle curve; a zero distance would divide by
-        // zero in the loop.
-        distanceToTarget = Vector3.Distance(startTran.position, endPos);
         StartCoroutine(StartShoot(startTran, endPos, speed));
     }
 
 
     IEnumerator StartShoot(Transform startTran, Vector3 endPos, float speed)
     {
+        // Each shot keeps its own flag and starting distance, so shells in flight together do not
+        // stop or bend each other.
+        bool move = true;
 
-        while (move)
+        // The starting distance is stored for the angle curve; a zero distance would divide by
+        // zero in the loop.
+        float distanceToTarget = Vector3.Distance(startTran.position, endPos);
+
+        // A shell destroyed in flight ends the loop.
+        while (move && startTran != null)
         {
             Vector3 targetListPos = endPos;
-            // If the shell is destroyed in flight the loop keeps spinning until another arrival
-            // clears move.
             if (startTran != null)
             {
                 startTran.LookAt(targetListPos);

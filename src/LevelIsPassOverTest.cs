@@ -52,11 +52,11 @@ public class LevelIsPassOverTest : UnityInstanceBase<LevelIsPassOverTest>
 
     /// <summary>
     /// This refreshes the card for the given level, then advances smallNum through 1..8 and bigNum
-    /// after each 8. From bigNum 9 on, it does nothing.
+    /// after each 8. Past 5-8, the last level, it does nothing.
     /// </summary>
     private void NextLevel(int bigNumm, int smallNumm)
     {
-        if (bigNum >= 9)
+        if (bigNum > 5)
         {
             return;
         }
@@ -68,7 +68,7 @@ public class LevelIsPassOverTest : UnityInstanceBase<LevelIsPassOverTest>
         if (smallNum > 8)
         {
             bigNum += 1;
-            if (bigNum >= 9)
+            if (bigNum > 5)
             {
                 Debug.LogError("通关了。。。执行通关程序，return");
                 return;
@@ -100,15 +100,20 @@ public class LevelIsPassOverTest : UnityInstanceBase<LevelIsPassOverTest>
     /// </summary>
     private void ResumeLevel()
     {
-        // Each pass resets the row at the current position, refreshes card 1-1 and advances. Rows
-        // before the starting position are left as they are.
+        // The reset runs from 1-1 and leaves the counter there for the next pass.
+        bigNum = 1;
+        smallNum = 1;
+        // Each pass resets the row at the current position, refreshes its card and advances, so
+        // the 40 passes cover 1-1 to 5-8.
         for (int i = 0; i < 40; i++)
         {
             string key = bigNum.ToString() + "-" + smallNum.ToString();
             string str = "update LevelGameCfg set IsPass='0' where ID = '" + key + "'";
             SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Update, str);
-            NextLevel(1, 1);
+            NextLevel(bigNum, smallNum);
         }
+        bigNum = 1;
+        smallNum = 1;
         Debug.LogError("执行所有数据回复");
         // PassEvent is invoked without a null check, so it needs a subscriber.
         PassEvent();

@@ -16,7 +16,9 @@ public class LevelPanel : BasePanel {
 
   void Start() {
 
-    if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask && ClassInstanceBase<MediaTool>.Instance.LevelIndex > 2) {
+    // OnEnter runs first on a push and already asked for this entry's advert; cloneIndex is 0 only
+    // when no OnEnter has run.
+    if (cloneIndex == 0 && !ClassInstanceBase<MediaTool>.Instance.IsSDKMask && ClassInstanceBase<MediaTool>.Instance.LevelIndex > 2) {
       UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
       , PanelType.None, 0, 0);
     }
@@ -41,8 +43,8 @@ public class LevelPanel : BasePanel {
       _canvasGroup.blocksRaycasts = true;
     });
 
-    // The advert needs the mask off and more than 2 earlier entries; the counter rises after the
-    // check, so the fourth entry is the first with an advert.
+    // The advert needs the mask off and a counter above 2; the counter starts at 1 and rises after
+    // the check, so the third entry is the first with an advert.
     if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask && ClassInstanceBase<MediaTool>.Instance.LevelIndex > 2) {
       UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
       , PanelType.None, 0, 0);

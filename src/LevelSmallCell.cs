@@ -231,6 +231,8 @@ public class LevelSmallCell : UnityInstanceBase<LevelSmallCell> {
 		overHpText.text = "通关血量不低于"+OverHp;
 		overNumText.text = "击杀"+OverNum+"个怪物";
 		awardGoldText.text = AwardGold;
+		awardExpText.text = AwardExp;
+		awardDiamondText.text = AwardDiamond;
 		ForChangeMediator();
 		ForShowRight();
 	}

@@ -81,9 +81,9 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
 
     private void NextLevel(int bigNumm, int smallNumm)
     {
-        // Levels run from 1-1 to 8-8. Once bigNum reaches 9, nothing further is refreshed or
+        // Levels run from 1-1 to 5-8. Once bigNum passes 5, nothing further is refreshed or
         // advanced.
-        if (bigNum >= 9)
+        if (bigNum > 5)
         {
             return;
         }
@@ -95,7 +95,7 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
         if (smallNum > 8)
         {
             bigNum += 1;
-            if (bigNum >= 9)
+            if (bigNum > 5)
             {
                 Debug.LogError("通关了。。。执行通关程序，return");
                 return;
@@ -130,14 +130,19 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
     /// </summary>
     private void ResumeLevel()
     {
-        // 64 passes are 8 groups of 8 levels, counted from the current position.
+        // The reset runs from 1-1 and leaves the counter there for the next pass.
+        bigNum = 1;
+        smallNum = 1;
+        // 64 passes from 1-1; those after 5-8, the last level, change nothing.
         for (int i = 0; i < 64; i++)
         {
             string key = bigNum.ToString() + "-" + smallNum.ToString();
             string str = "update LevelGameCfg set OverTimeProgress='0' , OverHpProgress='0' , OverNumProgress='0' where ID = '" + key + "'";
             UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Update, str);
-            NextLevel(1, 1);
+            NextLevel(bigNum, smallNum);
         }
+        bigNum = 1;
+        smallNum = 1;
         Debug.LogError("执行所有数据回复");
         // PassEvent needs a subscriber, as it is invoked without a null check.
         PassEvent();

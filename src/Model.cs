@@ -63,9 +63,8 @@ public class Model : UnityInstanceBase<Model>
             List<string> temp = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringsql);
             smallCell.Add(temp);
         }
-        // bigLevelDic keeps its entries across calls, and Dictionary.Add throws on a key already
-        // present, so each big level can be added once per Model.
-        bigLevelDic.Add((bigLevelIDNum.ToString()), smallCell);
+        // bigLevelDic keeps its entries across calls; reading a big level again replaces its rows.
+        bigLevelDic[bigLevelIDNum.ToString()] = smallCell;
         return bigLevelDic;
     }
 

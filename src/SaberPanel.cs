@@ -19,10 +19,11 @@ public class SaberPanel : BasePanel {
     _canvasGroup = gameObject.GetComponent<CanvasGroup>();
   }
   /// <summary>
-  /// Entering only makes the panel visible; clicks are turned on by FixedUpdate after loading ends.
+  /// Entering makes the panel visible and clickable; while loading, FixedUpdate keeps both off.
   /// </summary>
   public override void OnEnter() {
     _canvasGroup.alpha = 1;   
+    _canvasGroup.blocksRaycasts = true;
   }
 
   public override void OnPause() {
@@ -30,10 +31,10 @@ public class SaberPanel : BasePanel {
   }
 
   /// <summary>
-  /// Resume leaves blocksRaycasts off, so the panel stays unclickable after something above it is
-  /// popped.
+  /// Resume turns clicks back on after something above the panel is popped.
   /// </summary>
   public override void OnResume() {
+    _canvasGroup.blocksRaycasts = true;
   }
 
   public override void OnExit() {

@@ -95,8 +95,8 @@ public class SignPanel : BasePanel
 
         var strList = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,useString);
 
-        // A finished week is reset to zero only once the stored date differs from today. The ticks
-        // below still use the count read before the reset.
+        // A finished week is reset to zero only once the stored date differs from today; the ticks
+        // below then show the reset count.
         if (strList[0] == "7")
         {
             useString = "select NowSignData from SignData ";
@@ -110,6 +110,7 @@ public class SignPanel : BasePanel
                 useString = "update SignData set SignNum = \'0\'"+",NowSignData = \'0\'";
 
                 SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Update,useString);
+                strList[0] = "0";
             }
         }
 

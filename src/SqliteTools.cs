@@ -7,8 +7,8 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// One connection is opened at the start of each call and closed inside ForAllSqlAction, so nothing
-/// stays open between calls.
+/// One connection is opened at the start of each call and closed inside ForAllSqlAction, or after a
+/// failed statement, so nothing stays open between calls.
 /// </summary>
 public class SqliteTools : UnityInstanceBase<SqliteTools>
 {
@@ -48,7 +48,17 @@ public class SqliteTools : UnityInstanceBase<SqliteTools>
         //创建命令
         cmd = connection.CreateCommand();
         //进行功能区分 操作
-        return ForAllSqlAction(sqliteEnum, sqlText);
+        try
+        {
+            return ForAllSqlAction(sqliteEnum, sqlText);
+        }
+        catch
+        {
+            // A failed statement skips the closing below it; closed here, the next call can open
+            // the connection again.
+            ForDisposeAndClose();
+            throw;
+        }
     }
 
     /// <summary>
@@ -123,8 +133,11 @@ public class SqliteTools : UnityInstanceBase<SqliteTools>
     /// </summary>
     private void ChosePlatform()
     {
-        // The Android path is taken on every platform.
-        ForSqliteAndroid();
+        // The database is copied out of the package on Android; elsewhere it is read in place.
+        if (Application.platform == RuntimePlatform.Android)
+            ForSqliteAndroid();
+        else
+            ForSqliteUnity();
     }
 
     /// <summary>

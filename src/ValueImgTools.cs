@@ -12,7 +12,7 @@ public class ValueImgTools : UnityInstanceBase<ValueImgTools>
     protected override void Awake()
     {
         base.Awake();
-        ForValueFollowImg(_img);
+        ForValueFollowImg(_img, _lerpSpeed);
     }
 
     /// <summary>

@@ -552,8 +552,8 @@ public class WeaponBase : MonoBehaviour
             return hit.point;
         }
         Debug.LogError("这里不可以走，必须击中东西");
-        //不该到达
-        return Vector3.one;
+        //不该到达: the bullet then flies 300 units along the aim
+        return ray.origin + ray.direction * 300;
     }
 
     protected virtual void FixedUpdate()

@@ -140,6 +140,7 @@ public class GameTests
         Assert.Contains("BaseBack\n    Text [Text \"28/90\"]", shows[0]);
         Assert.Contains("AudioSource MainCamera: play PistolShot", play.Output);
         Assert.Contains("PistolBullet(Clone) [PistolBullet] [Rigidbody] [SphereCollider] pos=", shows[1]);
+        Assert.True(Positions(shows[1], "PistolBullet(Clone)")[0].Y > -1, "the shot into the ground ended there");
         Assert.Matches("Hp \\[Image fill=0\\.", shows[2]);  // the bullet reached the pear the camera looked at
         int held = int.Parse(Regex.Match(shows[3], "Text \\[Text \"(\\d+)/90\"").Groups[1].Value);
         Assert.InRange(held, 19, 26);  // holding fires again and again

@@ -254,6 +254,7 @@ public class MenuTests
         var week = new Play();
         week.Sql("update SignData set SignNum = @p0, NowSignData = @p1", "7", Yesterday);
         week.Run(claim);
+        Assert.Contains("RightImage\n> click", week.Output);  // the new week shows no ticks
         Assert.Equal("10|1100|10", Player(week));
         Assert.StartsWith("1|", week.Sql("select SignNum, NowSignData from SignData")[0]);
     }

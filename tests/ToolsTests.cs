@@ -58,11 +58,16 @@ public class ToolsTests : IDisposable
         commands.AddRange(VisitLevelPanel(1));
         commands.Add("send SDKTool(Instance) SDKResponse " + Answer(10, "false"));
         commands.AddRange(VisitLevelPanel(1));
+        commands.AddRange(new[] { "click Canvas/HomePanel(Clone)/LevelBut", "wait 1", "click Canvas/LevelPanel(Clone)/LevelImageBack/RightBack/StartBut",
+            "wait 4", "click Canvas/FriePanel(Clone)/PauseBut", "click Canvas/PausePanel(Clone)/ExitBtn", "wait 4" });
+        commands.Add("send SDKTool(Instance) SDKResponse " + Answer(10, "false"));
+        commands.AddRange(VisitLevelPanel(1));  // a new level panel after the game
         string output = new Play().Run(commands.ToArray()).Output;
+        string menu = output.Split("StartBut")[0];
 
-        Assert.Equal(1, Count(output, Request(6)));  // Init at load
-        Assert.Equal(2, Count(output, Request(3)));  // Banner from Player and HomePanel
-        Assert.Equal(new[] { 1, 0, 1 }, output.Split("> send").Skip(1).Select(s => Count(s, Request(1))));  // Advert
+        Assert.Equal(1, Count(menu, Request(6)));  // Init at load
+        Assert.Equal(2, Count(menu, Request(3)));  // Banner from Player and HomePanel
+        Assert.Equal(new[] { 1, 0, 3, 1 }, output.Split("> send").Skip(1).Select(s => Count(s, Request(1))));  // Advert (and the pause panel's)
     }
 
     [Fact]
@@ -102,10 +107,13 @@ public class ToolsTests : IDisposable
         Assert.DoesNotContain("ItemLockBack", Cell(play.Shown, "1-2"));
         Assert.Contains("ItemLockBack", Cell(play.Shown, "1-3"));
 
-        play.Run(open.Concat(new[] { "show " + Cells, "key A", "show " + Cells, "key Space" }).ToArray());
-        string before = play.Output.Split("> key A")[0];
+        play.Run(open.Concat(new[] { "show " + Cells, "key Q", "key Q", "key A", "show " + Cells, "key Q", "show " + Cells, "key Space" }).ToArray());
+        string before = play.Output.Split("> key Q")[0], reset = play.Output.Split("> key A")[1].Split("> key Q")[0];
         Assert.Equal(3, Stars(before, "1-1"));  // kept in the database
-        Assert.Equal(0, Stars(play.Shown, "1-1"));
+        Assert.Equal(0, Stars(reset, "1-1"));
+        Assert.Equal(0, Stars(reset, "1-2"));  // A resets from 1-1, whatever Q passed
+        Assert.Equal(3, Stars(play.Shown, "1-1"));  // and Q starts again at 1-1
+        Assert.Equal(0, Stars(play.Shown, "1-2"));
 
         play.Run(open.Concat(new[] { "show " + Cells }).ToArray());
         Assert.Contains("ItemLockBack", Cell(play.Shown, "1-2"));
@@ -189,6 +197,32 @@ public class ToolsTests : IDisposable
         Assert.Same(a, pools.Spawn(Bullets, "EnemyEasyBullet_01"));
         GameObject c = pools.Spawn(Bullets, "EnemyEasyBullet_01");
         Assert.DoesNotContain(c, new[] { a, b, other });
+    }
+
+    [Fact]
+    public void CurvedShotsFlyEachToItsOwnEndAndARunnerEndsWithItsBullet()
+    {
+        Transform near = new GameObject("NearShell").transform, far = new GameObject("FarShell").transform;
+        HeavyCurve.Instance.HeavyFrie(near, new Vector3(0, 0, 5), 50);
+        HeavyCurve.Instance.HeavyFrie(far, new Vector3(0, 0, 40), 50);
+        Engine.Run(2);
+        Assert.True(Vector3.Distance(near.position, new Vector3(0, 0, 5)) < 0.05f);
+        Assert.True(Vector3.Distance(far.position, new Vector3(0, 0, 40)) < 0.05f);  // the near one's arrival stops only itself
+
+        GameObject coconut = new GameObject("Coconut");
+        CocoCurve.Instance.CocoFrie(coconut.transform, new Vector3(0, 0, 40), 60);
+        Engine.Step();
+        UnityEngine.Object.Destroy(coconut);  // hit something on the way
+        Engine.Run(0.1f);
+        Assert.Null(GameObject.Find("CocoCurve(Instance)"));
+    }
+
+    [Fact]
+    public void AFailedStatementLeavesTheDatabaseReadyForTheNext()
+    {
+        File.Copy(Path.Combine(Play.HostDirectory, "assets", "PlayerDataBase.sqlite"), Path.Combine(Application.persistentDataPath, "PlayerDataBase.sqlite"));
+        Assert.ThrowsAny<Exception>(() => SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, "select * from NoSuchTable"));
+        Assert.Equal("1001", SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, "select ID from PlayerData")[0]);
     }
 
     [Fact]
@@ -413,7 +447,12 @@ public class ToolsTests : IDisposable
         Assert.Equal(new[] { "2", "3", "4", "5", "1", "2" }, frames);
 
         GameObject mover = new GameObject("Mover");
+        var agent = mover.AddComponent<UnityEngine.AI.NavMeshAgent>();
         mover.AddComponent<EasyTouchTest>();
+        agent.Stop();
+        Engine.Swipe(0);  // the left button's release resumes the mover's agent
+        Engine.Step();
+        Assert.False(agent.isStopped);
         Engine.Run(1);
         Vector3 midway = mover.transform.position;
         Assert.InRange(midway.x, 0.8f, 0.9f);

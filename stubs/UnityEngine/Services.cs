@@ -18,11 +18,15 @@ namespace UnityEngine
         internal static void Reset() { time = frameDelta = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = Engine.FrameTime; }
     }
 
+    public enum RuntimePlatform { Android }
+
     public static class Application
     {
         /// <summary>Environment variable that points persistentDataPath elsewhere (a fresh folder per try or test).</summary>
         public const string DataPathVariable = "GAME_PERSISTENT_DATA_PATH";
         public static int targetFrameRate { get; set; } = -1;
+        /// <summary>The host plays the game as the phone it is built for.</summary>
+        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/');
         public static string streamingAssetsPath => dataPath + "/assets";
         public static string persistentDataPath
