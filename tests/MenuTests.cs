@@ -121,11 +121,11 @@ public class MenuTests
         var play = new Play();
         play.Sql("update PlayerData set GoldNum = @p0 where ID = '1001'", "1100");
         string buyPanel = "Canvas/BuyPanel(Clone)";
-        play.Run("wait 4", "click " + Home + "PlayerBagBut", "wait 0.5", "click " + Bag + "CloseBut", "wait 0.5",
-            "click " + Home + "StoreBut", "wait 1", "show Canvas/StorePanel(Clone)",
+        play.Run("wait 4", "click " + Home + "StoreBut", "wait 1", "show Canvas/StorePanel(Clone)",
             "click " + StoreCard.Replace("WeaponCard(Clone)", "WeaponCard(Clone)#3"), "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "wait 0.5",
-            "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "wait 0.5", "show Canvas",
-            "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "click " + Store + "CloseBut", "wait 0.5",
+            "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "wait 0.5", "show Canvas",  // the bag not opened yet
+            "click " + Store + "CloseBut", "wait 0.5", "click " + Home + "PlayerBagBut", "wait 0.5", "click " + Bag + "CloseBut", "wait 0.5",
+            "click " + Home + "StoreBut", "wait 1", "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "click " + Store + "CloseBut", "wait 0.5",
             "click " + Home + "PlayerBagBut", "wait 0.5", "show " + Bag, "click " + Bag + "WeaponTypeToggle/MainToggle", "wait 0.5", "show " + Bag);
         string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
         Assert.Equal(new[] { "沙漠之鹰:b6_buy", "机枪:b6_buy", "火箭筒:b6_buy", "迫击炮:b6_buy" }, Cards(shows[0]));

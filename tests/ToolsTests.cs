@@ -218,6 +218,23 @@ public class ToolsTests : IDisposable
     }
 
     [Fact]
+    public void ABulletPassesOtherBulletsAndEndsOnTheFirstOtherThingItTouches()
+    {
+        ClassInstanceBase<MediatorTools>.Instance.bulletType = "BaseWeapon";
+        ClassInstanceBase<MediatorTools>.Instance.EffectPath = "PistolHitEff";
+        GameObject prefab = Resources.Load<GameObject>(Bullets + "PistolBullet");
+        UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, 2), Quaternion.identity);  // another bullet in the way
+        GameObject ground = new GameObject("Ground") { tag = "Plane" };
+        ground.AddComponent<BoxCollider>();
+        ground.transform.position = new Vector3(0, 0, 6);
+        GameObject bullet = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        Engine.Step();
+        bullet.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+        Engine.Run(1);
+        Assert.True(bullet == null);
+    }
+
+    [Fact]
     public void AFailedStatementLeavesTheDatabaseReadyForTheNext()
     {
         File.Copy(Path.Combine(Play.HostDirectory, "assets", "PlayerDataBase.sqlite"), Path.Combine(Application.persistentDataPath, "PlayerDataBase.sqlite"));
