@@ -54,8 +54,8 @@ public class SqliteTools : UnityInstanceBase<SqliteTools>
         }
         catch
         {
-            // A failed statement skips the closing below it; closed here, the next call can open
-            // the connection again.
+            // A failed statement skips the closing in ForAllSqlAction; closed here, the next call
+            // can open the connection again.
             ForDisposeAndClose();
             throw;
         }

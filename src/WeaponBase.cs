@@ -552,7 +552,8 @@ public class WeaponBase : MonoBehaviour
             return hit.point;
         }
         Debug.LogError("这里不可以走，必须击中东西");
-        //不该到达: the bullet then flies 300 units along the aim
+        //不该到达
+        // Should nothing be hit, the aim point is 300 units along the ray.
         return ray.origin + ray.direction * 300;
     }
 
