@@ -44,7 +44,7 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
         _buyObjID = buyObjID;
         // The item type is read from MediatorTools, so the caller must set buyObjType before
         // calling this.
-        _buyObjType = ClassInstanceBase<MediatorTools>.Instance.buyObjType;
+        _buyObjType = MediatorTools.Instance.buyObjType;
         // 扣钱，执行购买操作 （扣钱执行更新数据）
         HelpButAction(buyObjID);
         // 刷新商店面板 并刷新背包中的面板 切换状态栏
@@ -53,22 +53,22 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
     private void HelpButAction(string buyObjID)
     {
         // 先判断金币是否足够  不足 提示 
-        int _playerGoldNum = int.Parse(ClassInstanceBase<MediatorTools>.Instance.playerGoldNum);
+        int _playerGoldNum = int.Parse(MediatorTools.Instance.playerGoldNum);
         // Both gold and price are stored as strings in MediatorTools; int.Parse throws if either
         // is empty or not a number.
-        int _buyObjPrice = int.Parse(ClassInstanceBase<MediatorTools>.Instance.buyObjPrice);
+        int _buyObjPrice = int.Parse(MediatorTools.Instance.buyObjPrice);
         // Equal gold and price is allowed, leaving a balance of zero.
         if (_playerGoldNum >= _buyObjPrice)
         {
             Debug.LogError("扣钱 执行购买成功 ");
             // isCanBuy is the only result a caller can read; it is set on both paths so a stale
             // value from a previous purchase is never left behind.
-            ClassInstanceBase<MediatorTools>.Instance.isCanBuy = true;
-            ForClsAccount(buyObjID , ClassInstanceBase<MediatorTools>.Instance.buyObjType , _playerGoldNum , _buyObjPrice);
+            MediatorTools.Instance.isCanBuy = true;
+            ForClsAccount(buyObjID , MediatorTools.Instance.buyObjType , _playerGoldNum , _buyObjPrice);
         }
         else
         {
-            ClassInstanceBase<MediatorTools>.Instance.isCanBuy = false;
+            MediatorTools.Instance.isCanBuy = false;
             Debug.LogError("提示 金钱不足");
         }
     }
@@ -82,16 +82,16 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
         int _newGoldNum = playerGoldNum - price;
         // The in-memory balance is updated before the database so the refreshed home panel shows
         // the new amount.
-        ClassInstanceBase<MediatorTools>.Instance.playerGoldNum = _newGoldNum.ToString();
+        MediatorTools.Instance.playerGoldNum = _newGoldNum.ToString();
 
         //1 更改自己的数据库里的玩家金钱数量
         string _sqlMessage = string.Empty;
         // Only the player row with ID 1001 is updated.
         _sqlMessage = @"update PlayerData set GoldNum = '" + _newGoldNum.ToString() + "' where ID = '1001'";
-        UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Update, _sqlMessage);
+        SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Update, _sqlMessage);
         //2 更改自己的数据库里的HavedWeaponData中要买的武器数据
         _sqlMessage = @"insert into HavedWeaponData values('" + ForEscapeSql(buyObjID) + "','" + ForEscapeSql(buyObjType) + "','" + "0" + "')";
-        UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Insert, _sqlMessage);
+        SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Insert, _sqlMessage);
 
         // The refresh runs only after both writes, so the bag list query sees the new ownership.
         ForRefresh();
@@ -111,7 +111,7 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
     private void RefreshStorePanel()
     {
         // 消除
-        UnityInstanceBase<DeathTools>.Instance.ForDeath(_cardTran.gameObject, 0f);
+        DeathTools.Instance.ForDeath(_cardTran.gameObject, 0f);
         // 置灰
         _cardTran.GetComponent<Image>().color = Color.grey;
         // Disabling the button stops a second purchase from the same card before it is destroyed.
@@ -129,9 +129,9 @@ public class BuyRequestObj : UnityInstanceBase<BuyRequestObj>
         // 1 根据武器ID 查询武器信息
         string _sqlMessage = @"select * from WeaponCfg where ID = '" + ForEscapeSql(_buyObjID) + "'";
         // The weapon config rows for the bought ID feed the cloned bag card.
-        List<string> _queryData = UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Select , _sqlMessage);
+        List<string> _queryData = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select , _sqlMessage);
         // 2 更改状态栏 生成武器列表
-        UnityInstanceBase<Ctrl>.Instance.ForCloneBagStoreWeaponAndCard(_queryData, showCardPanel.transform , "PlayerBagPanel" , "背包");
+        Ctrl.Instance.ForCloneBagStoreWeaponAndCard(_queryData, showCardPanel.transform , "PlayerBagPanel" , "背包");
     }
 
     /// <summary>

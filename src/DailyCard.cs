@@ -125,7 +125,7 @@ public class DailyCard : UnityInstanceBase<DailyCard>
         if (!PlayerPrefs.HasKey("isDailyAward" + ID) || PlayerPrefs.GetString("isDailyAward" + ID) == "false")
         {
             MessageTool.ShowMessage("任务达成~！", ColorType.White, 0.5f, 1f);
-            Singleton<TimerManager>.instance.Invoke(0.5f, () =>
+            TimerManager.instance.Invoke(0.5f, () =>
             {
                 MessageTool.ShowMessage("获得金币x" + AwardGoldNum, ColorType.Green, 1f, 1f);
             });

@@ -130,7 +130,7 @@ public class EnemyBase : MonoBehaviour
         //找到任何子物体上的粒子系统
         _gunPosEffect = _gunPos.GetComponentInChildren<ParticleSystem>();
         // Player position is taken once at spawn and is not refreshed later.
-        playerPos = UnityInstanceBase<CubePlayer>.Instance.transform.position;
+        playerPos = CubePlayer.Instance.transform.position;
         _enemyState = EnemyState.Run;
         tranPos = new List<Transform>();
         // Needs scene objects Plane/Pos/Pos1 to Pos5; a missing one throws here.
@@ -253,9 +253,9 @@ public class EnemyBase : MonoBehaviour
             deathIndex++;
             //每次死亡，保存武器的信息
             GameComingBase.Instancee.ForShowEnemyProgress();
-            UnityInstanceBase<WeaponKilledData>.Instance.ForSaveKilledData(weaponType, ID);
+            WeaponKilledData.Instance.ForSaveKilledData(weaponType, ID);
 
-            float clipLength = UnityInstanceBase<AnimatorTools>.Instance.GetClipLength(animator,"death");
+            float clipLength = AnimatorTools.Instance.GetClipLength(animator,"death");
             // Object lives for the death clip plus 0.2 s so the clip and its events can finish.
             Destroy(gameObject, clipLength + 0.2f);
         }
@@ -265,12 +265,12 @@ public class EnemyBase : MonoBehaviour
     {
         yield return null;
         // Attack and defense from the table are scaled by the level's alpha values before use.
-        float atkAlpha = float.Parse(ClassInstanceBase<MediatorTools>.Instance.EnemyAttackAlpha);
-        float defAlpha = float.Parse(ClassInstanceBase<MediatorTools>.Instance.EnemyDefenseAlpha);
+        float atkAlpha = float.Parse(MediatorTools.Instance.EnemyAttackAlpha);
+        float defAlpha = float.Parse(MediatorTools.Instance.EnemyDefenseAlpha);
         enemyID = cloneID;
         // Columns are read by fixed index; index 8 is skipped, and the row needs at least 21
         // entries.
-        Dictionary<string, List<string>> enemyDic = UnityInstanceBase<Model>.Instance.ReadEnemyData(enemyID);
+        Dictionary<string, List<string>> enemyDic = Model.Instance.ReadEnemyData(enemyID);
         ID = enemyDic[enemyID][0];
         Type = enemyDic[enemyID][1];
         Name = enemyDic[enemyID][2];
@@ -471,7 +471,7 @@ public class EnemyBase : MonoBehaviour
         }
         _enemyState = EnemyState.Rote;
         transform.DOLookAt(Player.Instance.transform.position, 1f).OnComplete(()=> {
-            float aTest = UnityInstanceBase<AnimatorTools>.Instance.GetClipLength(animator, "atk");
+            float aTest = AnimatorTools.Instance.GetClipLength(animator, "atk");
             animator.SetBool("IsAttack", true);
             _enemyState = EnemyState.Attack;
             EnemyDefAlphaTrue();
@@ -519,7 +519,7 @@ public class EnemyBase : MonoBehaviour
         animator.SetBool("IsStand", true);
         _enemyState = EnemyState.Idle;
         EnemyDefAlphaFalse();
-        float standTime = UnityInstanceBase<AnimatorTools>.Instance.GetClipLength(animator, "stand");
+        float standTime = AnimatorTools.Instance.GetClipLength(animator, "stand");
         Invoke("RandomMove",standTime);
     }
 
@@ -626,7 +626,7 @@ public class EnemyBase : MonoBehaviour
         {
             return;
         }
-        UnityInstanceBase<AudioManager>.Instance.PlayAudioEffect(BeHurtSound);
+        AudioManager.Instance.PlayAudioEffect(BeHurtSound);
         _agent.Stop();
         animator.SetBool("IsBeHurt", false);
         GetComponent<HpFollow>().recTransform.gameObject.SetActive(true);
@@ -676,7 +676,7 @@ public class EnemyBase : MonoBehaviour
             helpGo2.transform.position = this.transform.Find("ModelTest").position;
             supplyIndex++;
         }
-        UnityInstanceBase<AudioManager>.Instance.PlayAudioEffect(DeadSound);
+        AudioManager.Instance.PlayAudioEffect(DeadSound);
         // TomatoEnemy has no death particle; others load it by the DeadEff name.
         if (Type != "TomatoEnemy")
         {
@@ -685,7 +685,7 @@ public class EnemyBase : MonoBehaviour
             par01.transform.localScale = Vector3.one * 3f;
             par01.transform.position = this.transform.position;
             par01.Play();
-            UnityInstanceBase<DeathTools>.Instance.ForDeath(par01.gameObject);
+            DeathTools.Instance.ForDeath(par01.gameObject);
         }
         _agent.Stop();
         StopAllCoroutines();

@@ -21,7 +21,7 @@ public class FriePanel : BasePanel {
     _canvasGroup.alpha = 1;
     _canvasGroup.blocksRaycasts = true;
     #region 主角换装
-    UnityInstanceBase<Ctrl>.Instance.ForDressWeapon();
+    Ctrl.Instance.ForDressWeapon();
     #endregion
   }
 
@@ -65,8 +65,8 @@ public class FriePanel : BasePanel {
     // The lost game is closed before the loading panel is created, so the game scene reloads from
     // a finished state.
     GameComingBase.Instancee.GameLosed();
-    ClassInstanceBase<MediatorTools>.Instance.loadGameIndex = 0;
-    ClassInstanceBase<MediatorTools>.Instance.sceneName = "Game";
+    MediatorTools.Instance.loadGameIndex = 0;
+    MediatorTools.Instance.sceneName = "Game";
     // The loading panel prefab attaches itself to the Canvas in its own Awake and starts the async
     // load.
     GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));

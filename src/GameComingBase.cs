@@ -129,7 +129,7 @@ public class GameComingBase : MonoBehaviour
         //这里加一个判断类型，来区分当前是哪个类型的游戏，分别实例化
         get
         {
-            switch (ClassInstanceBase<MediatorTools>.Instance.gameModeType)
+            switch (MediatorTools.Instance.gameModeType)
             {
                 case GameModeEnum.LevelGame: return LevelGameComing.Instance;
                 case GameModeEnum.EndLessGame: return EndlessGameComing.Instance;
@@ -146,22 +146,22 @@ public class GameComingBase : MonoBehaviour
     }
     private void Initialize()
     {
-        ID = ClassInstanceBase<MediatorTools>.Instance.ID;
-        Name = ClassInstanceBase<MediatorTools>.Instance.Name;
-        Message = ClassInstanceBase<MediatorTools>.Instance.Message;
-        OverTime = ClassInstanceBase<MediatorTools>.Instance.OverTime;
-        OverHp = ClassInstanceBase<MediatorTools>.Instance.OverHp;
-        OverNum = ClassInstanceBase<MediatorTools>.Instance.OverNum;
-        AwardGold = ClassInstanceBase<MediatorTools>.Instance.AwardGold;
-        AwardDiamond = ClassInstanceBase<MediatorTools>.Instance.AwardDiamond;
-        AwardExp = ClassInstanceBase<MediatorTools>.Instance.AwardExp;
-        OverTimeProgress = ClassInstanceBase<MediatorTools>.Instance.OverTimeProgress;
-        OverHpProgress = ClassInstanceBase<MediatorTools>.Instance.OverHpProgress;
-        OverNumProgress = ClassInstanceBase<MediatorTools>.Instance.OverNumProgress;
-        EnemyAttackAlpha = ClassInstanceBase<MediatorTools>.Instance.EnemyAttackAlpha;
-        EnemyDefenseAlpha = ClassInstanceBase<MediatorTools>.Instance.EnemyDefenseAlpha;
-        WavesID = ClassInstanceBase<MediatorTools>.Instance.WavesID;
-        WavesWaitTime = ClassInstanceBase<MediatorTools>.Instance.WavesWaitTime;
+        ID = MediatorTools.Instance.ID;
+        Name = MediatorTools.Instance.Name;
+        Message = MediatorTools.Instance.Message;
+        OverTime = MediatorTools.Instance.OverTime;
+        OverHp = MediatorTools.Instance.OverHp;
+        OverNum = MediatorTools.Instance.OverNum;
+        AwardGold = MediatorTools.Instance.AwardGold;
+        AwardDiamond = MediatorTools.Instance.AwardDiamond;
+        AwardExp = MediatorTools.Instance.AwardExp;
+        OverTimeProgress = MediatorTools.Instance.OverTimeProgress;
+        OverHpProgress = MediatorTools.Instance.OverHpProgress;
+        OverNumProgress = MediatorTools.Instance.OverNumProgress;
+        EnemyAttackAlpha = MediatorTools.Instance.EnemyAttackAlpha;
+        EnemyDefenseAlpha = MediatorTools.Instance.EnemyDefenseAlpha;
+        WavesID = MediatorTools.Instance.WavesID;
+        WavesWaitTime = MediatorTools.Instance.WavesWaitTime;
         // One wave per '|'-separated WavesID entry; waveLenth must match the rows read.
         string[] helpArry = WavesID.Split('|');
         waveLenth = helpArry.Length;
@@ -184,7 +184,7 @@ public class GameComingBase : MonoBehaviour
         foreach (var item in helpWaveIDArry)
         {
             string str = "select * from WaveGroupCfg where ID = '" + item.Replace("'", "''") + "'";
-            List<string> list = UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Select, str);
+            List<string> list = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, str);
             allWaveLists.Add(list);
         }
         ForSaveAllWaveData(allWaveLists);
@@ -287,14 +287,14 @@ public class GameComingBase : MonoBehaviour
         ForShowEnemyProgress02();
 
         string helpPath = "select Path from EnemyCfg where ID = '"+enemyIDD.Replace("'", "''")+"'";
-        List<string> listStr = UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Select,helpPath);
+        List<string> listStr = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,helpPath);
         string path = listStr[0];
         GameObject go = Resources.Load<GameObject>("Prefabs/GameObject/Enemy/" + path);
         GameObject go2 = GameObject.Instantiate(go);
         go2.transform.GetComponent<EnemyBase>().cloneID = enemyIDD;
         int vecX = Random.Range(-96, 96);
         float vec02 = Random.Range(0f, 96f);
-        Transform[] bornTrans = UnityInstanceBase<Plane>.Instance.bornTrans;
+        Transform[] bornTrans = Plane.Instance.bornTrans;
         int vec = UnityEngine.Random.Range(0, bornTrans.Length);
         // Spawned at y -20 under a random spawn point; ForReadMySqlite later moves it to
         // BornHeight.
@@ -410,7 +410,7 @@ public class GameComingBase : MonoBehaviour
         Debug.LogError("进入" + Type + "模式的游戏了");
         _helpPassTime = Time.time;
         EnemyStartBirth();
-        UnityInstanceBase<SupplyBoxComing>.Instance.ForSupplyBoxComing();
+        SupplyBoxComing.Instance.ForSupplyBoxComing();
     }
     #endregion
     public virtual void GameLosed()

@@ -60,7 +60,7 @@ public class GameController : UnityInstanceBase<GameController>
         // Ignored while vSync is on.
         Application.targetFrameRate = 100;
         QualitySettings.shadowDistance = 50;
-        UnityInstanceBase<AudioManager>.Instance.PlayBGAudio("Bgm");
+        AudioManager.Instance.PlayBGAudio("Bgm");
     }
 
 

@@ -36,9 +36,9 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         string _dailyTaskID3 = PlayerPrefs.GetString("3");
 
         // 2 根据ID查询数据 以及修改数据
-        Dictionary<string, List<string>> _dicID1 = UnityInstanceBase<Model>.Instance.ReadDailyTaskCfg(_dailyTaskID1 , false);
-        Dictionary<string, List<string>> _dicID2 = UnityInstanceBase<Model>.Instance.ReadDailyTaskCfg(_dailyTaskID2 , false);
-        Dictionary<string, List<string>> _dicID3 = UnityInstanceBase<Model>.Instance.ReadDailyTaskCfg(_dailyTaskID3 , false);
+        Dictionary<string, List<string>> _dicID1 = Model.Instance.ReadDailyTaskCfg(_dailyTaskID1 , false);
+        Dictionary<string, List<string>> _dicID2 = Model.Instance.ReadDailyTaskCfg(_dailyTaskID2 , false);
+        Dictionary<string, List<string>> _dicID3 = Model.Instance.ReadDailyTaskCfg(_dailyTaskID3 , false);
 
         // 3 根据LockStyle判断任务类型
         ForQuestion(_dicID1, _dailyTaskID1);
@@ -175,7 +175,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         string _sqlMessage = @"update DailyTaskCfg set LimitProgress = '" +
             _progress +
             "' where ID = '" + ForEscapeSql(ID) + "'";
-        UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Update, _sqlMessage);
+        SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Update, _sqlMessage);
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         float _numLast = _currentEnemyNum / _limitTopNum;
         // 在查询
         string _sqlMessage = @"select LimitProgress from DailyTaskCfg where ID = '" + ForEscapeSql(ID) + "'";
-        List<string> _queryData = UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Select, _sqlMessage);
+        List<string> _queryData = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, _sqlMessage);
         float _lastNum = 0;
         // Sums all returned rows; with no row the previous progress counts as 0.
         foreach (string key in _queryData)
@@ -236,7 +236,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         string _sqlMessage2 = @"update DailyTaskCfg set LimitProgress = '" +
             (_numLast + _lastNum) +
             "' where ID = '" + ForEscapeSql(ID) + "'";
-        UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Update, _sqlMessage2);
+        SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Update, _sqlMessage2);
     }
 
     /// <summary>
@@ -248,11 +248,11 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
     {
         // The kill tables are re-read on every call so the latest round's counts are used; any of
         // them may be null and is then skipped.
-        baseDic = UnityInstanceBase<WeaponKilledData>.Instance._baseDic;
-        mainDic = UnityInstanceBase<WeaponKilledData>.Instance._mainDic;
-        rocketDic = UnityInstanceBase<WeaponKilledData>.Instance._rocketDic;
-        heavyDic = UnityInstanceBase<WeaponKilledData>.Instance._heavyDic;
-        enemyDic = UnityInstanceBase<WeaponKilledData>.Instance._enemyDic;
+        baseDic = WeaponKilledData.Instance._baseDic;
+        mainDic = WeaponKilledData.Instance._mainDic;
+        rocketDic = WeaponKilledData.Instance._rocketDic;
+        heavyDic = WeaponKilledData.Instance._heavyDic;
+        enemyDic = WeaponKilledData.Instance._enemyDic;
 
         int _baseCount = 0;
         int _mainCount = 0;

@@ -49,12 +49,12 @@ public class HomePanel : BasePanel {
     ForSettingButInitialize();
 
     // A banner is requested every time the home panel awakes.
-    UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Banner, AwardType.None, "true"
+    SDKTool.Instance.doAction.SDKAction(SDKActionType.Banner, AwardType.None, "true"
          , PanelType.None, 0, 0);
     // The full advert is shown only when the SDK mask is off and the main counter is above 2, so
     // the first entries into the main screen show no advert.
-    if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask && ClassInstanceBase<MediaTool>.Instance.MainIndex > 2) {
-      UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
+    if (!MediaTool.Instance.IsSDKMask && MediaTool.Instance.MainIndex > 2) {
+      SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
          , PanelType.None, 0, 0);
     }
 
@@ -80,9 +80,9 @@ public class HomePanel : BasePanel {
 
   void Check() {
     // The level panel opens only once per request: isShowStage is cleared right after the push.
-    if (ClassInstanceBase<MediatorTools>.Instance.sceneName == "Main" && ClassInstanceBase<MediatorTools>.Instance.isShowStage) {
+    if (MediatorTools.Instance.sceneName == "Main" && MediatorTools.Instance.isShowStage) {
       UIManager.Instance.PushPanel("LevelPanel");
-      ClassInstanceBase<MediatorTools>.Instance.isShowStage = false;
+      MediatorTools.Instance.isShowStage = false;
     }
   }
 
@@ -102,7 +102,7 @@ public class HomePanel : BasePanel {
 
     // Each returned row is one passed level ID; an empty list gives 0, which falls into the first
     // title.
-    List<string> errorMessage = UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sql);
+    List<string> errorMessage = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sql);
     //显示自己通关的关卡数量
     int index = errorMessage.Count;
     string textName = string.Empty;
@@ -146,7 +146,7 @@ public class HomePanel : BasePanel {
   /// 获取角色的一些数值
   /// </summary>
   private void HelpReadShowPlayerMessage() {
-    UnityInstanceBase<Ctrl>.Instance.ForPlayerPanel(transform, "1001");
+    Ctrl.Instance.ForPlayerPanel(transform, "1001");
   }
 
 
@@ -174,7 +174,7 @@ public class HomePanel : BasePanel {
   /// </summary>
   public void ForGoEndLessGame() {
     //开始游戏模式
-    UnityInstanceBase<Ctrl>.Instance.ForEndLessGame("1001");
+    Ctrl.Instance.ForEndLessGame("1001");
     ForGoGameScene();
   }
   /// <summary>
@@ -182,7 +182,7 @@ public class HomePanel : BasePanel {
   /// </summary>
   public void ForGoDailyTaskGame() {
     // Daily tasks load the endless game's config and play it in endless mode, set inside ForGoGameScene.
-    UnityInstanceBase<Ctrl>.Instance.ForEndLessGame("1001");
+    Ctrl.Instance.ForEndLessGame("1001");
     ForGoGameScene();
   }
 
@@ -192,20 +192,20 @@ public class HomePanel : BasePanel {
   private void ForSettingButInitialize() {
     Transform setButOpen = transform.Find("SettingPanelBut/SettingPanelBut01");
     Transform setButClose = transform.Find("SettingPanelBut/SettingPanelBut02");
-    if (ClassInstanceBase<MediatorTools>.Instance.soundBool) {
+    if (MediatorTools.Instance.soundBool) {
       setButOpen.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b26_sound");
     } else {
       setButOpen.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b27_sound");
     }
-    if (ClassInstanceBase<MediatorTools>.Instance.bgmBool) {
+    if (MediatorTools.Instance.bgmBool) {
       setButClose.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b24_music");
     } else {
       setButClose.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b25_music");
     }
 
     // The local flags copy the stored state so each button's first click turns it to the opposite.
-    setSoundBool = ClassInstanceBase<MediatorTools>.Instance.soundBool;
-    setBgmBool = ClassInstanceBase<MediatorTools>.Instance.bgmBool;
+    setSoundBool = MediatorTools.Instance.soundBool;
+    setBgmBool = MediatorTools.Instance.bgmBool;
   }
 
   /// <summary>
@@ -231,12 +231,12 @@ public class HomePanel : BasePanel {
     // read the same state.
     if (setSoundBool) {
       setPanel01.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b27_sound");
-      ClassInstanceBase<MediatorTools>.Instance.soundBool = false;
-      UnityInstanceBase<AudioManager>.Instance.audioSourceEffect.volume = 0f;
+      MediatorTools.Instance.soundBool = false;
+      AudioManager.Instance.audioSourceEffect.volume = 0f;
     } else {
       setPanel01.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b26_sound");
-      ClassInstanceBase<MediatorTools>.Instance.soundBool = true;
-      UnityInstanceBase<AudioManager>.Instance.audioSourceEffect.volume = 1f;
+      MediatorTools.Instance.soundBool = true;
+      AudioManager.Instance.audioSourceEffect.volume = 1f;
     }
 
     setSoundBool = !setSoundBool;
@@ -249,26 +249,26 @@ public class HomePanel : BasePanel {
     Transform setPanel01 = transform.Find("SettingPanelBut/SettingPanelBut02");
     if (setBgmBool) {
       setPanel01.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b25_music");
-      ClassInstanceBase<MediatorTools>.Instance.bgmBool = false;
-      UnityInstanceBase<AudioManager>.Instance.bgAudioSource.volume = 0f;
+      MediatorTools.Instance.bgmBool = false;
+      AudioManager.Instance.bgAudioSource.volume = 0f;
     } else {
       setPanel01.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b24_music");
-      ClassInstanceBase<MediatorTools>.Instance.bgmBool = true;
-      UnityInstanceBase<AudioManager>.Instance.bgAudioSource.volume = 1f;
+      MediatorTools.Instance.bgmBool = true;
+      AudioManager.Instance.bgAudioSource.volume = 1f;
     }
     // The local flag is flipped after the branch, so it keeps matching the stored bgmBool.
     setBgmBool = !setBgmBool;
   }
 
   private void ForGoGameScene() {
-    ClassInstanceBase<MediatorTools>.Instance.gameModeType = GameModeEnum.EndLessGame;
-    ClassInstanceBase<MediatorTools>.Instance.loadGameIndex = 0;
-    ClassInstanceBase<MediatorTools>.Instance.sceneName = "Game";
+    MediatorTools.Instance.gameModeType = GameModeEnum.EndLessGame;
+    MediatorTools.Instance.loadGameIndex = 0;
+    MediatorTools.Instance.sceneName = "Game";
     GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
     panel.GetComponent<LoadingPanel>().ForLoadingImage("Game");
 
     // Counts game starts from the home screen; it gates the home advert above 2.
-    ClassInstanceBase<MediaTool>.Instance.MainIndex++;
+    MediaTool.Instance.MainIndex++;
   }
 
   /// <summary>
@@ -277,7 +277,7 @@ public class HomePanel : BasePanel {
   public void ForUpdatePlayerPanel() {
     Text goldNumText = transform.Find("PlayerPanelBut/BackImage/GoldNumText").GetComponent<Text>();
     // Gold is stored as a string and written as it is.
-    goldNumText.text = ClassInstanceBase<MediatorTools>.Instance.playerGoldNum;
+    goldNumText.text = MediatorTools.Instance.playerGoldNum;
     Debug.LogError("更新主角显示");
   }
 

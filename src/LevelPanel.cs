@@ -18,8 +18,8 @@ public class LevelPanel : BasePanel {
 
     // OnEnter runs first on a push and already asked for this entry's advert; cloneIndex is 0 only
     // when no OnEnter has run.
-    if (cloneIndex == 0 && !ClassInstanceBase<MediaTool>.Instance.IsSDKMask && ClassInstanceBase<MediaTool>.Instance.LevelIndex > 2) {
-      UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
+    if (cloneIndex == 0 && !MediaTool.Instance.IsSDKMask && MediaTool.Instance.LevelIndex > 2) {
+      SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
       , PanelType.None, 0, 0);
     }
 
@@ -28,11 +28,11 @@ public class LevelPanel : BasePanel {
   public override void OnEnter() {
 
     if (cloneIndex == 0) {
-      UnityInstanceBase<View>.Instance.ForShowLevelCell(transform.Find("LevelImageBack/LeftBack/ViewPort/Content"));
+      View.Instance.ForShowLevelCell(transform.Find("LevelImageBack/LeftBack/ViewPort/Content"));
       cloneIndex++;
     }
 
-    UnityInstanceBase<LeftAndRightTouch>.Instance.isCanMove = true;
+    LeftAndRightTouch.Instance.isCanMove = true;
 
     // The panel starts 1000 units above and slides down in 0.2 s; clicks turn on only when the
     // slide finishes.
@@ -45,25 +45,25 @@ public class LevelPanel : BasePanel {
 
     // The advert needs the mask off and a counter above 2; the counter starts at 1 and rises after
     // the check, so the third entry is the first with an advert.
-    if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask && ClassInstanceBase<MediaTool>.Instance.LevelIndex > 2) {
-      UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
+    if (!MediaTool.Instance.IsSDKMask && MediaTool.Instance.LevelIndex > 2) {
+      SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
       , PanelType.None, 0, 0);
     }
-    ClassInstanceBase<MediaTool>.Instance.LevelIndex += 1;
+    MediaTool.Instance.LevelIndex += 1;
   }
 
   public override void OnPause() {
-    UnityInstanceBase<LeftAndRightTouch>.Instance.isCanMove = false;
+    LeftAndRightTouch.Instance.isCanMove = false;
     _canvasGroup.blocksRaycasts = false;
   }
 
   public override void OnResume() {
-    UnityInstanceBase<LeftAndRightTouch>.Instance.isCanMove = true;
+    LeftAndRightTouch.Instance.isCanMove = true;
     _canvasGroup.blocksRaycasts = true;
   }
 
   public override void OnExit() {
-    UnityInstanceBase<LeftAndRightTouch>.Instance.isCanMove = false;
+    LeftAndRightTouch.Instance.isCanMove = false;
     _canvasGroup.blocksRaycasts = false;
     // Clicks are cut off right away, while alpha drops only after the 0.2 s slide up ends.
     transform.DOLocalMoveY(1000f, 0.2f).OnComplete(() => {
@@ -83,13 +83,13 @@ public class LevelPanel : BasePanel {
   /// </summary>
   public void ForGoGameSceneBut(string sceneName) {
     // The level mode is set before the scene loads so the game scene reads the right mode.
-    ClassInstanceBase<MediatorTools>.Instance.gameModeType = GameModeEnum.LevelGame;
-    ClassInstanceBase<MediatorTools>.Instance.loadGameIndex = 0;
-    ClassInstanceBase<MediatorTools>.Instance.sceneName = "Game";
+    MediatorTools.Instance.gameModeType = GameModeEnum.LevelGame;
+    MediatorTools.Instance.loadGameIndex = 0;
+    MediatorTools.Instance.sceneName = "Game";
     GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
     panel.GetComponent<LoadingPanel>().ForLoadingImage("Game");
 
-    ClassInstanceBase<MediaTool>.Instance.MainIndex++;
+    MediaTool.Instance.MainIndex++;
   }
 
   public void ForCloseBut() {

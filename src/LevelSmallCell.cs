@@ -242,24 +242,24 @@ public class LevelSmallCell : UnityInstanceBase<LevelSmallCell> {
 	/// </summary>
 	void ForChangeMediator()
 	{
-		ClassInstanceBase<MediatorTools>.Instance.ID = ID;
-		ClassInstanceBase<MediatorTools>.Instance.Name = Name;
-		ClassInstanceBase<MediatorTools>.Instance.Message = Message;
-		ClassInstanceBase<MediatorTools>.Instance.OverTime = OverTime;
-		ClassInstanceBase<MediatorTools>.Instance.OverHp = OverHp;
-		ClassInstanceBase<MediatorTools>.Instance.OverNum = OverNum;
-		ClassInstanceBase<MediatorTools>.Instance.AwardGold = AwardGold;
-		ClassInstanceBase<MediatorTools>.Instance.AwardDiamond = AwardDiamond;
-		ClassInstanceBase<MediatorTools>.Instance.AwardExp = AwardExp;
-		ClassInstanceBase<MediatorTools>.Instance.OverTimeProgress = OverTimeProgress;
-		ClassInstanceBase<MediatorTools>.Instance.OverHpProgress = OverHpProgress;
-		ClassInstanceBase<MediatorTools>.Instance.OverNumProgress = OverNumProgress;
-		ClassInstanceBase<MediatorTools>.Instance.EnemyAttackAlpha = EnemyAttackAlpha;
-		ClassInstanceBase<MediatorTools>.Instance.EnemyDefenseAlpha = EnemyDefenseAlpha;
-		ClassInstanceBase<MediatorTools>.Instance.WavesID = WavesID;
-		ClassInstanceBase<MediatorTools>.Instance.WavesWaitTime = WavesWaitTime;
-        ClassInstanceBase<MediatorTools>.Instance.IsDay = IsDay;
-        ClassInstanceBase<MediatorTools>.Instance.gameModeType = GameModeEnum.LevelGame;
+		MediatorTools.Instance.ID = ID;
+		MediatorTools.Instance.Name = Name;
+		MediatorTools.Instance.Message = Message;
+		MediatorTools.Instance.OverTime = OverTime;
+		MediatorTools.Instance.OverHp = OverHp;
+		MediatorTools.Instance.OverNum = OverNum;
+		MediatorTools.Instance.AwardGold = AwardGold;
+		MediatorTools.Instance.AwardDiamond = AwardDiamond;
+		MediatorTools.Instance.AwardExp = AwardExp;
+		MediatorTools.Instance.OverTimeProgress = OverTimeProgress;
+		MediatorTools.Instance.OverHpProgress = OverHpProgress;
+		MediatorTools.Instance.OverNumProgress = OverNumProgress;
+		MediatorTools.Instance.EnemyAttackAlpha = EnemyAttackAlpha;
+		MediatorTools.Instance.EnemyDefenseAlpha = EnemyDefenseAlpha;
+		MediatorTools.Instance.WavesID = WavesID;
+		MediatorTools.Instance.WavesWaitTime = WavesWaitTime;
+        MediatorTools.Instance.IsDay = IsDay;
+        MediatorTools.Instance.gameModeType = GameModeEnum.LevelGame;
     }
 
 	private void  ForShowRight()

@@ -138,7 +138,7 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
         {
             string key = bigNum.ToString() + "-" + smallNum.ToString();
             string str = "update LevelGameCfg set OverTimeProgress='0' , OverHpProgress='0' , OverNumProgress='0' where ID = '" + key + "'";
-            UnityInstanceBase<SqliteTools>.Instance.ForExecutePlayerMessage(SqliteEnum.Update, str);
+            SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Update, str);
             NextLevel(bigNum, smallNum);
         }
         bigNum = 1;

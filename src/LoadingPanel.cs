@@ -56,7 +56,7 @@ public class LoadingPanel : UnityInstanceBase<LoadingPanel> {
     //通过进度条判断保存那个加载面板存在   
 
     if (async.progress >= 0.26f && helpSaveDressWeaponIndex == 0) {
-      UnityInstanceBase<DressWeaponTools>.Instance.ForLoadingToGameScene();
+      DressWeaponTools.Instance.ForLoadingToGameScene();
       helpSaveDressWeaponIndex++;
     }
 
@@ -78,9 +78,9 @@ public class LoadingPanel : UnityInstanceBase<LoadingPanel> {
     //加载不同的场景
     if (sceneName == "Main") {
       // Only "Main" and "Game" are accepted; either way the "Scenes/Game" scene is loaded.
-      ClassInstanceBase<MediatorTools>.Instance.sceneName = "Main";
+      MediatorTools.Instance.sceneName = "Main";
     } else if (sceneName == "Game") {
-      ClassInstanceBase<MediatorTools>.Instance.sceneName = "Game";
+      MediatorTools.Instance.sceneName = "Game";
     } else {
       Debug.LogError("这里不可以走");
     }

@@ -11,7 +11,7 @@ public class LosePanel : BasePanel {
   }
   public override void OnEnter() {
     // Saved before the slide, so the result is kept even if the player leaves quickly.
-    UnityInstanceBase<HelpPlayerPrefs>.Instance.ForSavePlayerPrefs(GameComingBase.Instancee.Type);
+    HelpPlayerPrefs.Instance.ForSavePlayerPrefs(GameComingBase.Instancee.Type);
     transform.localPosition = new Vector3(0, 1200f, 0);
     _canvasGroup.alpha = 1;
     // The game is frozen only after the 1 s slide in; freezing earlier would stop the slide if it
@@ -22,8 +22,8 @@ public class LosePanel : BasePanel {
     });
     ForSaveSqlite();
 
-    if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask) {
-      UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
+    if (!MediaTool.Instance.IsSDKMask) {
+      SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
     , PanelType.None, 0, 0);
     }
   }
@@ -67,8 +67,8 @@ public class LosePanel : BasePanel {
     Time.timeScale = 1;
     Debug.Log("游戏重置");
     LevelGameComing.Instance.GameLosed();
-    ClassInstanceBase<MediatorTools>.Instance.loadGameIndex = 0;
-    ClassInstanceBase<MediatorTools>.Instance.sceneName = "Game";
+    MediatorTools.Instance.loadGameIndex = 0;
+    MediatorTools.Instance.sceneName = "Game";
     GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
     panel.GetComponent<LoadingPanel>().ForLoadingImage("Game");
   }
@@ -80,8 +80,8 @@ public class LosePanel : BasePanel {
       Time.timeScale = 1;
       Debug.LogError("我执行回到主界面的 loadingPanel了");
       LevelGameComing.Instance.GameLosed();
-      ClassInstanceBase<MediatorTools>.Instance.loadMainIndex = 0;
-      ClassInstanceBase<MediatorTools>.Instance.sceneName = "Main";
+      MediatorTools.Instance.loadMainIndex = 0;
+      MediatorTools.Instance.sceneName = "Main";
       GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
       panel.GetComponent<LoadingPanel>().ForLoadingImage("Main");
   }
@@ -92,13 +92,13 @@ public class LosePanel : BasePanel {
   /// </summary>
 
   private void ForSaveSqlite() {
-    if (ClassInstanceBase<MediatorTools>.Instance.gameModeType == GameModeEnum.EndLessGame) {
+    if (MediatorTools.Instance.gameModeType == GameModeEnum.EndLessGame) {
       // Endless mode pays 2 gold per kill: 15 kills give 30.
-      UnityInstanceBase<AwardPlayerTools>.Instance.ForAwardPlayerSqlite("0", (Player.Instance.killNum * 2).ToString(), "0");
+      AwardPlayerTools.Instance.ForAwardPlayerSqlite("0", (Player.Instance.killNum * 2).ToString(), "0");
     }
 
     //游戏模式保存成功，保存每日任务经验值
-    UnityInstanceBase<HelpCheckDailyData>.Instance.ForHelpReadSaveDailyTaskData();
+    HelpCheckDailyData.Instance.ForHelpReadSaveDailyTaskData();
   }
 
 }

@@ -23,8 +23,8 @@ public class PausePanel : BasePanel {
     // start frozen.
     Time.timeScale = 1;
     GameComingBase.Instancee.GameLosed();
-    ClassInstanceBase<MediatorTools>.Instance.loadMainIndex = 0;
-    ClassInstanceBase<MediatorTools>.Instance.sceneName = "Main";
+    MediatorTools.Instance.loadMainIndex = 0;
+    MediatorTools.Instance.sceneName = "Main";
     GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
     panel.GetComponent<LoadingPanel>().ForLoadingImage("Main");
   }
@@ -40,8 +40,8 @@ public class PausePanel : BasePanel {
     // The game is frozen while the pause panel is open; resume and exit both set it back to 1.
     Time.timeScale = 0;
 
-    if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask) {
-      UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
+    if (!MediaTool.Instance.IsSDKMask) {
+      SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.None, "true"
     , PanelType.None, 0, 0);
     }
   }

@@ -40,7 +40,7 @@ public class Player : PlayerBase
         base.Awake();
         instance = this;
         killNum = 0;
-        UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Banner, AwardType.None, "true", PanelType.None, 0, 0);
+        SDKTool.Instance.doAction.SDKAction(SDKActionType.Banner, AwardType.None, "true", PanelType.None, 0, 0);
     }
 
 	/// <summary>
@@ -156,7 +156,7 @@ public class Player : PlayerBase
         }
 		else
 		{
-			UnityInstanceBase<DamagePanel>.Instance.DoDamageFade();
+			DamagePanel.Instance.DoDamageFade();
 		}
     }
 

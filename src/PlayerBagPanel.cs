@@ -22,7 +22,7 @@ public class PlayerBagPanel : BasePanel {
   public override void OnEnter() {
     ///获取背包里面数据 和商店不同
     if (cloneIndex == 0) {
-      UnityInstanceBase<Ctrl>.Instance.ForBagStoreWeapon(showCardPanel, "PlayerBagPanel");
+      Ctrl.Instance.ForBagStoreWeapon(showCardPanel, "PlayerBagPanel");
       cloneIndex++;
     }
 

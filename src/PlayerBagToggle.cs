@@ -18,7 +18,7 @@ public class PlayerBagToggle : MonoBehaviour
     {
         // Delayed by 0.1 seconds so the content panels exist and have layout before the pistol tab
         // is shown first.
-        Singleton<TimerManager>.instance.Invoke(0.1f, delegate {
+        TimerManager.instance.Invoke(0.1f, delegate {
             HelpToggle(true, WeaponEnum.BaseWeapon);
         }, false);
     }

@@ -59,7 +59,7 @@ public class PlayerBase : MonoBehaviour
         yield return null;
         // Columns are read by position, so the row for playerID must hold at least 13 entries in
         // this order; a missing key throws KeyNotFoundException.
-        Dictionary<string, List<string>> playerDic = UnityInstanceBase<Model>.Instance.ReadPlayerData(playerID);
+        Dictionary<string, List<string>> playerDic = Model.Instance.ReadPlayerData(playerID);
         ID = playerDic[playerID][0];
         Type = playerDic[playerID][1];
         Name = playerDic[playerID][2];

@@ -33,7 +33,7 @@ public class RealLoadingPanel : UnityInstanceBase<RealLoadingPanel> {
 
     ForInitialize();
 
-    UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Init, AwardType.None, "true"
+    SDKTool.Instance.doAction.SDKAction(SDKActionType.Init, AwardType.None, "true"
     , PanelType.None, 0, 0);
   }
 
@@ -64,7 +64,7 @@ public class RealLoadingPanel : UnityInstanceBase<RealLoadingPanel> {
     }
 
     // The opening canvas is removed only when the game reports loading over and the bar is full.
-    if (ClassInstanceBase<MediatorTools>.Instance.isLoadOver && loadingImageRun.fillAmount >= 1) {
+    if (MediatorTools.Instance.isLoadOver && loadingImageRun.fillAmount >= 1) {
       Destroy(startCanvas);
     }
     loadingImageRun.fillAmount += Time.fixedDeltaTime / timer;

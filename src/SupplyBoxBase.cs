@@ -85,7 +85,7 @@ public class SupplyBoxBase : MonoBehaviour
                 break;
             case SupplyBoxEnum.SupplyHpBox:
                 //显示血量
-                UnityInstanceBase<ShowAwardText>.Instance.ShowAwardUI(supplyBoxType, _supplyNum);
+                ShowAwardText.Instance.ShowAwardUI(supplyBoxType, _supplyNum);
                 MessageTool.ShowMessage("血量增加" + _supplyNum, ColorType.White, 0.5f, 1);
                 Debug.LogError("给猪脚补给 血量的奖励....");
                 break;

@@ -34,7 +34,7 @@ public class TomatoEnemy : EnemyBase {
 		ParticleSystem thisEff = Instantiate(deatheff) as ParticleSystem;
 		thisEff.transform.position = transform.position;
 		thisEff.Play();
-		UnityInstanceBase<DeathTools>.Instance.ForDeath(thisEff.gameObject, 2.0f);
+		DeathTools.Instance.ForDeath(thisEff.gameObject, 2.0f);
 
 		foreach (Collider c in col)
 		{

@@ -19,7 +19,7 @@ public class View : UnityInstanceBase<View>
     public void ForShowLevelCell(Transform parent)
     {
         // The level grid is built entirely by Ctrl.
-        UnityInstanceBase<Ctrl>.Instance.ForBigLevelCell(parent);
+        Ctrl.Instance.ForBigLevelCell(parent);
     }
 
     public void ForShowWeapon()

@@ -212,7 +212,7 @@ public class WeaponBase : MonoBehaviour
         // The weaponID argument is ignored; cloneID must name an existing weapon row with at least
         // 16 columns.
         weaponID = cloneID;
-        Dictionary<string, List<string>> weaponDic = UnityInstanceBase<Model>.Instance.ReadWeaponData(weaponID);
+        Dictionary<string, List<string>> weaponDic = Model.Instance.ReadWeaponData(weaponID);
         ID = weaponDic[weaponID][0];
         Type = weaponDic[weaponID][1];
         Name = weaponDic[weaponID][2];
@@ -270,7 +270,7 @@ public class WeaponBase : MonoBehaviour
             if (!isCapacityBut)
             {
                 //这里是显示小UI
-                UnityInstanceBase<ShowCapasityUI>.Instance.ShowSmallUI();
+                ShowCapasityUI.Instance.ShowSmallUI();
                 Debug.LogError("子弹装填中。。。");
                 
             }
@@ -348,15 +348,15 @@ public class WeaponBase : MonoBehaviour
         {
             Debug.LogError("弹夹全部空了");
             //这里给个大UI就可以了
-            UnityInstanceBase<ShowCapasityUI>.Instance.ShowBigUI();
-            UnityInstanceBase<AudioManager>.Instance.PlayAudioEffect("Player Death");
+            ShowCapasityUI.Instance.ShowBigUI();
+            AudioManager.Instance.PlayAudioEffect("Player Death");
             return;
         }
         //小弹夹空
         else if (_smallCapasity <= 0)
         {
             Debug.LogError("小弹夹已经空了");
-            UnityInstanceBase<AudioManager>.Instance.PlayAudioEffect("Player Death");
+            AudioManager.Instance.PlayAudioEffect("Player Death");
             // An empty magazine starts a reload but fires nothing this call.
             StartCoroutine(HelpCapasityBullet(false));
         }
@@ -370,7 +370,7 @@ public class WeaponBase : MonoBehaviour
             ForLerpCapImgValue(tempp);
 
             //播放射击声音
-            UnityInstanceBase<AudioManager>.Instance.PlayAudioEffect(ShotSound);
+            AudioManager.Instance.PlayAudioEffect(ShotSound);
             //枪口特效
             if (_gunPosEffect!=null)
             {

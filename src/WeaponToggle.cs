@@ -317,20 +317,20 @@ public class WeaponToggle : MonoBehaviour
     /// <param name="bulletID"></param>
     private void ForHelpMediator(string bulletID)
     {
-        Dictionary<string, List<string>> _readData = UnityInstanceBase<Model>.Instance.ReadBulletData(bulletID);
+        Dictionary<string, List<string>> _readData = Model.Instance.ReadBulletData(bulletID);
 
         // Bullet rows are read by fixed column position 0 to 10; the table column order must match
         // these assignments.
-        ClassInstanceBase<MediatorTools>.Instance.bulletID = _readData[bulletID][0];
-        ClassInstanceBase<MediatorTools>.Instance.bulletType = _readData[bulletID][1];
-        ClassInstanceBase<MediatorTools>.Instance.bulletName = _readData[bulletID][2];
-        ClassInstanceBase<MediatorTools>.Instance.Price = _readData[bulletID][3];
-        ClassInstanceBase<MediatorTools>.Instance.Power = _readData[bulletID][4];
-        ClassInstanceBase<MediatorTools>.Instance.Level = _readData[bulletID][5];
-        ClassInstanceBase<MediatorTools>.Instance.Attack = _readData[bulletID][6];
-        ClassInstanceBase<MediatorTools>.Instance.AttackDefense = _readData[bulletID][7];
-        ClassInstanceBase<MediatorTools>.Instance.Message = _readData[bulletID][8];
-        ClassInstanceBase<MediatorTools>.Instance.EffectPath = _readData[bulletID][9];
-        ClassInstanceBase<MediatorTools>.Instance.BoomSound = _readData[bulletID][10];
+        MediatorTools.Instance.bulletID = _readData[bulletID][0];
+        MediatorTools.Instance.bulletType = _readData[bulletID][1];
+        MediatorTools.Instance.bulletName = _readData[bulletID][2];
+        MediatorTools.Instance.Price = _readData[bulletID][3];
+        MediatorTools.Instance.Power = _readData[bulletID][4];
+        MediatorTools.Instance.Level = _readData[bulletID][5];
+        MediatorTools.Instance.Attack = _readData[bulletID][6];
+        MediatorTools.Instance.AttackDefense = _readData[bulletID][7];
+        MediatorTools.Instance.Message = _readData[bulletID][8];
+        MediatorTools.Instance.EffectPath = _readData[bulletID][9];
+        MediatorTools.Instance.BoomSound = _readData[bulletID][10];
     }
 }

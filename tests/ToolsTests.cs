@@ -220,8 +220,8 @@ public class ToolsTests : IDisposable
     [Fact]
     public void ABulletPassesOtherBulletsAndEndsOnTheFirstOtherThingItTouches()
     {
-        ClassInstanceBase<MediatorTools>.Instance.bulletType = "BaseWeapon";
-        ClassInstanceBase<MediatorTools>.Instance.EffectPath = "PistolHitEff";
+        MediatorTools.Instance.bulletType = "BaseWeapon";
+        MediatorTools.Instance.EffectPath = "PistolHitEff";
         GameObject prefab = Resources.Load<GameObject>(Bullets + "PistolBullet");
         UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, 2), Quaternion.identity);  // another bullet in the way
         GameObject ground = new GameObject("Ground") { tag = "Plane" };
