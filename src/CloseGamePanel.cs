@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 
-using UnityREm;
 
 public class CloseGamePanel : BasePanel
 {

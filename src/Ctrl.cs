@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
-using UnityREm;
 
 /// <summary>
 /// Singleton controller that instantiates menu UI from Resources prefabs and fills it from database

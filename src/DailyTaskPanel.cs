@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityREm;
 
 public class DailyTaskPanel : BasePanel
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using UnityREm;
 
 /// <summary>
 /// Singleton that reads config tables. Each read returns a dictionary keyed by the requested ID,

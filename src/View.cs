@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using UnityREm;
 
 public class View : UnityInstanceBase<View>
 {
