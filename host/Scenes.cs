@@ -84,6 +84,6 @@ public static class Scenes
         controller.mainObj = mainRoot;
         controller.gameObj = gameRoot;
 
-        Child(null, "teatTimer").AddComponent<teatTimer>();
+        Child(null, "teatTimer").AddComponent<TestTimer>();
     }
 }

@@ -111,7 +111,7 @@ public class CherryEnemy : EnemyBase
         //重置敌人出生位置
         clonePosIndex = 1;
         // Reports the cloneNum new enemies to the progress display.
-        GameComingBase.Instancee.ForShowEnemyProgress(cloneNum);
+        GameComingBase.Current.ForShowEnemyProgress(cloneNum);
     }
 
 

@@ -6,19 +6,19 @@ using UnityEngine;
 public class ClassInstanceBase<T> where T:new()
 {
 
-    private static T intance;
+    private static T instance;
     public static T Instance
     {
         get
         {
             // Built on first access with the parameterless constructor; later reads return that
             // same object.
-            if (intance == null)
+            if (instance == null)
             {
-                intance = new T();
+                instance = new T();
             }
 
-            return intance;
+            return instance;
         }
     }
 }

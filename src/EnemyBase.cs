@@ -252,7 +252,7 @@ public class EnemyBase : MonoBehaviour
             _enemyState = EnemyState.Death;
             deathIndex++;
             //每次死亡，保存武器的信息
-            GameComingBase.Instancee.ForShowEnemyProgress();
+            GameComingBase.Current.ForShowEnemyProgress();
             WeaponKilledData.Instance.ForSaveKilledData(weaponType, ID);
 
             float clipLength = AnimatorTools.Instance.GetClipLength(animator,"death");

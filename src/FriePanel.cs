@@ -64,7 +64,7 @@ public class FriePanel : BasePanel {
   public void ForResumeScene() {
     // The lost game is closed before the loading panel is created, so the game scene reloads from
     // a finished state.
-    GameComingBase.Instancee.GameLosed();
+    GameComingBase.Current.GameLosed();
     MediatorTools.Instance.loadGameIndex = 0;
     MediatorTools.Instance.sceneName = "Game";
     // The loading panel prefab attaches itself to the Canvas in its own Awake and starts the async

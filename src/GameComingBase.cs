@@ -124,7 +124,7 @@ public class GameComingBase : MonoBehaviour
     /// <summary>
     /// Returns the instance for the current game mode; daily task mode has none and returns null.
     /// </summary>
-    public static GameComingBase Instancee
+    public static GameComingBase Current
     {
         //这里加一个判断类型，来区分当前是哪个类型的游戏，分别实例化
         get

@@ -20,7 +20,7 @@ public class HpFollow : UnityInstanceBase<HpFollow>
     void Start()
     {
         // Hides the bar whenever GameComingBase raises LosedEvent.
-        GameComingBase.Instancee.LosedEvent += ForAction;
+        GameComingBase.Current.LosedEvent += ForAction;
         recTransform.gameObject.SetActive(false);
     }
 

@@ -11,7 +11,7 @@ public class LosePanel : BasePanel {
   }
   public override void OnEnter() {
     // Saved before the slide, so the result is kept even if the player leaves quickly.
-    HelpPlayerPrefs.Instance.ForSavePlayerPrefs(GameComingBase.Instancee.Type);
+    HelpPlayerPrefs.Instance.ForSavePlayerPrefs(GameComingBase.Current.Type);
     transform.localPosition = new Vector3(0, 1200f, 0);
     _canvasGroup.alpha = 1;
     // The game is frozen only after the 1 s slide in; freezing earlier would stop the slide if it

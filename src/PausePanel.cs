@@ -22,7 +22,7 @@ public class PausePanel : BasePanel {
     // Time scale is reset before loading, since OnEnter froze the game and the next scene would
     // start frozen.
     Time.timeScale = 1;
-    GameComingBase.Instancee.GameLosed();
+    GameComingBase.Current.GameLosed();
     MediatorTools.Instance.loadMainIndex = 0;
     MediatorTools.Instance.sceneName = "Main";
     GameObject panel = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));

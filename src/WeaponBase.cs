@@ -94,7 +94,7 @@ public class WeaponBase : MonoBehaviour
     /// Resolves the live instance for the player's current weapon type, so the reload coroutine
     /// runs on a component that stays enabled; gives null if that singleton is absent.
     /// </summary>
-    private WeaponBase Instancee
+    private WeaponBase CurrentWeapon
     {
         get
         {
@@ -248,7 +248,7 @@ public class WeaponBase : MonoBehaviour
         // type reloads.
         if (Player.Instance.weaponType ==_Type)
         {
-            Instancee.StartCoroutine(HelpCapasityBullet(true));
+            CurrentWeapon.StartCoroutine(HelpCapasityBullet(true));
         }
     }
 

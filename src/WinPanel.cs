@@ -22,7 +22,7 @@ public class WinPanel : BasePanel
 
     override public void OnEnter()
     {
-        HelpPlayerPrefs.Instance.ForSavePlayerPrefs (GameComingBase.Instancee.Type);
+        HelpPlayerPrefs.Instance.ForSavePlayerPrefs (GameComingBase.Current.Type);
 
         // Settlement runs in a coroutine that waits one frame, so the slide-in tween below starts
         // before the database work.
@@ -211,9 +211,9 @@ public class WinPanel : BasePanel
         Text passKilledText = this.transform.Find ("ShowData/ShowPassUI/KilledText").GetComponent<Text> ();
 
         //接下来赋值
-        passTimeText.text = "在" +GameComingBase.Instancee.OverTime+"s内通过";
-        passHpText.text = "通过血量不低于"+GameComingBase.Instancee.OverHp;
-        passKilledText.text = "击杀"+GameComingBase.Instancee.OverNum+"个怪物";
+        passTimeText.text = "在" +GameComingBase.Current.OverTime+"s内通过";
+        passHpText.text = "通过血量不低于"+GameComingBase.Current.OverHp;
+        passKilledText.text = "击杀"+GameComingBase.Current.OverNum+"个怪物";
 
 
         if (timeBool)
@@ -253,10 +253,10 @@ public class WinPanel : BasePanel
     {
         int starNum = 0;
  
-        string idString = GameComingBase.Instancee.ID;
-        string overTimeString =GameComingBase.Instancee.OverTime;
-        string overHpString = GameComingBase.Instancee.OverHp;
-        string overNumString = GameComingBase.Instancee.OverNum;
+        string idString = GameComingBase.Current.ID;
+        string overTimeString =GameComingBase.Current.OverTime;
+        string overHpString = GameComingBase.Current.OverHp;
+        string overNumString = GameComingBase.Current.OverNum;
         string useString = string.Empty;
         string useProgress = "1";
 
@@ -271,7 +271,7 @@ public class WinPanel : BasePanel
         bool isSaveKilled = false;
 
         //存储时间
-        if (GameComingBase.Instancee.HelpGamePassTime <= float.Parse(overTimeString))
+        if (GameComingBase.Current.HelpGamePassTime <= float.Parse(overTimeString))
         {
 
             // The time condition holds when the pass time is at most OverTime. For example, 42.5 s
@@ -286,7 +286,7 @@ public class WinPanel : BasePanel
 
         //存储血量
 
-        if (GameComingBase.Instancee.HelpPlayerLeftHp >= float.Parse(overHpString))
+        if (GameComingBase.Current.HelpPlayerLeftHp >= float.Parse(overHpString))
         {
             // HP is met at or above OverHp, so equal HP still earns the star.
             useString = "update LevelGameCfg set OverHpProgress = \'" + useProgress+"\' where ID = \'" + idString + "\'";
@@ -297,7 +297,7 @@ public class WinPanel : BasePanel
         }
 
         //存储击杀
-        if (GameComingBase.Instancee._helpPlayerKilledNum >= float.Parse(overNumString))
+        if (GameComingBase.Current._helpPlayerKilledNum >= float.Parse(overNumString))
         {
 
             // Kills are met at or above OverNum.

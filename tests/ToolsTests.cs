@@ -180,7 +180,7 @@ public class ToolsTests : IDisposable
     [Fact]
     public void PoolsHandBackReturnedObjectsByNameBeforeMakingNew()
     {
-        PoolManagerr pools = PoolManagerr.instance;
+        ObjectPoolManager pools = ObjectPoolManager.instance;
         pools.Clear();
         GameObject a = pools.Spawn(Bullets, "EnemyEasyBullet_01"), b = pools.Spawn(Bullets, "EnemyEasyBullet_01");
         Assert.NotSame(a, b);

@@ -4,13 +4,13 @@ using System.Collections.Generic;
 /// <summary>
 /// 对象池的对象
 /// </summary>
-public class Pooll
+public class ObjectPool
 {
     private List<GameObject> _avaliables = new List<GameObject>();
     public GameObject Spawn(string path, string name)
     {
         // The oldest returned object is reused first. A new copy is named after name alone,
-        // because PoolManagerr finds its pool by that name.
+        // because ObjectPoolManager finds its pool by that name.
         GameObject resultGo = null;
         // 如果没有可用的，直接创建
         if (_avaliables.Count <= 0)

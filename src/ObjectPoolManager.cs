@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class PoolManagerr : Singleton<PoolManagerr>
+public class ObjectPoolManager : Singleton<ObjectPoolManager>
 {
     /// <summary>
     /// Pools are keyed by name, not by path. Prefabs with equal names in different folders share
     /// one pool.
     /// </summary>
-    private Dictionary<string, Pooll> _pools = new Dictionary<string, Pooll>();
+    private Dictionary<string, ObjectPool> _pools = new Dictionary<string, ObjectPool>();
 
     public GameObject Spawn(string path, string name)
     {
@@ -19,7 +19,7 @@ public class PoolManagerr : Singleton<PoolManagerr>
         }
         else
         {
-            Pooll pool = new Pooll();
+            ObjectPool pool = new ObjectPool();
             resultGo = pool.Spawn(path, name);
             _pools.Add(name, pool);
         }
@@ -40,7 +40,7 @@ public class PoolManagerr : Singleton<PoolManagerr>
 
     public void Clear()
     {
-        foreach (Pooll pool in _pools.Values)
+        foreach (ObjectPool pool in _pools.Values)
         {
             pool.Clear();
         }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class teatTimer : MonoBehaviour
+public class TestTimer : MonoBehaviour
 {
     private void Start()
     {
