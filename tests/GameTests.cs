@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issue 4: the game scene's jobs played through the host (aim, fire, animation events sent as the clips would),
+/// The game scene's jobs played through the host (aim, fire, animation events sent as the clips would),
 /// then the rules they rest on. Enemies spawn at random points and roll their shots, so the checks aim by name and
 /// read what the shows print.
 /// </summary>

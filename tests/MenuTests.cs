@@ -7,7 +7,7 @@ using System.Data.Common;
 using System.Reflection;
 using Xunit;
 
-/// <summary>Issue 3: the start and the main menu's jobs, played through the host, then the rules they rest on.</summary>
+/// <summary>The start and the main menu's jobs, played through the host, then the rules they rest on.</summary>
 public class MenuTests
 {
     const string Home = "Canvas/HomePanel(Clone)/";

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 5: the ad SDK's answers, the developer keys and the timers through the host; the pools, the state machine,
+/// The ad SDK's answers, the developer keys and the timers through the host; the pools, the state machine,
 /// the small tools and the components no scene holds driven here, in this process, as their only caller.
 /// </summary>
 public class ToolsTests : IDisposable
