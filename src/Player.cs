@@ -146,9 +146,9 @@ public class Player : PlayerBase
         var hpImage = GameObject.Find("Canvas/FriePanel(Clone)/PlayerHp/Hp").GetComponent<Image>();
         // The remaining fraction drives both the fill and the tint; as it falls the green and blue
         // fade out and the bar turns redder.
-        float dieCount = (float)helpHp / (float)hpOld;//剩余血条
-        hpImage.fillAmount = dieCount;
-        hpImage.color = new Color(1, dieCount, dieCount, 1.0f);
+        float hpRatio = helpHp / hpOld;//剩余血条
+        hpImage.fillAmount = hpRatio;
+        hpImage.color = new Color(1, hpRatio, hpRatio, 1.0f);
         // A fill of zero or below means death; otherwise the damage flash is played.
         if (hpImage.fillAmount <= 0)
         {

@@ -33,14 +33,14 @@ public class PlayerBase : MonoBehaviour
     {
         get
         {
-            return System.Single.Parse(Hp);
+            return float.Parse(Hp);
         }
     }
     protected float _Defense
     {
         get
         {
-            return System.Single.Parse(Defense);
+            return float.Parse(Defense);
         }
     }
 

@@ -8,23 +8,21 @@ public class Pressing : UnityInstanceBase<Pressing> {
 	{
 		base.Awake();
 
-		this.StartCoroutine(FollwPage());
+		StartCoroutine(FollowPage());
 	}
 
 	/// <summary>
 	/// Waits one frame so the object has already been moved under a level cell, then moves the
 	/// slider to that cell's big level.
 	/// </summary>
-	IEnumerator FollwPage()
+	IEnumerator FollowPage()
 	{
 		yield return null;
 		string strID = transform.parent.GetComponent<LevelSmallCell>().ID;
 		string[] strArray = strID.Split('-');
 		int bigNum = int.Parse(strArray[0]);
 
-		int Num = bigNum;
-
-		SliderControl.Instance.OnButtonClick(Num);
+		SliderControl.Instance.OnButtonClick(bigNum);
 
 
 		DebugTool.Debuger.LogError("我执行了多少次！", null);
