@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -14,7 +15,7 @@ public class QQFlyCarLoadTest : MonoBehaviour {
 	Sprite sp_03;
 	Sprite sp_04;
 	Sprite sp_05;
-	private System.Collections.Generic.List<Sprite> listSprite;
+	private List<Sprite> listSprite;
 	private int imageIndex;
 
 	void Awake()
@@ -26,7 +27,7 @@ public class QQFlyCarLoadTest : MonoBehaviour {
 		sp_05 = Resources.Load<Sprite>("Prefabs/UI/QQ飞车loading资源/5");
 
 
-		listSprite = new System.Collections.Generic.List<Sprite>();
+		listSprite = new List<Sprite>();
 
 		listSprite.Add(sp_01);
 		listSprite.Add(sp_02);

@@ -20,9 +20,7 @@ public class RandomTools : UnityInstanceBase<RandomTools>
         int[] mArray = new int[n];
         for(int i=0;i<total;i++)
         {
-            int a = i;
-            a++;
-            data[i]=a;
+            data[i]=i+1;
         }
         int m=total-1;
         for(int i=0;i<n;i++)

@@ -90,14 +90,13 @@ public class RealLoadingPanel : UnityInstanceBase<RealLoadingPanel> {
   /// 异步加载
   /// </summary>
   public void ForLoadingScene(string sceneName) {
-    string strName = "Scenes/" + sceneName;
-    StartCoroutine(HelpLoading(strName));
+    StartCoroutine(HelpLoading("Scenes/" + sceneName));
   }
 
 
 
-  IEnumerator HelpLoading(string loadSenceName) {//异步加载（协程）Coroutine
-    async = SceneManager.LoadSceneAsync(loadSenceName);
+  IEnumerator HelpLoading(string loadSceneName) {//异步加载（协程）Coroutine
+    async = SceneManager.LoadSceneAsync(loadSceneName);
     isCanLoading = true;
     async.allowSceneActivation = false;
     yield return null;
