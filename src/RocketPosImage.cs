@@ -10,7 +10,7 @@ public class RocketPosImage : UnityInstanceBase<RocketPosImage>, PosImageBase
     /// <summary>
     /// Nothing in this class calls this rotation.
     /// </summary>
-    private void ForRoateImage()
+    private void ForRotateImage()
     {
         transform.Rotate((transform.forward*Time.fixedDeltaTime*90f));
     }

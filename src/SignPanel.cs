@@ -101,10 +101,10 @@ public class SignPanel : BasePanel
         {
             useString = "select NowSignData from SignData ";
 
-            var strList2 = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,useString);
+            var dateList = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,useString);
 
             //这个的作用是为了更换日期，使玩家可以重新签到
-            if (strList2[0]!= nowTime.Date.ToString())
+            if (dateList[0]!= nowTime.Date.ToString())
             {
                 Debug.LogError("更新7天签到");
                 useString = "update SignData set SignNum = \'0\'"+",NowSignData = \'0\'";
@@ -163,11 +163,11 @@ public class SignPanel : BasePanel
         {
             useString = "select NowSignData from SignData ";
 
-            var strList2 = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,useString);
+            var dateList = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,useString);
 
             // A claim needs a stored date other than today and fewer than seven days claimed. Only
             // the date is compared, so skipped days neither reset nor break the count.
-            if (strList2[0] != nowTime.Date.ToString() && strList[0] != "7")
+            if (dateList[0] != nowTime.Date.ToString() && strList[0] != "7")
             {
 
 
