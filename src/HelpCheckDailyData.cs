@@ -56,12 +56,12 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         if(_question == "true")
         {
             Debug.LogError("进入关卡无尽模式次数任务");
-            HelpLockStyleTureFalse(true, ID, dicID);
+            HelpLockStyleTrueFalse(true, ID, dicID);
         }
         else if(_question == "false")
         {
             Debug.LogError("进入某种枪ID击杀某种ID怪任务");
-            HelpLockStyleTureFalse(false, ID, dicID);
+            HelpLockStyleTrueFalse(false, ID, dicID);
         }
         else
         {
@@ -69,7 +69,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         }
     }
 
-    private void HelpLockStyleTureFalse(bool lockStyle , string _dailyTaskID, Dictionary<string, List<string>> _dailyTaskDic )
+    private void HelpLockStyleTrueFalse(bool lockStyle , string _dailyTaskID, Dictionary<string, List<string>> _dailyTaskDic )
     {
         if (lockStyle)
             ForLockStyleTrue(_dailyTaskID, _dailyTaskDic);
@@ -95,7 +95,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         string[] _limitGamesTypeArray = _limitGamesType.Split('|');
         string _which = string.Empty;
         string _WhichEnd = string.Empty;
-        WhiceOne _whiceOne = WhiceOne.nullTask;
+        WhiceOne _whichOne = WhiceOne.nullTask;
         if (_limitGamesTypeArray.Length == 1)
         {
             _which = _limitGamesTypeArray[0];
@@ -103,18 +103,18 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
             // Any single entry not starting with LevelGame counts as an endless task.
             if (_whichArray[0] == "LevelGame")
             {
-                _whiceOne = WhiceOne.levelGameTask;
+                _whichOne = WhiceOne.levelGameTask;
             }
             else
             {
-                _whiceOne = WhiceOne.endLessTask;
+                _whichOne = WhiceOne.endLessTask;
             }
         }
         else if (_limitGamesTypeArray.Length == 2)
         {
             _which = _limitGamesTypeArray[0];
             _WhichEnd = _limitGamesTypeArray[1];
-            _whiceOne = WhiceOne.LevelAdEndTask;
+            _whichOne = WhiceOne.LevelAdEndTask;
         }
         else
         {
@@ -139,7 +139,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         float _topNumAll = _topNumFront + _topNumLast;
         // 当前进度数值
         float _currentProgress = 0;
-        switch (_whiceOne)
+        switch (_whichOne)
         {
             case WhiceOne.levelGameTask:
                 if (PlayerPrefs.HasKey("LevelGameNum"))
@@ -195,7 +195,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         string _startTime = _dailyDic[ID][10];
         // 2 获取需要检测的击杀任务数据
         // 得到枪支类型
-        WeaponEnum _weaponTYpe = (WeaponEnum)System.Enum.Parse(typeof(WeaponEnum), _weaponType);
+        WeaponEnum _weaponEnum = (WeaponEnum)System.Enum.Parse(typeof(WeaponEnum), _weaponType);
         // 得到怪物ID和数量
         string[] _messageArray = _enemyType.Split('|');
         Dictionary<string, float> _enemyDic = new Dictionary<string, float>();
@@ -218,7 +218,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         float _currentEnemyNum = 0;
         foreach (var key in _enemyDic.Keys)
         {
-            _currentEnemyNum += ReadKilledOverData(_weaponTYpe, key);
+            _currentEnemyNum += ReadKilledOverData(_weaponEnum, key);
         }
 
         // 4 在完成度查询数据库 叠加 保存结果
@@ -228,9 +228,9 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         List<string> _queryData = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, _sqlMessage);
         float _lastNum = 0;
         // Sums all returned rows; with no row the previous progress counts as 0.
-        foreach (string key in _queryData)
+        foreach (string progress in _queryData)
         {
-            _lastNum += float.Parse(key);
+            _lastNum += float.Parse(progress);
         }
         // 在叠加
         string _sqlMessage2 = @"update DailyTaskCfg set LimitProgress = '" +
@@ -243,8 +243,8 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
     /// 读取 返回 击杀敌人数量
     /// </summary>
     /// <param name="weaponType"></param>
-    /// <param name="enmeyID"></param>
-    private int ReadKilledOverData(WeaponEnum weaponType, string enmeyID)
+    /// <param name="enemyID"></param>
+    private int ReadKilledOverData(WeaponEnum weaponType, string enemyID)
     {
         // The kill tables are re-read on every call so the latest round's counts are used; any of
         // them may be null and is then skipped.
@@ -273,91 +273,91 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
 
         if (baseDic != null)
         {
-            if (baseDic.ContainsKey(enmeyID))
+            if (baseDic.ContainsKey(enemyID))
             {
-                Debug.LogError("手枪击杀的ID为" + enmeyID + "的数量为" + baseDic[enmeyID]);
-                _weaponAllCount += baseDic[enmeyID];
-                _baseCountChild = baseDic[enmeyID];
+                Debug.LogError("手枪击杀的ID为" + enemyID + "的数量为" + baseDic[enemyID]);
+                _weaponAllCount += baseDic[enemyID];
+                _baseCountChild = baseDic[enemyID];
             }
             else
             {
-                Debug.LogError("手枪击杀的ID为" + enmeyID + "的数量为0个");
+                Debug.LogError("手枪击杀的ID为" + enemyID + "的数量为0个");
             }
-            foreach (var key in baseDic.Values)
+            foreach (var count in baseDic.Values)
             {
-                _baseCount += key;
+                _baseCount += count;
             }
             Debug.LogError("手枪武器击杀敌人总数" + _baseCount);
         }
         if (mainDic != null)
         {
-            if (mainDic.ContainsKey(enmeyID))
+            if (mainDic.ContainsKey(enemyID))
             {
-                Debug.LogError("手枪击杀的ID为" + enmeyID + "的数量为" + mainDic[enmeyID]);
-                _weaponAllCount += mainDic[enmeyID];
-                _mainCountChild = mainDic[enmeyID];
+                Debug.LogError("手枪击杀的ID为" + enemyID + "的数量为" + mainDic[enemyID]);
+                _weaponAllCount += mainDic[enemyID];
+                _mainCountChild = mainDic[enemyID];
             }
             else
             {
-                Debug.LogError("手枪击杀的ID为" + enmeyID + "的数量为0个");
+                Debug.LogError("手枪击杀的ID为" + enemyID + "的数量为0个");
             }
-            foreach (var key in mainDic.Values)
+            foreach (var count in mainDic.Values)
             {
-                _mainCount += key;
+                _mainCount += count;
             }
             Debug.LogError("机枪武器击杀敌人总数" + _mainCount);
         }
         if (rocketDic != null)
         {
-            if (rocketDic.ContainsKey(enmeyID))
+            if (rocketDic.ContainsKey(enemyID))
             {
-                Debug.LogError("手枪击杀的ID为" + enmeyID + "的数量为" + rocketDic[enmeyID]);
-                _weaponAllCount += rocketDic[enmeyID];
-                _rocketCountChild = rocketDic[enmeyID];
+                Debug.LogError("手枪击杀的ID为" + enemyID + "的数量为" + rocketDic[enemyID]);
+                _weaponAllCount += rocketDic[enemyID];
+                _rocketCountChild = rocketDic[enemyID];
             }
             else
             {
-                Debug.LogError("手枪击杀的ID为" + enmeyID + "的数量为0个");
+                Debug.LogError("手枪击杀的ID为" + enemyID + "的数量为0个");
             }
-            foreach (var key in rocketDic.Values)
+            foreach (var count in rocketDic.Values)
             {
-                _rocketCount += key;
+                _rocketCount += count;
             }
             Debug.LogError("火箭筒武器击杀敌人总数" + _rocketCount);
         }
         if (heavyDic != null)
         {
-            if (heavyDic.ContainsKey(enmeyID))
+            if (heavyDic.ContainsKey(enemyID))
             {
-                Debug.LogError("迫击炮击杀的ID为" + enmeyID + "的数量为" + heavyDic[enmeyID]);
-                _weaponAllCount += heavyDic[enmeyID];
-                _heavyCountChild = heavyDic[enmeyID];
+                Debug.LogError("迫击炮击杀的ID为" + enemyID + "的数量为" + heavyDic[enemyID]);
+                _weaponAllCount += heavyDic[enemyID];
+                _heavyCountChild = heavyDic[enemyID];
             }
             else
             {
-                Debug.LogError("迫击炮击杀的ID为" + enmeyID + "的数量为0个");
+                Debug.LogError("迫击炮击杀的ID为" + enemyID + "的数量为0个");
             }
-            foreach (var key in heavyDic.Values)
+            foreach (var count in heavyDic.Values)
             {
-                _heavyCount += key;
+                _heavyCount += count;
             }
             Debug.LogError("迫击炮武器击杀敌人总数" + _heavyCount);
         }
         if (enemyDic != null)
         {
-            if (enemyDic.ContainsKey(enmeyID))
+            if (enemyDic.ContainsKey(enemyID))
             {
-                Debug.LogError("西红柿击杀的ID为" + enmeyID + "的数量为" + enemyDic[enmeyID]);
-                _weaponAllCount += enemyDic[enmeyID];
-                _enemyCountChild = enemyDic[enmeyID];
+                Debug.LogError("西红柿击杀的ID为" + enemyID + "的数量为" + enemyDic[enemyID]);
+                _weaponAllCount += enemyDic[enemyID];
+                _enemyCountChild = enemyDic[enemyID];
             }
             else
             {
-                Debug.LogError("西红柿击杀的ID为" + enmeyID + "的数量为0个");
+                Debug.LogError("西红柿击杀的ID为" + enemyID + "的数量为0个");
             }
-            foreach (var key in enemyDic.Values)
+            foreach (var count in enemyDic.Values)
             {
-                _enemyCount += key;
+                _enemyCount += count;
             }
             Debug.LogError("西红柿武器击杀敌人总数" + _enemyCount);
         }
@@ -370,7 +370,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         switch (weaponType)
         {
             case WeaponEnum.NullWeapon:
-                if (enmeyID == "0000")
+                if (enemyID == "0000")
                 {
                     return _enemyAllCount;
                 }
@@ -379,7 +379,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
                     return _weaponAllCount;
                 }
             case WeaponEnum.BaseWeapon:
-                if (enmeyID == "0000")
+                if (enemyID == "0000")
                 {
                     return _baseCount;
                 }
@@ -388,7 +388,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
                     return _baseCountChild;
                 }
             case WeaponEnum.MainWeapon:
-                if (enmeyID == "0000")
+                if (enemyID == "0000")
                 {
                     return _mainCount;
                 }
@@ -397,7 +397,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
                     return _mainCountChild;
                 }
             case WeaponEnum.RocketWeapon:
-                if (enmeyID == "0000")
+                if (enemyID == "0000")
                 {
                     return _rocketCount;
                 }
@@ -406,7 +406,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
                     return _rocketCountChild;
                 }
             case WeaponEnum.HeavyWeapon:
-                if (enmeyID == "0000")
+                if (enemyID == "0000")
                 {
                     return _heavyCount;
                 }

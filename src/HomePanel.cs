@@ -102,18 +102,18 @@ public class HomePanel : BasePanel {
 
     // Each returned row is one passed level ID; an empty list gives 0, which falls into the first
     // title.
-    List<string> errorMessage = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sql);
+    List<string> passedLevelIds = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sql);
     //显示自己通关的关卡数量
-    int index = errorMessage.Count;
+    int passedCount = passedLevelIds.Count;
     string textName = string.Empty;
     // Worked example: 17 cleared levels gives titleName3, and 40 gives titleName5.
-    if (index >= 0 && index <= 8) {
+    if (passedCount >= 0 && passedCount <= 8) {
       textName = titleName1;
-    } else if (index > 8 && index <= 16) {
+    } else if (passedCount > 8 && passedCount <= 16) {
       textName = titleName2;
-    } else if (index > 16 && index <= 24) {
+    } else if (passedCount > 16 && passedCount <= 24) {
       textName = titleName3;
-    } else if (index > 24 && index <= 32) {
+    } else if (passedCount > 24 && passedCount <= 32) {
       textName = titleName4;
     } else {
       textName = titleName5;
@@ -246,13 +246,13 @@ public class HomePanel : BasePanel {
   /// 设置背景开启关闭
   /// </summary>
   public void ForSettingBut02() {
-    Transform setPanel01 = transform.Find("SettingPanelBut/SettingPanelBut02");
+    Transform setPanel02 = transform.Find("SettingPanelBut/SettingPanelBut02");
     if (setBgmBool) {
-      setPanel01.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b25_music");
+      setPanel02.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b25_music");
       MediatorTools.Instance.bgmBool = false;
       AudioManager.Instance.bgAudioSource.volume = 0f;
     } else {
-      setPanel01.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b24_music");
+      setPanel02.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/Buttons/b24_music");
       MediatorTools.Instance.bgmBool = true;
       AudioManager.Instance.bgAudioSource.volume = 1f;
     }

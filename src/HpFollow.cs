@@ -28,8 +28,8 @@ public class HpFollow : UnityInstanceBase<HpFollow>
     {
         // The screen point is in pixels and loses z in the Vector2 conversion; xOffset and yOffset
         // are added in pixels.
-        Vector2 mouseLocalPos = Camera.main.WorldToScreenPoint(transform.position); //获取怪物位置
-        recTransform.transform.position = mouseLocalPos + new Vector2(xOffset, yOffset); //跟随怪物位置向上增加偏移
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(transform.position); //获取怪物位置
+        recTransform.transform.position = screenPos + new Vector2(xOffset, yOffset); //跟随怪物位置向上增加偏移
     }
 
     public void ForAction()
