@@ -36,16 +36,16 @@ public class LeftAndRightTouch : UnityInstanceBase<LeftAndRightTouch>
         if (Event.current.type == EventType.mouseUp)
         {
             touchSecond = Event.current.mousePosition;
-            Vector2 detlaVec = touchSecond - touchFirst;
+            Vector2 deltaVec = touchSecond - touchFirst;
 
-            float detlaVecx = detlaVec.x;
-            float detlaVecy = detlaVec.y;
+            float deltaX = deltaVec.x;
+            float deltaY = deltaVec.y;
 
             // Counts as a swipe if the larger axis moved more than 0.2 px. A mostly vertical drag
             // also turns the page, with direction taken from x.
-            if ((Mathf.Abs(detlaVecx) > Mathf.Abs(detlaVecy)) && Mathf.Abs(detlaVecx) > slidingDistance || (Mathf.Abs(detlaVecy) >= Mathf.Abs(detlaVecx) && Mathf.Abs(detlaVecy) > slidingDistance))
+            if ((Mathf.Abs(deltaX) > Mathf.Abs(deltaY)) && Mathf.Abs(deltaX) > slidingDistance || (Mathf.Abs(deltaY) >= Mathf.Abs(deltaX) && Mathf.Abs(deltaY) > slidingDistance))
             {
-                if (detlaVecx > 0)
+                if (deltaX > 0)
                 {
                     Debug.Log("right");
                     if (pageIndex > 1)

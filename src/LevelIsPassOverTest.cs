@@ -54,14 +54,14 @@ public class LevelIsPassOverTest : UnityInstanceBase<LevelIsPassOverTest>
     /// This refreshes the card for the given level, then advances smallNum through 1..8 and bigNum
     /// after each 8. Past 5-8, the last level, it does nothing.
     /// </summary>
-    private void NextLevel(int bigNumm, int smallNumm)
+    private void NextLevel(int bigLevel, int smallLevel)
     {
         if (bigNum > 5)
         {
             return;
         }
         //一次回复一个卡片
-        ResumeSqlite(bigNumm, smallNumm);
+        ResumeSqlite(bigLevel, smallLevel);
 
         //执行junpleft后要变换显示盒子
         smallNum += 1;
@@ -78,16 +78,16 @@ public class LevelIsPassOverTest : UnityInstanceBase<LevelIsPassOverTest>
         string key = bigNum.ToString() + "-" + smallNum.ToString();
     }
 
-    private void ResumeSqlite(int bigNumm, int smallNumm)
+    private void ResumeSqlite(int bigLevel, int smallLevel)
     {
-        string key = bigNumm.ToString() + "-" + smallNumm.ToString();
+        string key = bigLevel.ToString() + "-" + smallLevel.ToString();
 
         // The level panel must be open. Otherwise Find returns null and .transform throws.
         content = GameObject.Find("Canvas/LevelPanel(Clone)/LevelImageBack/LeftBack/ViewPort/Content").transform;
-        string sqlText = "select * from LevelGameCfg where  ID= '" + bigNumm.ToString()
-                             + "-" + smallNumm.ToString() + "'";
+        string sqlText = "select * from LevelGameCfg where  ID= '" + bigLevel.ToString()
+                             + "-" + smallLevel.ToString() + "'";
         List<string> playerValue = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sqlText);
-        Transform smallPanel = content.Find("LevelBigCell(Clone)" + bigNumm.ToString() + "/ShowCellPanel/LevelSmallCell(Clone)" + bigNumm.ToString() + "-" + smallNumm.ToString());
+        Transform smallPanel = content.Find("LevelBigCell(Clone)" + bigLevel.ToString() + "/ShowCellPanel/LevelSmallCell(Clone)" + bigLevel.ToString() + "-" + smallLevel.ToString());
         smallPanel.GetComponent<LevelSmallCell>().GetMyValue(playerValue);
 
         //所有数据需要一次取出

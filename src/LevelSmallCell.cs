@@ -130,8 +130,8 @@ public class LevelSmallCell : UnityInstanceBase<LevelSmallCell> {
 	}
 	void ShowStar(int bigLevelNum,int smallLevelNum)
 	{
-		string str0 = "i3_star";
-		string str1 = "i4_star";
+		string emptyStar = "i3_star";
+		string fullStar = "i4_star";
 
 		// Reset before counting so repeated ShowItem calls do not accumulate stars; each of the
 		// three goals adds one, giving 0 to 3.
@@ -154,16 +154,16 @@ public class LevelSmallCell : UnityInstanceBase<LevelSmallCell> {
 
 		switch (StarNum) {
 		case 0:
-			HelpStarShow(str0,str0,str0);
+			HelpStarShow(emptyStar,emptyStar,emptyStar);
 			break;
 		case 1:
-			HelpStarShow(str1,str0,str0);
+			HelpStarShow(fullStar,emptyStar,emptyStar);
 			break;
 		case 2:
-			HelpStarShow(str1,str1,str0);
+			HelpStarShow(fullStar,fullStar,emptyStar);
 			break;
 		case 3:
-			HelpStarShow(str1,str1,str1);
+			HelpStarShow(fullStar,fullStar,fullStar);
 			break;
 		default:
 			break;
@@ -202,14 +202,14 @@ public class LevelSmallCell : UnityInstanceBase<LevelSmallCell> {
 			}
 			smallNum = 1;
 		}
-		string str0 = bigNum.ToString()+"-"+smallNum.ToString();
+		string nextID = bigNum.ToString()+"-"+smallNum.ToString();
 		// The target cell is found by its instance name, so cells must be named
 		// "LevelSmallCell(Clone)" followed by their ID, under "LevelBigCell(Clone)" followed by
 		// the big number.
 		GameObject go  = transform.parent.parent.parent.Find(
 			"LevelBigCell(Clone)"+bigNum.ToString()+
 			"/ShowCellPanel/LevelSmallCell(Clone)"+
-			str0+"/ItemLockBack").gameObject;
+			nextID+"/ItemLockBack").gameObject;
 		go.SetActive(false);
 		// Selecting the unlocked cell moves the highlight and detail panel onto it, so the newest
 		// open level ends up selected.

@@ -79,7 +79,7 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
 
     }
 
-    private void NextLevel(int bigNumm, int smallNumm)
+    private void NextLevel(int bigLevel, int smallLevel)
     {
         // Levels run from 1-1 to 5-8. Once bigNum passes 5, nothing further is refreshed or
         // advanced.
@@ -88,7 +88,7 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
             return;
         }
         //一次回复一个卡片
-        ResumeSqlite(bigNumm, smallNumm);
+        ResumeSqlite(bigLevel, smallLevel);
 
         //执行junpleft后要变换显示盒子
         smallNum += 1;
@@ -107,17 +107,17 @@ public class LevelStarOverTest : UnityInstanceBase<LevelStarOverTest>
 
     }
 
-    private void ResumeSqlite(int bigNumm, int smallNumm)
+    private void ResumeSqlite(int bigLevel, int smallLevel)
     {
-        string key = bigNumm.ToString() + "-" + smallNumm.ToString();
+        string key = bigLevel.ToString() + "-" + smallLevel.ToString();
         Debug.LogError("我直接通过" + key + "关卡了");
 
         // The level panel must be open, or Find returns null and this line throws.
         content = GameObject.Find("Canvas/LevelPanel(Clone)/LevelImageBack/LeftBack/ViewPort/Content").transform;
-        string sqlText = "select * from LevelGameCfg where  ID= '" + bigNumm.ToString()
-                             + "-" + smallNumm.ToString() + "'";
+        string sqlText = "select * from LevelGameCfg where  ID= '" + bigLevel.ToString()
+                             + "-" + smallLevel.ToString() + "'";
         List<string> playerValue = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sqlText);
-        Transform smallPanel = content.Find("LevelBigCell(Clone)" + bigNumm.ToString() + "/ShowCellPanel/LevelSmallCell(Clone)" + bigNumm.ToString() + "-" + smallNumm.ToString());
+        Transform smallPanel = content.Find("LevelBigCell(Clone)" + bigLevel.ToString() + "/ShowCellPanel/LevelSmallCell(Clone)" + bigLevel.ToString() + "-" + smallLevel.ToString());
         smallPanel.GetComponent<LevelSmallCell>().GetMyValue(playerValue);
 
         //所有数据需要一次取出
