@@ -19,11 +19,11 @@ public class LoadingPanel : UnityInstanceBase<LoadingPanel> {
 
   #region 异步委托添加方法
   public void ForWhiceScene(GameObject go) {
-    whiceScene = go;
+    whichScene = go;
   }
   #endregion
 
-  private GameObject whiceScene;
+  private GameObject whichScene;
   /// <summary>
   /// 计时器   
   /// </summary>
@@ -89,8 +89,8 @@ public class LoadingPanel : UnityInstanceBase<LoadingPanel> {
 
 
 
-  IEnumerator HelpLoading(string loadSenceName) {//异步加载（协程）Coroutine
-    async = SceneManager.LoadSceneAsync(loadSenceName);
+  IEnumerator HelpLoading(string loadSceneName) {//异步加载（协程）Coroutine
+    async = SceneManager.LoadSceneAsync(loadSceneName);
     isCanLoading = true;
     // Activation is blocked so Update decides when the loaded scene replaces the current one.
     async.allowSceneActivation = false;

@@ -139,11 +139,11 @@ public class Model : UnityInstanceBase<Model>
         //初始化进度
         ForResumeDailyTaskProgress(dailyID, isFrist);
 
-        Dictionary<string, List<string>> dailyDIc = new Dictionary<string, List<string>>();
+        Dictionary<string, List<string>> dailyDic = new Dictionary<string, List<string>>();
         string stringsql = "select * from DailyTaskCfg where  ID = '" + ForEscapeSql(dailyID) + "'";
         List<string> temp = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringsql);
-        dailyDIc.Add(dailyID.ToString(), temp);
-        return dailyDIc;
+        dailyDic.Add(dailyID.ToString(), temp);
+        return dailyDic;
     }
 
     /// <summary>
@@ -165,11 +165,11 @@ public class Model : UnityInstanceBase<Model>
     /// </summary>
     public Dictionary<string, List<string>> ReadSignCfg(string ID)
     {
-        Dictionary<string, List<string>> dailyDIc = new Dictionary<string, List<string>>();
+        Dictionary<string, List<string>> signDic = new Dictionary<string, List<string>>();
         string stringsql = "select * from SignCfg where  ID = '" + ForEscapeSql(ID) + "'";
         List<string> temp = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringsql);
-        dailyDIc.Add(ID.ToString(), temp);
-        return dailyDIc;
+        signDic.Add(ID.ToString(), temp);
+        return signDic;
     }
 
     /// <summary>

@@ -6,14 +6,14 @@ using System.Collections.Generic;
 /// </summary>
 public class ObjectPool
 {
-    private List<GameObject> _avaliables = new List<GameObject>();
+    private List<GameObject> _availables = new List<GameObject>();
     public GameObject Spawn(string path, string name)
     {
         // The oldest returned object is reused first. A new copy is named after name alone,
         // because ObjectPoolManager finds its pool by that name.
         GameObject resultGo = null;
         // 如果没有可用的，直接创建
-        if (_avaliables.Count <= 0)
+        if (_availables.Count <= 0)
         {
             // 通过Resources路径和具体的文件名来加载要创建的资源
             resultGo = Object.Instantiate(Resources.Load(path + name)) as GameObject;
@@ -21,8 +21,8 @@ public class ObjectPool
         }
         else
         {
-            resultGo = _avaliables[0];
-            _avaliables.RemoveAt(0);
+            resultGo = _availables[0];
+            _availables.RemoveAt(0);
             resultGo.SetActive(true);
         }
 
@@ -38,7 +38,7 @@ public class ObjectPool
         // The object is parked far away and hidden until the next Spawn.
         go.transform.position = new Vector3(1000, 1000, 1000);
         go.SetActive(false);
-        _avaliables.Add(go);
+        _availables.Add(go);
     }
 
     /// <summary>
@@ -46,6 +46,6 @@ public class ObjectPool
     /// </summary>
     public void Clear()
     {
-        _avaliables.Clear();
+        _availables.Clear();
     }
 }

@@ -26,33 +26,33 @@ public class PageObj : UnityInstanceBase<PageObj> {
 	{
 		// Both buttons stay disabled until the tween completes, so clicks cannot stack moves and
 		// push the content off its page positions.
-		ForAnbledBut(false);
+		ForEnabledBut(false);
 		if(pageIndex != 1)
 		{
 			content.DOLocalMoveX(content.transform.localPosition.x+440,0.26f).OnComplete(()=>{
-				ForAnbledBut(true);});
+				ForEnabledBut(true);});
 			pageIndex--;
 			ForPageText(pageIndex);
 		}
 		else
 		{
-			ForAnbledBut(true);
+			ForEnabledBut(true);
 		}
 	}
 	public void ForRightBut()
 	{
-		ForAnbledBut(false);
+		ForEnabledBut(false);
 		// Upper bound must match the page count shown in ForPageText.
 		if(pageIndex != 5)
 		{
 			content.DOLocalMoveX(content.transform.localPosition.x-440,0.26f).OnComplete(()=>{
-				ForAnbledBut(true);});
+				ForEnabledBut(true);});
 			pageIndex++;
 			ForPageText(pageIndex);
 		}
 		else
 		{
-			ForAnbledBut(true);
+			ForEnabledBut(true);
 		}
 	}
 
@@ -61,9 +61,9 @@ public class PageObj : UnityInstanceBase<PageObj> {
 		pageText.text = pageNum.ToString()+"/5";
 	}
 
-	void ForAnbledBut(bool boo)
+	void ForEnabledBut(bool isEnabled)
 	{
-		leftBut.enabled = boo;
-		rightBut.enabled = boo;
+		leftBut.enabled = isEnabled;
+		rightBut.enabled = isEnabled;
 	}
 }
