@@ -34,7 +34,7 @@ public class Ctrl : UnityInstanceBase<Ctrl>
     /// </summary>
     int bigLevelCellNum = 5;
 
-    int smalLevellCellNum = 8;
+    int smallLevelCellNum = 8;
 
     public Ctrl()
     {
@@ -99,15 +99,15 @@ public class Ctrl : UnityInstanceBase<Ctrl>
         // The returned dictionary is Model's shared bigLevelDic, indexed by the big level number
         // as a string.
         Dictionary<string, List<List<string>>> tempContainer = Model.Instance.ReadLevelGameData(biglevelNum);
-        // smalLevellCellNum (8) must not exceed the rows Model reads per big level (its length,
+        // smallLevelCellNum (8) must not exceed the rows Model reads per big level (its length,
         // also 8), or the row index goes out of range.
-        for (int i = 0; i < smalLevellCellNum; i++)
+        for (int i = 0; i < smallLevelCellNum; i++)
         {
-            GameObject evarySmallCell = Instantiate(levelSmallCell, parent);
-            evarySmallCell.transform.localScale = Vector2.one;
+            GameObject everySmallCell = Instantiate(levelSmallCell, parent);
+            everySmallCell.transform.localScale = Vector2.one;
             // Column 0 of each row is the level ID, such as "3-5".
-            evarySmallCell.name = evarySmallCell.name + tempContainer[biglevelNum.ToString()][i][0];
-            evarySmallCell.GetComponent<LevelSmallCell>().GetMyValue(tempContainer[biglevelNum.ToString()][i]);
+            everySmallCell.name = everySmallCell.name + tempContainer[biglevelNum.ToString()][i][0];
+            everySmallCell.GetComponent<LevelSmallCell>().GetMyValue(tempContainer[biglevelNum.ToString()][i]);
         }
     }
 
@@ -211,45 +211,45 @@ public class Ctrl : UnityInstanceBase<Ctrl>
             Debug.LogError("这里不可以走");
         }
 
-        GameObject weaponCancard = Instantiate(weaponCard, showCardPanel);
-        weaponCancard.transform.localPosition = new Vector3(0, 0, -50);
-        weaponCancard.transform.localScale = Vector3.one;
+        GameObject cardGo = Instantiate(weaponCard, showCardPanel);
+        cardGo.transform.localPosition = new Vector3(0, 0, -50);
+        cardGo.transform.localScale = Vector3.one;
         //进行卡牌属性赋值
-        weaponCancard.GetComponent<WeaponCard>().ID = sqlCheck[0];
+        cardGo.GetComponent<WeaponCard>().ID = sqlCheck[0];
         // WeaponCfg columns by position: 0 ID, 1 Type, 2 Name, 3 Price, 4 Level, 5 Force, 6
         // Attack, 7 AttackDefense, 8 AttackTimer, 12 Capacity. A row needs at least 13 columns.
-        weaponCancard.GetComponent<WeaponCard>().Type = sqlCheck[1];
-        weaponCancard.GetComponent<WeaponCard>().Name = sqlCheck[2];
-        weaponCancard.GetComponent<WeaponCard>().Price = sqlCheck[3];
-        weaponCancard.GetComponent<WeaponCard>().Level = sqlCheck[4];
-        weaponCancard.GetComponent<WeaponCard>().Force = sqlCheck[5];
-        weaponCancard.GetComponent<WeaponCard>().Attack = sqlCheck[6];
-        weaponCancard.GetComponent<WeaponCard>().AttackDefense = sqlCheck[7];
-        weaponCancard.GetComponent<WeaponCard>().AttackTimer = sqlCheck[8];
-        weaponCancard.GetComponent<WeaponCard>().Capacity = sqlCheck[12];
-        HelpBsButShow(weaponCancard, panelName, sqlCheck);
+        cardGo.GetComponent<WeaponCard>().Type = sqlCheck[1];
+        cardGo.GetComponent<WeaponCard>().Name = sqlCheck[2];
+        cardGo.GetComponent<WeaponCard>().Price = sqlCheck[3];
+        cardGo.GetComponent<WeaponCard>().Level = sqlCheck[4];
+        cardGo.GetComponent<WeaponCard>().Force = sqlCheck[5];
+        cardGo.GetComponent<WeaponCard>().Attack = sqlCheck[6];
+        cardGo.GetComponent<WeaponCard>().AttackDefense = sqlCheck[7];
+        cardGo.GetComponent<WeaponCard>().AttackTimer = sqlCheck[8];
+        cardGo.GetComponent<WeaponCard>().Capacity = sqlCheck[12];
+        HelpBsButShow(cardGo, panelName, sqlCheck);
     }
 
     /// <summary>
     /// Sets the card type and button sprite from the owning panel and the weapon's state in
     /// HavedWeaponData.
     /// </summary>
-    private void HelpBsButShow(GameObject cardGo, string panelName, List<string> sqlCheckk)
+    private void HelpBsButShow(GameObject cardGo, string panelName, List<string> sqlCheck)
     {
         if (panelName == "PlayerBagPanel")
         {
             cardGo.GetComponent<WeaponCard>()._cardType = CardType.Bag;
-            string stringSql3 = "select IsDress from HavedWeaponData where ID = '" + Model.ForEscapeSql(sqlCheckk[0]) + "'";
-            List<string> sqlTemp3 = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringSql3);
-            foreach (string showItem2 in sqlTemp3)
+            string stringSql = "select IsDress from HavedWeaponData where ID = '" + Model.ForEscapeSql(sqlCheck[0]) + "'";
+            List<string> sqlTemp = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringSql);
+            foreach (string showItem in sqlTemp)
             {
                 // IsDress "0" means owned but not equipped, and "1" means equipped. Any other
                 // value logs, but it is still stored on the card.
-                if (showItem2 == "0")
+                if (showItem == "0")
                 {
                     cardGo.GetComponentInChildren<Button>(true).gameObject.GetComponent<Image>().sprite = dressButSprite;
                 }
-                else if (showItem2 == "1")
+                else if (showItem == "1")
                 {
                     cardGo.GetComponentInChildren<Button>(true).gameObject.GetComponent<Image>().sprite = dressOverButSprite;
                 }
@@ -258,7 +258,7 @@ public class Ctrl : UnityInstanceBase<Ctrl>
                     Debug.LogError("数据库里面这个值，必须给0或者1");
                 }
 
-                cardGo.GetComponent<WeaponCard>().IsDress = showItem2;
+                cardGo.GetComponent<WeaponCard>().IsDress = showItem;
             }
         }
         else if (panelName == "StorePanel")
@@ -267,10 +267,10 @@ public class Ctrl : UnityInstanceBase<Ctrl>
 
             cardGo.GetComponentInChildren<Button>().gameObject.GetComponent<Image>().sprite = buyButSprite;//更改图标
             // Any HavedWeaponData row for this ID means the weapon is already owned.
-            string stringSql5 = "select IsDress from HavedWeaponData where ID = '" + Model.ForEscapeSql(sqlCheckk[0]) + "'";
-            List<string> sqlTemp5 = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringSql5);
+            string stringSql = "select IsDress from HavedWeaponData where ID = '" + Model.ForEscapeSql(sqlCheck[0]) + "'";
+            List<string> sqlTemp = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, stringSql);
             //判断是否拥有对应的武器
-            foreach (string showItem in sqlTemp5)
+            foreach (string showItem in sqlTemp)
             {
                 if (showItem != null)
                 {
@@ -312,14 +312,14 @@ public class Ctrl : UnityInstanceBase<Ctrl>
         // Column 13 of the WeaponCfg row names the prefab under PlayerWeapon, so the row needs at
         // least 14 columns.
         GameObject weapon = Resources.Load<GameObject>("Prefabs/GameObject/Weapon/PlayerWeapon/" + sqlCheck[13]);
-        Vector3 camerPos = playerCamera.transform.localPosition;
-        GameObject weaponCancard = Instantiate(weapon, playerCamera.transform);
+        Vector3 cameraPos = playerCamera.transform.localPosition;
+        GameObject weaponGo = Instantiate(weapon, playerCamera.transform);
         //赋予武器ID
-        weaponCancard.GetComponent<WeaponBase>().cloneID = sqlCheck[0];
-        weaponCancard.transform.localScale = Vector3.one;
+        weaponGo.GetComponent<WeaponBase>().cloneID = sqlCheck[0];
+        weaponGo.transform.localScale = Vector3.one;
         // The weapon starts 3 units to the right and slides to x 0 over 0.5 s with DOTween.
-        weaponCancard.transform.localPosition = new Vector3(3f, 0f, 0f);
-        weaponCancard.transform.DOLocalMoveX(0, 0.5f);
+        weaponGo.transform.localPosition = new Vector3(3f, 0f, 0f);
+        weaponGo.transform.DOLocalMoveX(0, 0.5f);
     }
 
     /// <summary>
