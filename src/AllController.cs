@@ -54,10 +54,10 @@ public class AllController : UnityInstanceBase<AllController>
             }
             RenderSettings.skybox = _day;
             // If no object has this tag, the Light access below throws.
-            var tag = GameObject.FindWithTag("DirectionalLight");
+            var lightGo = GameObject.FindWithTag("DirectionalLight");
 
-            tag.GetComponent<Light>().intensity = 1;
-            tag.GetComponent<Light>().color = new Color(255 / 255f, 255 / 255f, 255 / 255f, 255 / 255f);
+            lightGo.GetComponent<Light>().intensity = 1;
+            lightGo.GetComponent<Light>().color = new Color(255 / 255f, 255 / 255f, 255 / 255f, 255 / 255f);
         }
         else
         {
@@ -67,9 +67,9 @@ public class AllController : UnityInstanceBase<AllController>
             }
             RenderSettings.skybox = _night;
 
-            var tag = GameObject.FindWithTag("DirectionalLight");
-            tag.GetComponent<Light>().intensity = 2;
-            tag.GetComponent<Light>().color = new Color(0 / 255f, 61 / 255f, 255 / 255f, 255 / 255f);
+            var lightGo = GameObject.FindWithTag("DirectionalLight");
+            lightGo.GetComponent<Light>().intensity = 2;
+            lightGo.GetComponent<Light>().color = new Color(0 / 255f, 61 / 255f, 255 / 255f, 255 / 255f);
         }
     }
 }

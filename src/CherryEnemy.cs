@@ -118,16 +118,16 @@ public class CherryEnemy : EnemyBase
     /// <summary>
     /// 克隆
     /// </summary>
-    /// <param name="enemyIDD"></param>
+    /// <param name="enemyID"></param>
     /// <returns></returns>
-    private GameObject Clone(string enemyIDD)
+    private GameObject Clone(string enemyID)
     {
         // Single quotes in the ID are doubled so the value stays inside the SQL string literal.
-        string ID = "select Path from EnemyCfg where ID = '" + (enemyIDD ?? "").Replace("'", "''") + "'";
-        List<string> strs = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, ID);
+        string sql = "select Path from EnemyCfg where ID = '" + (enemyID ?? "").Replace("'", "''") + "'";
+        List<string> strs = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select, sql);
         GameObject go = Resources.Load<GameObject>("Prefabs/GameObject/Enemy/SplitCherryEnemy");
         GameObject go2 = Instantiate<GameObject>(go);
-        go2.transform.GetComponent<EnemyBase>().cloneID = enemyIDD;
+        go2.transform.GetComponent<EnemyBase>().cloneID = enemyID;
         return go2;
     }
 }

@@ -34,12 +34,12 @@ public class DragonFruitEnemy : EnemyBase
         }
 
         //创建火球
-        GameObject go1 = Instantiate(myBullet, _gunPos02.position, Quaternion.identity);
+        GameObject fireball = Instantiate(myBullet, _gunPos02.position, Quaternion.identity);
         //给火球的刚体施加速度
-        go1.GetComponent<Rigidbody>().AddForce(base.EnemyFrie().normalized * 200f, ForceMode.VelocityChange);
+        fireball.GetComponent<Rigidbody>().AddForce(base.EnemyFrie().normalized * 200f, ForceMode.VelocityChange);
         // The fireball gets a 200 units/s velocity change along base.EnemyFrie's direction and is
         // removed after 1.4 s.
-        Destroy(go1, 1.4f);
+        Destroy(fireball, 1.4f);
 
         // Random.Range(0,2) yields 0 or 1, so the player is hurt on about half the shots, whether
         // or not the fireball lands.
