@@ -117,7 +117,7 @@ public class DailyCard : UnityInstanceBase<DailyCard>
     /// </summary>
     private void ForDailyAward()
     {
-        DateTime _nowTime = System.DateTime.Now;
+        DateTime _nowTime = DateTime.Now;
         string _nowTimeStr = _nowTime.Date.ToString();
 
         // The PlayerPrefs flag "isDailyAward" plus ID makes the reward pay once. A missing key or
@@ -192,8 +192,8 @@ public class DailyCard : UnityInstanceBase<DailyCard>
             AllPlayNum += float.Parse(PlayerPrefs.GetString("LevelGameNum"));
         }
 
-        string _ednlessNum = PlayerPrefs.GetString("EndLessGameNum");
-        if (_ednlessNum != string.Empty)
+        string _endlessNum = PlayerPrefs.GetString("EndLessGameNum");
+        if (_endlessNum != string.Empty)
         {
             //有值的情况下
             AllPlayNum += float.Parse(PlayerPrefs.GetString("EndLessGameNum"));

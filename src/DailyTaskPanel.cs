@@ -15,7 +15,7 @@ public class DailyTaskPanel : BasePanel
     /// <summary>
     /// 每日任务的全部表的天数
     /// </summary>
-    int radDayLeth = 6;
+    int radDayLength = 6;
 
     /// <summary>
     /// 每次显示随机个数
@@ -133,11 +133,11 @@ public class DailyTaskPanel : BasePanel
         // each one.
         if ((!PlayerPrefs.HasKey("IsClone")) || PlayerPrefs.GetString("IsClone") == "false")
         {
-            int indexTeim = 1;
+            int indexItem = 1;
 
-            // Draws radNum (3) values from radDayLeth (6). Each value is appended to "100", so 4
+            // Draws radNum (3) values from radDayLength (6). Each value is appended to "100", so 4
             // gives "1004".
-            int[] radArr = RandomTools.Instance.GetRandomSequence(radDayLeth, radNum);
+            int[] radArr = RandomTools.Instance.GetRandomSequence(radDayLength, radNum);
 
             foreach (int item in radArr)
             {
@@ -146,10 +146,10 @@ public class DailyTaskPanel : BasePanel
                 //克隆出来了
                 Ctrl.Instance.ForCloneDailyTaskCard(temp, _content, isFrist);
                 // 写入到PlayerPerfs
-                PlayerPrefs.SetString(indexTeim.ToString(), temp);
+                PlayerPrefs.SetString(indexItem.ToString(), temp);
                 PlayerPrefs.SetString("isDailyAward" + temp, "false");
                 //指数递增
-                indexTeim++;
+                indexItem++;
             }
             PlayerPrefs.SetString("IsClone", "true");
         }

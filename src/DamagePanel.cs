@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class DamagePanel : UnityInstanceBase<DamagePanel>
 {
 
-    Image damgeImage;
+    Image damageImage;
 
 
     GameObject whiteEff;
@@ -24,9 +24,9 @@ public class DamagePanel : UnityInstanceBase<DamagePanel>
     {
         base.Awake();
 
-        damgeImage = GetComponent<Image>();
+        damageImage = GetComponent<Image>();
         // The image starts fully transparent, so it shows only while a fade runs.
-        damgeImage.color = new Color(1, 1, 1, 0);
+        damageImage.color = new Color(1, 1, 1, 0);
         whiteEff = Resources.Load<GameObject>("Prefabs/Effect/BeHurt/white");
         yellowEff = Resources.Load<GameObject>("Prefabs/Effect/BeHurt/yellow");
         redEff = Resources.Load<GameObject>("Prefabs/Effect/BeHurt/red");
@@ -43,9 +43,9 @@ public class DamagePanel : UnityInstanceBase<DamagePanel>
     {
         // Waits 0.66 s, fades up to 0.6 alpha over 0.5 s, then back to 0 over 0.2 s.
         yield return new WaitForSeconds(0.66f);
-        damgeImage.DOFade(0.6f, 0.5f).OnComplete(() =>
+        damageImage.DOFade(0.6f, 0.5f).OnComplete(() =>
         {
-            damgeImage.DOFade(0, 0.2f);
+            damageImage.DOFade(0, 0.2f);
         });
 
         ForRandomEff();
