@@ -31,19 +31,19 @@ public class DoAction
             case SDKActionType.Init:
                 // The numbers sent here match FucIDType: 6 is LoadingOver, 10 IsMaskSDK, 1
                 // IsCanWatch and 3 IsOpenBanner.
-                SDKRequset(6, code);//加载成功请求
+                SDKRequest(6, code);//加载成功请求
                 break;
 
             case SDKActionType.MaskSDK:
-                SDKRequset(10, code);//提审通知
+                SDKRequest(10, code);//提审通知
                 break;
 
             case SDKActionType.Advert:
-                SDKRequset(1, code);//调用激励广告
+                SDKRequest(1, code);//调用激励广告
                 break;
 
             case SDKActionType.Banner:
-                SDKRequset(3, code);//调用banner广告
+                SDKRequest(3, code);//调用banner广告
                 break;
 
             case SDKActionType.Video:
@@ -61,15 +61,14 @@ public class DoAction
     /// This works only in an Android player. It calls the static UnityCallBack method on the
     /// current activity with JSON whose TypeID is always 1. Only FucID and Code are filled.
     /// </summary>
-    private void SDKRequset(int fucId, string code = "true")
+    private void SDKRequest(int fucId, string code = "true")
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = 1;
-        JsonData jsonData = new JsonData();
-        jsonModel.Data = jsonData;
+        jsonModel.Data = new JsonData();
 
         jsonModel.Data.FucID = fucId;
         jsonModel.Data.Code = code;
