@@ -77,7 +77,7 @@ public class EnemyBase : MonoBehaviour
     private int deathIndex;
 
     private List<Transform> tranPos;
-    private float ditance;
+    private float distance;
     private float tempDis;
     private int supplyIndex;
 
@@ -196,22 +196,22 @@ public class EnemyBase : MonoBehaviour
         float temp = _Hp - _counteractInjury;
         Hp = temp.ToString();
         //显示出扣血的血量
-        ForChageHpImage(temp, hpOld, weaponType);
+        ForChangeHpImage(temp, hpOld, weaponType);
     }
 
-    private void ForChageHpImage(float hpp ,float hp, WeaponEnum weaponType)
+    private void ForChangeHpImage(float currentHp ,float hp, WeaponEnum weaponType)
     {
-        ShowHp(hpp, hp, weaponType);
+        ShowHp(currentHp, hp, weaponType);
     }
 
-    private void ShowHp(float hpp, float hp, WeaponEnum weaponType)
+    private void ShowHp(float currentHp, float hp, WeaponEnum weaponType)
     {
         GameObject go = transform.Find("EnemyCanvas/HpImage").gameObject;
         GameObject hpImage = transform.Find("EnemyCanvas/HpImage/Hp").gameObject;
         go.SetActive(true);
         // Fill is current Hp over the starting Hp from the database; at zero or below the enemy
         // dies.
-        hpImage.GetComponent<Image>().fillAmount = (hpp / hpOld);
+        hpImage.GetComponent<Image>().fillAmount = (currentHp / hpOld);
         if (hpImage.GetComponent<Image>().fillAmount <= 0)
         {
             ForDeath(weaponType);
@@ -359,7 +359,7 @@ public class EnemyBase : MonoBehaviour
         {
             if (helpRandomMover != 0)
             {
-                float xx = Vector3.Distance(this.transform.position, target);
+                float curDis = Vector3.Distance(this.transform.position, target);
                 // tempDis is sampled once, on the first such check, and later distances are
                 // compared against it.
                 if (index == -1)
@@ -367,7 +367,7 @@ public class EnemyBase : MonoBehaviour
                     tempDis = Vector3.Distance(this.transform.position, target);
                     index *= -1;
                 }
-                if (xx - tempDis <= 1f)
+                if (curDis - tempDis <= 1f)
                 {
                     HelpReachTarget();
                 }
@@ -471,7 +471,7 @@ public class EnemyBase : MonoBehaviour
         }
         _enemyState = EnemyState.Rote;
         transform.DOLookAt(Player.Instance.transform.position, 1f).OnComplete(()=> {
-            float aTest = AnimatorTools.Instance.GetClipLength(animator, "atk");
+            float atkClipLength = AnimatorTools.Instance.GetClipLength(animator, "atk");
             animator.SetBool("IsAttack", true);
             _enemyState = EnemyState.Attack;
             EnemyDefAlphaTrue();
@@ -479,7 +479,7 @@ public class EnemyBase : MonoBehaviour
             _agent.Stop();
             // The attack animation lasts the clip length times AttackTimer, less 0.12 s, before
             // returning to stand.
-            Invoke("ForAttackTimer", (aTest * _attackTimer-.12f));
+            Invoke("ForAttackTimer", (atkClipLength * _attackTimer-.12f));
         });
     }
 
@@ -531,21 +531,21 @@ public class EnemyBase : MonoBehaviour
         yield return null;
         if (deathIndex == 0)
         {
-            Color colorr;
+            Color color;
             if (isRedColor)
             {
-                colorr = Color.red;
+                color = Color.red;
             }
             else
             {
-                colorr = Color.white;
+                color = Color.white;
             }
             SkinnedMeshRenderer[] skins = this.transform.GetComponentsInChildren<SkinnedMeshRenderer>();
             foreach (SkinnedMeshRenderer item in skins)
             {
                 foreach (Material Mitem in item.materials)
                 {
-                    Mitem.color = colorr;
+                    Mitem.color = color;
                 }
             }
             yield return new WaitForSeconds(2f);
@@ -668,12 +668,10 @@ public class EnemyBase : MonoBehaviour
         // Only IDs of 2000 or more drop a health supply box, and supplyIndex limits it to one.
         if (enemyID >= 2000 && supplyIndex == 0)
         {
-            GameObject helpGo = null;
-            string helpPath0 = "Prefabs/GameObject/SupplyBox/SupplyHpBox_01";
-            helpGo = Resources.Load<GameObject>(helpPath0);
+            GameObject supplyPrefab = Resources.Load<GameObject>("Prefabs/GameObject/SupplyBox/SupplyHpBox_01");
 
-            GameObject helpGo2 = GameObject.Instantiate(helpGo);
-            helpGo2.transform.position = this.transform.Find("ModelTest").position;
+            GameObject supplyBox = GameObject.Instantiate(supplyPrefab);
+            supplyBox.transform.position = this.transform.Find("ModelTest").position;
             supplyIndex++;
         }
         AudioManager.Instance.PlayAudioEffect(DeadSound);
