@@ -163,8 +163,7 @@ public class GameComingBase : MonoBehaviour
         WavesID = MediatorTools.Instance.WavesID;
         WavesWaitTime = MediatorTools.Instance.WavesWaitTime;
         // One wave per '|'-separated WavesID entry; waveLenth must match the rows read.
-        string[] helpArry = WavesID.Split('|');
-        waveLenth = helpArry.Length;
+        waveLenth = WavesID.Split('|').Length;
         ForReadWaveGroup();
         StartCoroutine(HelpInitialize());
     }
@@ -211,12 +210,12 @@ public class GameComingBase : MonoBehaviour
         foreach (var item in helpStrArry)
         {
             //记录小波数中怪物的数量
-            string[] helpStrArry01 = item.Split('-');
-            AllEnemyNum +=           float.Parse(helpStrArry01[1]);
+            string[] idAndCount = item.Split('-');
+            AllEnemyNum += float.Parse(idAndCount[1]);
 
-            for (int i = 0; i < int.Parse(helpStrArry01[1]); i++)
+            for (int i = 0; i < int.Parse(idAndCount[1]); i++)
             {
-                allWaveEnemyNum.Add(helpStrArry01[0]);
+                allWaveEnemyNum.Add(idAndCount[0]);
             }
         }
         HelpAllEnemyNum = AllEnemyNum;
@@ -286,20 +285,20 @@ public class GameComingBase : MonoBehaviour
     {
         ForShowEnemyProgress02();
 
-        string helpPath = "select Path from EnemyCfg where ID = '"+enemyIDD.Replace("'", "''")+"'";
-        List<string> listStr = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,helpPath);
+        string sql = "select Path from EnemyCfg where ID = '"+enemyIDD.Replace("'", "''")+"'";
+        List<string> listStr = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,sql);
         string path = listStr[0];
         GameObject go = Resources.Load<GameObject>("Prefabs/GameObject/Enemy/" + path);
-        GameObject go2 = GameObject.Instantiate(go);
-        go2.transform.GetComponent<EnemyBase>().cloneID = enemyIDD;
+        GameObject enemy = GameObject.Instantiate(go);
+        enemy.transform.GetComponent<EnemyBase>().cloneID = enemyIDD;
         int vecX = Random.Range(-96, 96);
         float vec02 = Random.Range(0f, 96f);
         Transform[] bornTrans = Plane.Instance.bornTrans;
-        int vec = UnityEngine.Random.Range(0, bornTrans.Length);
+        int bornIndex = Random.Range(0, bornTrans.Length);
         // Spawned at y -20 under a random spawn point; ForReadMySqlite later moves it to
         // BornHeight.
-        go2.transform.position = new Vector3(bornTrans[vec].position.x, -20, bornTrans[vec].position.z);
-        return go2;
+        enemy.transform.position = new Vector3(bornTrans[bornIndex].position.x, -20, bornTrans[bornIndex].position.z);
+        return enemy;
     }
 
     #region 关卡基类用到的
@@ -316,7 +315,7 @@ public class GameComingBase : MonoBehaviour
         if (cloneIndex < waveList.Count)
         {
                     //调用全部ReturnEnemy实例化之后的对象
-                    GameObject go = ReturnEnemy(waveList[cloneIndex++]);
+                    ReturnEnemy(waveList[cloneIndex++]);
         }
         else
         {

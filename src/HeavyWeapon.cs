@@ -82,14 +82,13 @@ public class HeavyWeapon : WeaponBase
         if (helpTimer <= timer)
             return;
         helpTimer = 0;
-        Vector3 tarVec = ForFriePos();
-        Vector3 pos = tarVec;
-        Collider[] col = Physics.OverlapSphere(pos, 8.0f);
-        foreach (Collider col1 in col)
+        Vector3 pos = ForFriePos();
+        Collider[] colls = Physics.OverlapSphere(pos, 8.0f);
+        foreach (Collider col in colls)
         {
-            if (col1.tag == "Enemy")
+            if (col.tag == "Enemy")
             {
-                StartCoroutine(col1.GetComponent<EnemyBase>().ColorRed(true));
+                StartCoroutine(col.GetComponent<EnemyBase>().ColorRed(true));
 
             }
         }
