@@ -13,10 +13,10 @@ public class HeavyPosImage : UnityInstanceBase<HeavyPosImage>, PosImageBase
     /// </summary>
     void FixedUpdate()
     {
-        ForRoateImage();
+        ForRotateImage();
     }
 
-    void ForRoateImage()
+    void ForRotateImage()
     {
         float scale = 100.0f;
 
