@@ -69,10 +69,10 @@ public class SupplyBoxComing : UnityInstanceBase<SupplyBoxComing>
     #region 补给箱生成
     public void ForSupplyBoxComing()
     {
-        StartCoroutine(ForSupplyBoxComingg());
+        StartCoroutine(HelpSupplyBoxComing());
     }
 
-    IEnumerator ForSupplyBoxComingg()
+    IEnumerator HelpSupplyBoxComing()
     {
         // The first box comes _appearTime seconds (26) after the call, then one box about every
         // _timer seconds (3.8).
@@ -120,10 +120,10 @@ public class SupplyBoxComing : UnityInstanceBase<SupplyBoxComing>
             }
 
             yield return new WaitForSeconds(_timer);
-            int _rangee = UnityEngine.Random.Range(0, 2);
+            int _nextRange = UnityEngine.Random.Range(0, 2);
             // Each round starts the next one, so there is one active chain at a time until both
             // limits are reached.
-            StartCoroutine("ForCloneSupplyBox", _rangee);
+            StartCoroutine("ForCloneSupplyBox", _nextRange);
         }
         else
         {

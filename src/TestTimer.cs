@@ -13,10 +13,8 @@ public class TestTimer : MonoBehaviour
 
     void Update()
     {
-        float dt = Time.deltaTime;
-       
         // This one call drives every timer in TimerManager, using this frame's deltaTime.
-        TimerManager.instance.Update(dt);
+        TimerManager.instance.Update(Time.deltaTime);
     }
 
     private void ShowLog()

@@ -25,13 +25,13 @@ public class TomatoEnemy : EnemyBase {
 	protected void ForAnimatorDeathBoomEvent()
 	{
 		Vector3 pos = transform.position;
-		Vector3 pos1 = new Vector3(pos.x, pos.y - 1.2f, pos.z);
-		Collider[] col = Physics.OverlapSphere(pos1, 10.0f);
+		Vector3 blastCenter = new Vector3(pos.x, pos.y - 1.2f, pos.z);
+		Collider[] col = Physics.OverlapSphere(blastCenter, 10.0f);
 
 		// DeadEff names a prefab under the death effect folder; the effect is destroyed through
 		// DeathTools after 2 seconds.
 		ParticleSystem deatheff = Resources.Load<ParticleSystem>("Prefabs/Effect/DeathEff/" + DeadEff);
-		ParticleSystem thisEff = Instantiate(deatheff) as ParticleSystem;
+		ParticleSystem thisEff = Instantiate(deatheff);
 		thisEff.transform.position = transform.position;
 		thisEff.Play();
 		DeathTools.Instance.ForDeath(thisEff.gameObject, 2.0f);
