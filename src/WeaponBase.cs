@@ -75,7 +75,7 @@ public class WeaponBase : MonoBehaviour
         get
         {
             // Recoil window: 1.8 times the fire interval, e.g. AttackTimer "0.1" gives 0.18 s.
-            return System.Single.Parse(AttackTimer) * 1.8f;
+            return float.Parse(AttackTimer) * 1.8f;
         }
     }
 
@@ -86,7 +86,7 @@ public class WeaponBase : MonoBehaviour
     {
         get
         {
-            return System.Single.Parse(AttackTimer);
+            return float.Parse(AttackTimer);
         }
     }
 
@@ -292,22 +292,21 @@ public class WeaponBase : MonoBehaviour
                 // reserve 10 the else branch gives 15/0.
                 if (_helpCapasity - _smallCapasity <= _bigCapasity)
                 {
-                    int a = _helpCapasity - _smallCapasity;
-                    this._smallCapasity = _helpCapasity;
-                    this._bigCapasity -= a;
+                    int missing = _helpCapasity - _smallCapasity;
+                    _smallCapasity = _helpCapasity;
+                    _bigCapasity -= missing;
                 }
                 //为了防止：显示的数不够的，服务的
                 else
                 {
-                    this._smallCapasity += _bigCapasity;
-                    this._bigCapasity = 0;
+                    _smallCapasity += _bigCapasity;
+                    _bigCapasity = 0;
                 }
             }
 
             capacityText.GetComponent<Text>().text = _smallCapasity + "/" + _bigCapasity;
             //扣去子弹，填充子弹图片
-            float tempp = (float)_smallCapasity / (float)_helpCapasity;
-            ForLerpCapImgValue(tempp);
+            ForLerpCapImgValue((float)_smallCapasity / _helpCapasity);
             Debug.LogError("子弹上完了，上子弹按钮给点击了，取消but");
         }
     }
@@ -366,8 +365,7 @@ public class WeaponBase : MonoBehaviour
             _smallCapasity--;
             capacityText.GetComponent<Text>().text = _smallCapasity + "/" + _bigCapasity;
             //扣去子弹，填充子弹图片
-            float tempp = (float)_smallCapasity / (float)_helpCapasity;
-            ForLerpCapImgValue(tempp);
+            ForLerpCapImgValue((float)_smallCapasity / _helpCapasity);
 
             //播放射击声音
             AudioManager.Instance.PlayAudioEffect(ShotSound);
@@ -446,7 +444,7 @@ public class WeaponBase : MonoBehaviour
         }
         else
         {
-            go.GetComponent<Rigidbody>().AddForce(System.Single.Parse(Force) * 1 * vec.normalized, ForceMode.VelocityChange);
+            go.GetComponent<Rigidbody>().AddForce(float.Parse(Force) * 1 * vec.normalized, ForceMode.VelocityChange);
         }
         
         // The bullet carries the weapon ID, presumably for damage lookup.
@@ -479,7 +477,7 @@ public class WeaponBase : MonoBehaviour
 
     private float _bulletVecX = 50;
     private float _bulletExcursionIndex = 5;
-    private float _bulletExcursionTimEer = 0.2f;
+    private float _bulletExcursionTime = 0.2f;
 
     private void ForRangePosResume()
     {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using System;
+using System.Collections.Generic;
 using DebugTool;
 using UnityEngine.UI;
 
@@ -113,19 +114,17 @@ public class WeaponCard : UnityInstanceBase<WeaponCard>
 		atkTimer.transform.Find("ProgressBack/Progress").GetComponent<Image>().fillAmount = (_atkTimerLimit/float.Parse(AttackTimer));
 		
 		//难点！弹药容量处理！
-		string[] tempArray =  Capacity.Split('/');
-		float tempFloat1 = float.Parse(tempArray[0]);
-		float tempFloat2 = float.Parse(tempArray[1]);
-		float tempFloat3 = tempFloat1 + tempFloat2;
-		float tempFloat4 = tempFloat3/_capacityLimit;
+		string[] capacityParts =  Capacity.Split('/');
+		float magazine = float.Parse(capacityParts[0]);
+		float reserve = float.Parse(capacityParts[1]);
 		
-		capacity.transform.Find("ProgressBack/Progress").GetComponent<Image>().fillAmount = tempFloat4;
+		capacity.transform.Find("ProgressBack/Progress").GetComponent<Image>().fillAmount = (magazine + reserve)/_capacityLimit;
 	}
 
 	//这里的数据要经常刷新
 	private void ForSqliteLimitValue()
 	{
-		System.Collections.Generic.Dictionary< string, System.Collections.Generic.List<string> > dict = null;
+		Dictionary< string, List<string> > dict = null;
 		switch(_enumType)
 		{
 		// NullWeapon leaves dict null, so the loop below throws for such a card.
@@ -147,28 +146,27 @@ public class WeaponCard : UnityInstanceBase<WeaponCard>
 			break;
 		}
 
-		System.Collections.Generic.List<string> list1 = null;
+		List<string> lastRow = null;
 
 		// Only the last row of the limit table is kept.
-		foreach (System.Collections.Generic.List<string> list in dict.Values) 
+		foreach (List<string> list in dict.Values) 
 		{
-			list1 = list;
+			lastRow = list;
 		}
 
-		AtkLimit = list1[2];
-		AtkDefLimit = list1[3];
-		AtkTimerLimit = list1[4];
-		CapacityLimit = list1[5];
+		AtkLimit = lastRow[2];
+		AtkDefLimit = lastRow[3];
+		AtkTimerLimit = lastRow[4];
+		CapacityLimit = lastRow[5];
 
 		_atkLimit = float.Parse(AtkLimit);
 		_atkDefLimit = float.Parse(AtkDefLimit);
 		_atkTimerLimit = float.Parse(AtkTimerLimit);
-		string[] array = CapacityLimit.Split('/');
-		float floatA = float.Parse(array[0]);
-		float floatB = float.Parse(array[1]);
-		float floatC = floatA + floatB;
+		string[] capacityParts = CapacityLimit.Split('/');
+		float magazine = float.Parse(capacityParts[0]);
+		float reserve = float.Parse(capacityParts[1]);
 		
-		_capacityLimit = floatC;
+		_capacityLimit = magazine + reserve;
 	}
 	
 	//排除空值情况的新方法
