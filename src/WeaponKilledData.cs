@@ -36,10 +36,10 @@ public class WeaponKilledData : UnityInstanceBase<WeaponKilledData>
     /// <summary>
     /// 当武器杀死了敌人的时候记录[武器类型，杀死了谁[ID]]
     /// </summary>
-    public void ForSaveKilledData(WeaponEnum weanponType, string enemyIDKey)
+    public void ForSaveKilledData(WeaponEnum weaponType, string enemyIDKey)
     {
 
-        switch (weanponType)
+        switch (weaponType)
         {
             case WeaponEnum.BaseWeapon:
                 if (_baseDic == null)

@@ -111,9 +111,9 @@ public class WeaponToggle : MonoBehaviour
     /// <param name="isOn"></param>
     public void ForBaseToggle(bool isOn)
     {
-        // Each switch is deferred one frame through HelppWeaponn, so calls made together apply in
-        // call order on the next frame.
-        StartCoroutine( HelppWeaponn(baseWeapon, isOn, WeaponEnum.BaseWeapon));       
+        // Each switch is deferred one frame through HelpWeaponNextFrame, so calls made together
+        // apply in call order on the next frame.
+        StartCoroutine( HelpWeaponNextFrame(baseWeapon, isOn, WeaponEnum.BaseWeapon));       
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public class WeaponToggle : MonoBehaviour
     /// <param name="isOn"></param>
     public void ForMainToggle(bool isOn)
     {
-        StartCoroutine(HelppWeaponn(mainWeapon, isOn, WeaponEnum.MainWeapon));
+        StartCoroutine(HelpWeaponNextFrame(mainWeapon, isOn, WeaponEnum.MainWeapon));
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ public class WeaponToggle : MonoBehaviour
     /// <param name="isOn"></param>
     public void ForRocketToggle(bool isOn)
     {
-        StartCoroutine(HelppWeaponn(rocketWeapon, isOn, WeaponEnum.RocketWeapon));
+        StartCoroutine(HelpWeaponNextFrame(rocketWeapon, isOn, WeaponEnum.RocketWeapon));
     }
 
     /// <summary>
@@ -140,13 +140,13 @@ public class WeaponToggle : MonoBehaviour
     /// <param name="isOn"></param>
     public void ForHeavyToggle(bool isOn)
     {
-        StartCoroutine(HelppWeaponn(heavyWeapon, isOn, WeaponEnum.HeavyWeapon));
+        StartCoroutine(HelpWeaponNextFrame(heavyWeapon, isOn, WeaponEnum.HeavyWeapon));
     }
 
-    private IEnumerator HelppWeaponn(WeaponBase weaponClass, bool isOn, WeaponEnum weaponTypee)
+    private IEnumerator HelpWeaponNextFrame(WeaponBase weaponClass, bool isOn, WeaponEnum type)
     {
         yield return null;
-        HelpWeapon(weaponClass, isOn, weaponTypee);
+        HelpWeapon(weaponClass, isOn, type);
     }
 
     /// <summary>
@@ -154,29 +154,29 @@ public class WeaponToggle : MonoBehaviour
     /// </summary>
     /// <param name="weaponClass"></param>
     /// <param name="isOn"></param>
-    private void HelpWeapon(WeaponBase weaponClass, bool isOn, WeaponEnum weaponTypee)
+    private void HelpWeapon(WeaponBase weaponClass, bool isOn, WeaponEnum type)
     {
         // UI层执行变化，和传别人武器类型  已经改变武器类型
         // 如果不存在武器
         if (weaponClass == null)
         {
             // A missing weapon hides the whole slot and skips the ammo panel.
-            HelpSetActive(weaponTypee, false);
+            HelpSetActive(type, false);
         }
         // 显示对应的那一堆UI变化 并且设置武器的激活 修改武器类型
         else if (isOn)
         {          
             // isActive keeps the slot visible; isShow decides whether its ammo bar, count and
             // green frame show.
-            HelpSetActive(weaponTypee, true, true);                      
+            HelpSetActive(type, true, true);                      
             weaponClass.gameObject.SetActive(true);
             // 展示武器下面的子弹信息
-            ForShowWeaponData(weaponTypee);
+            ForShowWeaponData(type);
         }
         // 否则 显示对应的那一堆UI变化 并且设置武器的未激活
         else if (!isOn)
         {         
-            HelpSetActive(weaponTypee, true, false);           
+            HelpSetActive(type, true, false);           
             weaponClass.gameObject.SetActive(false);
         }
     }
@@ -185,12 +185,12 @@ public class WeaponToggle : MonoBehaviour
     /// 最外层UI面板 根据isActiv显示和隐藏武器格子和武器栏
     /// 根据isShow显示部分子弹栏和容量文本
     /// </summary>
-    /// <param name="weaponTypee"></param>
+    /// <param name="type"></param>
     /// <param name="isActive"></param>
     /// <param name="isShow"></param>
-    private void HelpSetActive(WeaponEnum weaponTypee , bool isActive , bool isShow = false)
+    private void HelpSetActive(WeaponEnum type , bool isActive , bool isShow = false)
     {
-        switch (weaponTypee)
+        switch (type)
         {
             case WeaponEnum.BaseWeapon:
                 //  基础武器的一大堆 UI变化 一大堆数据执行方法集合
@@ -247,64 +247,60 @@ public class WeaponToggle : MonoBehaviour
     /// <summary>
     /// 显示武器对应的子弹 数据
     /// </summary>
-    /// <param name="weaponTypee"></param>
-    private void ForShowWeaponData(WeaponEnum weaponTypee)
+    /// <param name="type"></param>
+    private void ForShowWeaponData(WeaponEnum type)
     {
         // 基础武器类
-        WeaponBase _currentWeaponID = null;
+        WeaponBase currentWeapon = null;
         // 用于子弹传值
-        weaponType = weaponTypee;
+        weaponType = type;
         // The player's weapon type is updated here so bullets fired afterwards use this weapon.
         Player.Instance.weaponType = weaponType;
-        switch (weaponTypee)
+        switch (type)
         {
             case WeaponEnum.BaseWeapon:
-                _currentWeaponID = PistolWeapon.Instance;
-                ForMediatorBulletData(weaponTypee);
+                currentWeapon = PistolWeapon.Instance;
+                ForMediatorBulletData(type);
                 break;
             case WeaponEnum.MainWeapon:
-                _currentWeaponID = MainWeapon.Instance;
-                ForMediatorBulletData(weaponTypee);
+                currentWeapon = MainWeapon.Instance;
+                ForMediatorBulletData(type);
                 break;
             case WeaponEnum.RocketWeapon:
-                _currentWeaponID = RocketWeapon.Instance;
-                ForMediatorBulletData(weaponTypee);
+                currentWeapon = RocketWeapon.Instance;
+                ForMediatorBulletData(type);
                 break;
             case WeaponEnum.HeavyWeapon:
-                _currentWeaponID = HeavyWeapon.Instance;
-                ForMediatorBulletData(weaponTypee);
+                currentWeapon = HeavyWeapon.Instance;
+                ForMediatorBulletData(type);
                 break;
             default:
                 break;
         }
-        // For an unknown type _currentWeaponID stays null and this throws. AttackTimer must parse
+        // For an unknown type currentWeapon stays null and this throws. AttackTimer must parse
         // as a float; it becomes the player's fire interval.
-        Player.Instance.playerFrieTimer = float.Parse(_currentWeaponID.AttackTimer);
+        Player.Instance.playerFrieTimer = float.Parse(currentWeapon.AttackTimer);
     }
 
     /// <summary>
     /// 更改中介类里枪对应的子弹信息
     /// </summary>
-    /// <param name="weaponTypee"></param>
-    private void ForMediatorBulletData(WeaponEnum weaponTypee)
+    /// <param name="type"></param>
+    private void ForMediatorBulletData(WeaponEnum type)
     {
-        switch (weaponTypee)
+        switch (type)
         {
             case WeaponEnum.BaseWeapon:
-                string _cloneID = PistolWeapon.Instance.cloneID;
-                ForHelpMediator(_cloneID);
+                ForHelpMediator(PistolWeapon.Instance.cloneID);
                 break;
             case WeaponEnum.MainWeapon:
-                string _cloneID2 = MainWeapon.Instance.cloneID;
-                ForHelpMediator(_cloneID2);
+                ForHelpMediator(MainWeapon.Instance.cloneID);
                 break;
             case WeaponEnum.RocketWeapon:
-                string _cloneID3 = RocketWeapon.Instance.cloneID;
-                ForHelpMediator(_cloneID3);
+                ForHelpMediator(RocketWeapon.Instance.cloneID);
                 break;
             case WeaponEnum.HeavyWeapon:
-                string _cloneID4 = HeavyWeapon.Instance.cloneID;
-                ForHelpMediator(_cloneID4);
+                ForHelpMediator(HeavyWeapon.Instance.cloneID);
                 break;
             default:
                 break;

@@ -100,7 +100,7 @@ public class WinPanel : BasePanel
 
         MediatorTools.Instance.sceneName = "Main";
 
-        GameObject loadingPanel = Instantiate (Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"))as GameObject;
+        GameObject loadingPanel = Instantiate (Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
 
         loadingPanel.GetComponent<LoadingPanel> ().ForLoadingImage ("Main");
 
@@ -123,7 +123,7 @@ public class WinPanel : BasePanel
 
         MediatorTools.Instance.sceneName = "Main";
 
-        GameObject loadingPanel = Instantiate (Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"))as GameObject;
+        GameObject loadingPanel = Instantiate (Resources.Load<GameObject>("Prefabs/Panel/LoadingPanel"));
 
         loadingPanel.GetComponent<LoadingPanel> ().ForLoadingImage ("Main");
 
@@ -140,13 +140,13 @@ public class WinPanel : BasePanel
     {
         yield return null;
 
-        var _isFristWin = ForSaveSqlite ();
+        var isFirstWin = ForSaveSqlite ();
 
         Debug.LogError ("我执行结算了");
     }
 
     //第一次胜利给奖励，以后就不给
-    private bool SqitePlayerAward(string levelID)
+    private bool SqlitePlayerAward(string levelID)
     {
         // IsPass "1" gives exp only and returns false. Any other value, including no matching row,
         // gives nothing and returns false. If several rows match, the last one wins.
@@ -261,7 +261,7 @@ public class WinPanel : BasePanel
         string useProgress = "1";
 
         //第一次胜利，判断奖励
-        bool isAward = SqitePlayerAward (idString);
+        bool isAward = SqlitePlayerAward (idString);
 
         // Each met condition writes its progress flag as '1' and adds one star, so starNum ranges
         // from 0 to 3. Flags are never written back to '0', so a condition met in an earlier run
