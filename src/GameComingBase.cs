@@ -281,16 +281,16 @@ public class GameComingBase : MonoBehaviour
     {
     }
 
-    protected virtual GameObject ReturnEnemy(string enemyIDD)
+    protected virtual GameObject ReturnEnemy(string enemyID)
     {
         ForShowEnemyProgress02();
 
-        string sql = "select Path from EnemyCfg where ID = '"+enemyIDD.Replace("'", "''")+"'";
+        string sql = "select Path from EnemyCfg where ID = '"+enemyID.Replace("'", "''")+"'";
         List<string> listStr = SqliteTools.Instance.ForExecutePlayerMessage(SqliteEnum.Select,sql);
         string path = listStr[0];
         GameObject go = Resources.Load<GameObject>("Prefabs/GameObject/Enemy/" + path);
         GameObject enemy = GameObject.Instantiate(go);
-        enemy.transform.GetComponent<EnemyBase>().cloneID = enemyIDD;
+        enemy.transform.GetComponent<EnemyBase>().cloneID = enemyID;
         int vecX = Random.Range(-96, 96);
         float vec02 = Random.Range(0f, 96f);
         Transform[] bornTrans = Plane.Instance.bornTrans;
