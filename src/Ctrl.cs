@@ -171,10 +171,10 @@ public class Ctrl : UnityInstanceBase<Ctrl>
     }
 
     //用克隆复用的模式去替代了反射装配
-    public void ForCloneBagStoreWeaponAndCard(List<string> sqlCheck, Transform showCardPanel, string panelName, string whiceBag)
+    public void ForCloneBagStoreWeaponAndCard(List<string> sqlCheck, Transform showCardPanel, string panelName, string whichBag)
     {
         //商城界面和背包界面的克隆实现
-        if (whiceBag == "背包")
+        if (whichBag == "背包")
         {
             // Bag cards go under a content child chosen by weapon Type (column 1). An unknown type
             // logs and leaves the card under the panel itself.
@@ -201,7 +201,7 @@ public class Ctrl : UnityInstanceBase<Ctrl>
                     break;
             }
         }
-        else if (whiceBag == "商城")
+        else if (whichBag == "商城")
         {
             // Store cards all share one content child, whatever their type.
             showCardPanel = showCardPanel.Find("WeaponContent");

@@ -20,7 +20,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
     /// <summary>
     /// 枚举用来应对一个任务两种条件
     /// </summary>
-    private enum WhiceOne
+    private enum WhichOne
     {
         nullTask = 0,
         levelGameTask = 1,
@@ -95,7 +95,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         string[] _limitGamesTypeArray = _limitGamesType.Split('|');
         string _which = string.Empty;
         string _WhichEnd = string.Empty;
-        WhiceOne _whichOne = WhiceOne.nullTask;
+        WhichOne _whichOne = WhichOne.nullTask;
         if (_limitGamesTypeArray.Length == 1)
         {
             _which = _limitGamesTypeArray[0];
@@ -103,18 +103,18 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
             // Any single entry not starting with LevelGame counts as an endless task.
             if (_whichArray[0] == "LevelGame")
             {
-                _whichOne = WhiceOne.levelGameTask;
+                _whichOne = WhichOne.levelGameTask;
             }
             else
             {
-                _whichOne = WhiceOne.endLessTask;
+                _whichOne = WhichOne.endLessTask;
             }
         }
         else if (_limitGamesTypeArray.Length == 2)
         {
             _which = _limitGamesTypeArray[0];
             _WhichEnd = _limitGamesTypeArray[1];
-            _whichOne = WhiceOne.LevelAdEndTask;
+            _whichOne = WhichOne.LevelAdEndTask;
         }
         else
         {
@@ -141,7 +141,7 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
         float _currentProgress = 0;
         switch (_whichOne)
         {
-            case WhiceOne.levelGameTask:
+            case WhichOne.levelGameTask:
                 if (PlayerPrefs.HasKey("LevelGameNum"))
                 {
                     // Games-played counters are kept in PlayerPrefs as strings and must parse as
@@ -149,13 +149,13 @@ public class HelpCheckDailyData : UnityInstanceBase<HelpCheckDailyData>
                     _currentProgress += float.Parse(PlayerPrefs.GetString("LevelGameNum"));
                 }
                 break;
-            case WhiceOne.endLessTask:
+            case WhichOne.endLessTask:
                 if (PlayerPrefs.HasKey("EndLessGameNum"))
                 {
                     _currentProgress += float.Parse(PlayerPrefs.GetString("EndLessGameNum"));
                 }
                 break;
-            case WhiceOne.LevelAdEndTask:
+            case WhichOne.LevelAdEndTask:
                 if (PlayerPrefs.HasKey("LevelGameNum"))
                 {
                     _currentProgress += float.Parse(PlayerPrefs.GetString("LevelGameNum"));

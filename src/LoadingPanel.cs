@@ -18,7 +18,7 @@ public class LoadingPanel : UnityInstanceBase<LoadingPanel> {
   private int helpSaveDressWeaponIndex;
 
   #region 异步委托添加方法
-  public void ForWhiceScene(GameObject go) {
+  public void ForWhichScene(GameObject go) {
     whichScene = go;
   }
   #endregion
