@@ -63,9 +63,6 @@ public class GameTests
     static void DailyTasks(Play play, params string[] ids) => play.SavePrefs(
         new[] { "DayTime=" + DateTime.Now.Date, "IsClone=true" }.Concat(ids.Select((id, i) => (i + 1) + "=" + id)).ToArray());
 
-    /// <summary>What each show printed, in order.</summary>
-    static string[] Shows(Play play) => play.Output.Split("> show").Skip(1).ToArray();
-
     /// <summary>The fills shown for an Image line with this name, in order ("1" when shown full).</summary>
     static string[] Fills(string text, string name) =>
         Regex.Matches(text, "\n *" + Regex.Escape(name) + " \\[Image( fill=([-\\d.]+))?").Select(m => m.Groups[2].Success ? m.Groups[2].Value : "1").ToArray();
@@ -93,7 +90,7 @@ public class GameTests
         play.Run(C("wait 4", "click Canvas/HomePanel(Clone)/PlayerBagBut", "wait 1", "click " + Bag + "WeaponTypeToggle/MainToggle", "wait 0.5",
             "click " + Bag + "ShowCardView/Contents/MainContent/WeaponCard(Clone)/ClickBut", "click " + Bag + "CloseBut", "wait 1",
             Level11.Take(4), "wait 1", "show Canvas/LoadingPanel(Clone)", "wait 2", "show", "wait 2", "show", "wait 5", "show"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Matches("LoadingImageRun \\[Image fill=0\\.[1-9]", shows[0]);
         Assert.Equal("2001|MainWeapon|1", play.Sql("select * from HavedWeaponData where ID = '2001'")[0]);
@@ -115,7 +112,7 @@ public class GameTests
     public void EndlessPlaysItsWavesAtNightAndStartsThemAgainAfterTheLast()
     {
         var play = new Play().Run("wait 4", "click Canvas/HomePanel(Clone)/DailyTaskGameBut", "wait 4", "show", "wait 22", "show");
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Contains("EndLessGame我进入了这个模式", play.Output);
         Assert.Contains("Directional Light [Light intensity=2 color=RGBA(0.000, 0.239, 1.000, 1.000)]", shows[0]);
@@ -134,7 +131,7 @@ public class GameTests
             "press " + F + "PlayerFrieBut", "wait 2.5", "release " + F + "PlayerFrieBut", "show " + F + "CapacityPic/BaseBack",
             "click " + F + "CapacityBut", "wait 0.5", "show " + F + "CapacityPic/BaseBack", "wait 0.6", "show " + F + "CapacityPic/BaseBack",
             "click " + F + "WeaponToggle/MainGunBut", "wait 1", "show Player", "show " + F + "CapacityPic", "show " + F + "WeaponToggle"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.DoesNotContain("必须击中东西", play.Output);  // the level camera's crosshair ray and shot reach the terrain's walls
         Assert.Contains("BaseBack\n    Text [Text \"28/90\"]", shows[0]);
@@ -162,7 +159,7 @@ public class GameTests
         play.Run(C(Start, Steady, KillKing, "aim " + Pear, Tap, "wait 0.3", "show " + F + "EnemyProgress", "show " + Pear,
             "send " + Pear + " ForAnimatorDeathEvent", "show " + Pear, "wait 0.5", "show " + Box, "wait 1.5", "show", "wait 13", KillPear, "show",
             "send " + Pear + " ForAnimatorDeathEvent", "show"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Equal("0.67", Fills(shows[0], "Progress")[0]);  // one more shot at the dying king, still one death
         Assert.Contains("Hp [Image fill=0.00]", shows[1]);
@@ -179,7 +176,7 @@ public class GameTests
         play.Sql("insert into HavedWeaponData values (@p0, @p1, @p2)", "4001", "HeavyWeapon", "1");
         play.Run(C(Start, "wait 3", "send CherryEnemy(Clone) ForAnimatorStopAgentEvent", "send CherryEnemy(Clone) ForAnimatorSummonEvent",
             "wait 2.5", "show", "click " + F + "WeaponToggle/HeavyGunBut", "wait 1", "aim CherryEnemy(Clone)", Tap, "wait 3"));
-        Assert.Equal(3, Count(Shows(play)[0], "SplitCherryEnemy(Clone) [CherryEnemy]"));
+        Assert.Equal(3, Count(play.Shows[0], "SplitCherryEnemy(Clone) [CherryEnemy]"));
         Assert.Equal(1, Count(play.Output, "play HeavyShot"));
         Assert.Contains("我被杀死了，枪的类型是HeavyWeapon", play.Output);
         Assert.Contains("所有波数打完了", play.Output);  // all four dead: the level is won
@@ -191,7 +188,7 @@ public class GameTests
         var play = new Play().Run(C(Start, Rep(6, "show", "wait 0.5"), "send " + Pear + " ForAnimatorAttackEvent",
             "show EnemyEasyBullet_01(Clone)", Attacks(12), Rep(15, "wait 0.1", "show " + F + "DamagePanel"), Rep(80, "send " + Pear + " ForAnimatorAttackEvent"),
             "wait 2", "show Canvas/LosePanel(Clone)"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
         Assert.Contains(shows.Take(6), s => Positions(s, Pear).Any(p => p.Y > 2));  // falling from BornHeight
         Vector[] landed = shows.Take(6).Select(s => Positions(s, Pear)[0]).Where(p => Math.Abs(p.Y - 1.5) < 0.01).ToArray();
         Assert.True(landed.Length >= 2 && landed.Last().Z < landed.First().Z, "a landed pear walks toward the player");
@@ -212,7 +209,7 @@ public class GameTests
         Level11Set(play, "WavesWaitTime", "20");  // the pears come after the box; the king's bullets are gone (1.4 s) before ours fly
         play.Run(C(Start, Steady, Attacks(5), "wait 1.5", KillKing, "send " + Pear + " ForAnimatorDeathEvent", "wait 2", "show " + Box,
             "aim " + Box, Tap, "wait 0.5", "show " + F + "ShowAwardText", "wait 14", Attacks(12)));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         // The king's attack 15 against defence 10 takes 15 * 100 / 110 a hit.
         string before = Fills(string.Concat(shows.Take(5)), "Hp").Last();
@@ -225,7 +222,7 @@ public class GameTests
 
         // Boxes also come by themselves from 26 s into a game, and land.
         play = new Play().Run(C(Start, Rep(30, "show " + Box, "wait 3")));
-        shows = Shows(play);
+        shows = play.Shows;
         Assert.DoesNotContain(shows.Take(8), s => s.Contains(Box + " ["));
         Assert.Contains(shows.Skip(8), s => Positions(s, Box).Any(p => Math.Abs(p.Y - 1) < 0.01));
     }
@@ -238,7 +235,7 @@ public class GameTests
         Level11Set(play, "AwardDiamond", "2");
         play.Run(C(Start, Steady, KillPear, "send " + Pear + " ForAnimatorDeathEvent", "wait 1.5", KillPear, "send " + Pear + " ForAnimatorDeathEvent",
             "wait 2", KillKing, "wait 1", "show Canvas/WinPanel(Clone)", "click Canvas/WinPanel(Clone)/CloseBut", "wait 4", "show Canvas/HomePanel(Clone)"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Contains("Start01\n      Start02\n      Start03", shows[0]);
         Assert.Contains("TimeText [Text \"在150s内通过\"]\n        UpRight\n      HpText [Text \"通过血量不低于50\"]\n        MidRight\n      KilledText [Text \"击杀3个怪物\"]\n        DownRight", shows[0]);
@@ -261,7 +258,7 @@ public class GameTests
             Rep(80, "send " + Pear + " ForAnimatorAttackEvent"), "wait 2", "show Canvas/LosePanel(Clone)", "click Canvas/LosePanel(Clone)/ReStartBut",
             "wait 5", "show Canvas", "wait 3", Rep(80, "send " + Pear + " ForAnimatorAttackEvent"), "wait 2", "click Canvas/LosePanel(Clone)/HomeBut",
             "wait 1", "show Canvas/HomePanel(Clone)"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Contains("LosePanel(Clone) [CanvasGroup alpha=1] [LosePanel]", shows[0]);
         Assert.Equal(3, Count(play.Output, "Scene loaded: Scenes/Game"));  // the menu, the game, the game again
@@ -283,7 +280,7 @@ public class GameTests
     {
         var play = new Play().Run(C(Start, "wait 1", "click " + F + "PauseBut", "show", "wait 10", "show", "click Canvas/PausePanel(Clone)/ResumeBtn",
             "wait 10", "show " + F + "EnemyProgress", "click " + F + "PauseBut", "click Canvas/PausePanel(Clone)/ExitBtn", "wait 4", "show Canvas"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Contains("PausePanel(Clone) [CanvasGroup alpha=1] [PausePanel]", shows[1]);
         Assert.Contains("FriePanel(Clone) [CanvasGroup alpha=1 blocks=off]", shows[1]);
@@ -304,7 +301,7 @@ public class GameTests
         var play = new Play();
         Level11Set(play, "EnemyDefenseAlpha", "10");
         play.Run(C(Start, Steady, Rep(3, "aim " + Pear, Tap, "wait 0.75", "show " + Pear)));
-        Assert.Equal(new[] { "0.74", "0.47", "0.21" }, Shows(play).Select(s => Fills(s, "Hp")[0]));
+        Assert.Equal(new[] { "0.74", "0.47", "0.21" }, play.Shows.Select(s => Fills(s, "Hp")[0]));
     }
 
     [Fact]
@@ -328,7 +325,7 @@ public class GameTests
         string ammo = "show " + F + "CapacityPic/BaseBack/Text", warning = "show " + F + "ShowCapasityUI";
         play.Run(C(Start, "wait 1", Tap, "wait 0.5", Tap, "wait 0.5", ammo, Tap, "wait 0.1", warning, "wait 0.5", ammo, "wait 0.5", ammo,
             "wait 0.5", Tap, "wait 0.5", ammo, Tap, "wait 0.1", warning, "wait 1.5", ammo));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Contains("\"0/1\"", shows[0]);
         Assert.Contains("sprite=t14_null", shows[1]);  // the small "reloading" message
@@ -352,7 +349,7 @@ public class GameTests
         Level11Set(play, "OverHp", "101");
         play.Run(C("wait 4", "wait 160", Level11, Steady, KillPear, "send " + Pear + " ForAnimatorDeathEvent", "wait 1.5", KillPear,
             "wait 1", "show Canvas/WinPanel(Clone)/ShowUI", "show Canvas/WinPanel(Clone)/ShowData", "click Canvas/WinPanel(Clone)/GoonBut", "wait 4", "show Canvas"));
-        string[] shows = Shows(play);
+        string[] shows = play.Shows;
 
         Assert.Contains("StartBack\n    Start01\n", shows[0]);
         Assert.DoesNotContain("Start02", shows[0]);
@@ -374,8 +371,8 @@ public class GameTests
 
         Assert.Equal("0|1000|10", PlayerRow(play));
         Assert.Equal("1", play.Prefs()["LevelGameNum"]);
-        Assert.Contains("HomePanel(Clone) [CanvasGroup alpha=1] [HomePanel]", Shows(play)[0]);
-        Assert.DoesNotContain("FriePanel", Shows(play)[0]);
+        Assert.Contains("HomePanel(Clone) [CanvasGroup alpha=1] [HomePanel]", play.Shows[0]);
+        Assert.DoesNotContain("FriePanel", play.Shows[0]);
     }
 
     [Fact]

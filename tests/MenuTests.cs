@@ -58,7 +58,7 @@ public class MenuTests
             "click " + set + "/SettingPanelBut01", "show " + set, "show Player",
             "click " + set + "/SettingPanelBut02", "show " + set, "show Player",
             "click " + set + "/SettingPanelBut01", "show " + set, "show Player", "click " + set, "show " + set);
-        string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
+        string[] shows = play.Shows;
         Assert.Contains("SettingPanelBut01 [Image sprite=b26_sound] [Button]\n  SettingPanelBut02 [Image sprite=b24_music] [Button]", shows[0]);
         Assert.Contains("SettingPanelBut01 [Image sprite=b27_sound] [Button]\n  SettingPanelBut02 [Image sprite=b24_music] [Button]", shows[1]);
         Assert.Contains("[AudioSource clip=Bgm playing volume=1] [AudioSource volume=0]", shows[2]);
@@ -75,7 +75,7 @@ public class MenuTests
         var play = new Play().Run("wait 4", "click " + Home + "SignBut", "wait 0.5", "show Canvas/SignPanel(Clone)",
             "click " + Sign + "SignBut", "wait 0.5", "show " + Sign + "RightImage", "show " + Home + "PlayerPanelBut",
             "click " + Sign + "SignBut", "show Canvas");
-        string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
+        string[] shows = play.Shows;
         Assert.Equal(15, Count(shows[0], "SignAwardItem(Clone)"));
         Assert.Contains("ShowAward03\n        SignAwardItem(Clone) [Image sprite=i1_gold]\n          Text [Text \"x200\"]\n" +
             "        SignAwardItem(Clone) [Image sprite=i2_gems]\n          Text [Text \"x1\"]\n      ShowAward04", shows[0]);
@@ -127,7 +127,7 @@ public class MenuTests
             "click " + Store + "CloseBut", "wait 0.5", "click " + Home + "PlayerBagBut", "wait 0.5", "click " + Bag + "CloseBut", "wait 0.5",
             "click " + Home + "StoreBut", "wait 1", "click " + StoreCard, "wait 0.5", "show " + buyPanel, "click " + buyPanel + "/Panel/CloseBut", "click " + Store + "CloseBut", "wait 0.5",
             "click " + Home + "PlayerBagBut", "wait 0.5", "show " + Bag, "click " + Bag + "WeaponTypeToggle/MainToggle", "wait 0.5", "show " + Bag);
-        string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
+        string[] shows = play.Shows;
         Assert.Equal(new[] { "沙漠之鹰:b6_buy", "机枪:b6_buy", "火箭筒:b6_buy", "迫击炮:b6_buy" }, Cards(shows[0]));
         Assert.Contains("NameText [Text \"沙漠之鹰\"]\n            PriceText [Text \"300金币\"]\n            Atk\n              ProgressBack\n                Progress [Image fill=0.60]\n" +
             "            AtkDef\n              ProgressBack\n                Progress [Image fill=0.30]\n            AtkTimer\n              ProgressBack\n                Progress [Image fill=0.40]\n" +
@@ -155,7 +155,7 @@ public class MenuTests
             "click " + Bag + "WeaponTypeToggle/MainToggle", "wait 0.5", "show " + Bag,
             "click " + cards + "MainContent/WeaponCard(Clone)/ClickBut", "wait 0.5", "show " + Bag + "ShowCardView",
             "click " + Bag + "CloseBut", "click " + Home + "EndLessBut", "wait 1", "show Canvas/LoadingPanel(Clone)");
-        string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
+        string[] shows = play.Shows;
         Assert.Contains("BaseToggle [Toggle on]", shows[0]);
         Assert.DoesNotContain("MainContent", shows[0]);
         Assert.Contains("PriceText [Text \"300金币\" color=RGBA(1.000, 1.000, 1.000, 0.000)]", shows[0]);
@@ -179,7 +179,7 @@ public class MenuTests
             "click " + Cell("1-1"), "show " + Level + "RightBack", "click " + Cell("1-3"), "show " + Level + "RightBack", "show " + Cell("1-1"),
             "click " + Level + "LeftBack/PageObj/RightBut", "wait 0.5", page, "click " + Level + "LeftBack/PageObj/LeftBut", "wait 0.5", page,
             "swipe -200", "wait 0.5", page, "swipe 200", "wait 0.5", page);
-        string[] shows = play.Output.Split("> show ").Skip(1).ToArray();
+        string[] shows = play.Shows;
         Assert.Equal(40, Count(shows[0], "[LevelSmallCell]"));
         Assert.Equal(38, Count(shows[0], "ItemLockBack ["));
         Assert.Contains("LevelSmallCell(Clone)5-8 [Button disabled] [LevelSmallCell]\n                ItemNum [Text \"5-8\"]\n                ItemImage [Image sprite=5]", shows[0]);

@@ -50,6 +50,8 @@ public class Play
     /// <summary>The output after the last "show" command.</summary>
     public string Shown => Output.Substring(Output.LastIndexOf("> show", StringComparison.Ordinal));
 
+    /// <summary>What each show printed, in order.</summary>
+    public string[] Shows => Output.Split("> show").Skip(1).ToArray();
 
     string PrefsFile => Path.Combine(SaveFolder, "PlayerPrefs.txt");
 
